@@ -1,0 +1,6 @@
+namespace WelvaVan.CMS.Web.Sites.news.ascx {
+    
+    
+    public partial class head {
+    }
+}

@@ -1,0 +1,6 @@
+namespace WelvaVan.CMS.Web.manager {
+    
+    
+    public partial class Preview {
+    }
+}

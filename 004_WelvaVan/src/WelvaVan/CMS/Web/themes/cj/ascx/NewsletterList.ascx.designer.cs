@@ -1,0 +1,13 @@
+namespace WelvaVan.CMS.Web.themes.cj.ascx
+{
+    public partial class NewsletterList
+    {
+        protected head head1;
+        protected global::WelvaVan.CMS.Controls.Article Article1;
+        protected global::WelvaVan.CMS.Controls.Article Article2;
+        protected global::System.Web.UI.WebControls.DataList dl1;
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::Wuqi.Webdiyer.AspNetPager AspNetPager1;
+        protected foot foot1;
+    }
+}

@@ -1,0 +1,71 @@
+using System;
+using System.Data;
+using WelvaVan.CMS.SqlServerTask;
+using WelvaVan.CMS.Config;
+using WelvaVan.CMS.Template;
+using WelvaVan.CMS.Controls;
+
+namespace WelvaVan.CMS.Web.themes.cj.ascx
+{
+    public class ShowArticle : System.Web.UI.UserControl
+    {
+        protected head head1;
+        protected Column column1;
+        protected Article Article1;
+        protected Article Article2;
+        protected global::System.Web.UI.WebControls.Literal Literal1;
+        protected global::System.Web.UI.WebControls.Repeater rep1;
+        protected foot foot1;
+
+        public string basepath = "";
+        public string classid = "";
+        public string classname = "";
+        public string title = "";
+        public string id = "";
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (!this.IsPostBack)
+            {
+                //载入参数
+                basepath = SysConfig.BasePath;
+
+                //获取参数
+                id = Request["id"].ToString();
+                BindData(id);
+            }
+
+            this.Page.DataBind();
+        }
+       
+
+        private void BindData(string id)
+        {
+            st_article st_articleBLL = new st_article();
+            int articleId;
+            int.TryParse(id, out articleId);
+            DataSet temp = st_articleBLL.GetList("id=" + articleId);
+            if (temp.Tables[0].Rows.Count > 0)
+            {
+                title = temp.Tables[0].Rows[0]["title"].ToString();
+            }
+            rep1.DataSource = temp;
+            rep1.DataBind();
+            if (temp.Tables[0].Rows.Count == 0)
+            {
+                return;
+            }
+            classid = temp.Tables[0].Rows[0]["classid"].ToString();
+            Literal1.Text = Engine.GetClass(classid);
+
+            st_class classbll = new st_class();
+            DataSet cDs = classbll.GetList("classid=" + classid);
+            if (cDs.Tables[0].Rows.Count > 0)
+            {
+                classname = cDs.Tables[0].Rows[0]["classname"].ToString();
+            }
+
+            st_articleBLL.UpdateTotalViews(articleId.ToString()); //调用增加点击数方法
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace WelvaVan.CMS.Web.themes.velberia.ascx
+{
+    public partial class ShowArticle
+    {
+        protected head head1;
+        protected left left1;
+        protected global::System.Web.UI.WebControls.Repeater rep1;
+        protected foot foot1;
+    }
+}
