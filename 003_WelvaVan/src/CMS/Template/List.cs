@@ -46,7 +46,7 @@ namespace WelvaVan.CMS.Template
                 // Rows come back newest first, count per page for the given page. allcount and
                 // pagecount are filled by GetListPage but the paging bar below recomputes its own
                 // totals.
-                DataTable dt = scommon.GetListPage("id", "*", "t_article " + where, "order by addtime desc", count, page, out allcount, out pagecount).Tables[0];
+                DataTable dt = scommon.GetListPage("id", "*", "t_article " + where, "order by addtime desc", count, page, ref allcount, ref pagecount).Tables[0];
                  if (dt.Rows.Count>0)
                  {
                      int i = 1;

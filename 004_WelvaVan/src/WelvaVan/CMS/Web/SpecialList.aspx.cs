@@ -77,7 +77,7 @@ namespace WelvaVan.CMS.Web
         private void BindData(string sql)
         {
             sCommon Common = new sCommon();
-            DataSet ds = Common.GetListPage("SpecialID", "*", "t_special " + sql, "order by SpecialID desc", PageSize, AspNetPager1.CurrentPageIndex, out RecordCount, out PageCount);
+            DataSet ds = Common.GetListPage("SpecialID", "*", "t_special " + sql, "order by SpecialID desc", PageSize, AspNetPager1.CurrentPageIndex, ref RecordCount, ref PageCount);
             DataList1.DataSource = ds;
             DataList1.DataBind();
             int r = ds.Tables[0].Rows.Count;

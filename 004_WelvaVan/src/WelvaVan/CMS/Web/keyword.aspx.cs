@@ -38,7 +38,7 @@ public partial class keyword : System.Web.UI.Page
     /// </summary>
     private void Databind()
     {
-        DataList1.DataSource = Common.GetListPage("t_keyword", "KeyID", "*", true, "1=1", out AllRecCount, PageSize, AspNetPager1.CurrentPageIndex);
+        DataList1.DataSource = Common.GetListPage("t_keyword", "KeyID", "*", true, "1=1", ref AllRecCount, PageSize, AspNetPager1.CurrentPageIndex);
         DataList1.DataKeyField = "KeyID";
         DataList1.DataBind();
         AspNetPager1.RecordCount = AllRecCount;

@@ -74,7 +74,7 @@ namespace WelvaVan.CMS.Web.Admin
         {    
             sCommon s = new sCommon();
             DataSet data = s.GetListPage("boardid", "*", "t_adplace " + sql,
-                "order by boardid desc", PageSize, AspNetPager1.CurrentPageIndex, out RecordCount, out PageCount);
+                "order by boardid desc", PageSize, AspNetPager1.CurrentPageIndex, ref RecordCount, ref PageCount);
 
             Repeater1.DataSource = data;
             Repeater1.DataBind();

@@ -50,7 +50,7 @@ namespace WelvaVan.CMS.Web.Admin
         void BindData(string sql) 
         {
             sCommon com = new sCommon();
-            DataSet ds = com.GetListPage("SpecialID", "*", "t_special " + sql, "order by SpecialID desc", PageSize, AspNetPager1.CurrentPageIndex, out RecordCount, out PageCount);
+            DataSet ds = com.GetListPage("SpecialID", "*", "t_special " + sql, "order by SpecialID desc", PageSize, AspNetPager1.CurrentPageIndex, ref RecordCount, ref PageCount);
             Repeater1.DataSource = ds;
             Repeater1.DataBind();
 

@@ -63,7 +63,7 @@ namespace WelvaVan.CMS.Web.Admin
         private void BindData(string  sql)
         {
             sCommon dal = new sCommon();
-            DataSet ds = dal.GetListPage("id", "*", "t_adlist " + sql, "order by id desc", PageSize, AspNetPager1.CurrentPageIndex, out RecordCount, out PageCount);
+            DataSet ds = dal.GetListPage("id", "*", "t_adlist " + sql, "order by id desc", PageSize, AspNetPager1.CurrentPageIndex, ref RecordCount, ref PageCount);
             Repeater1.DataSource = ds;
             Repeater1.DataBind();
             int dataCount = ds.Tables[0].Rows.Count;

@@ -52,7 +52,7 @@ namespace WelvaVan.CMS.Web.themes.cj.ascx
             
 
             sCommon com = new sCommon();
-            DataSet ds = com.GetListPage("id", "*", "t_photo " + sqltext, " order by id desc", PageSize, AspNetPager1.CurrentPageIndex, out RecordCount, out PageCount);
+            DataSet ds = com.GetListPage("id", "*", "t_photo " + sqltext, " order by id desc", PageSize, AspNetPager1.CurrentPageIndex, ref RecordCount, ref PageCount);
             dl1.DataSource = ds;
             dl1.DataBind();
             AspNetPager1.RecordCount = RecordCount;

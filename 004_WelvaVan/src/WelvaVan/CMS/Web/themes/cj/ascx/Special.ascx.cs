@@ -71,7 +71,7 @@ namespace WelvaVan.CMS.Web.themes.cj.ascx
             int.TryParse(specialid, out id);
             string strWhere = " where specialid=" + id;
             sCommon Common = new sCommon();
-            DataSet ds1 = Common.GetListPage("id", "*", "t_article " + strWhere, " order by id desc", PageSize, AspNetPager1.CurrentPageIndex, out RecordCount, out PageCount);
+            DataSet ds1 = Common.GetListPage("id", "*", "t_article " + strWhere, " order by id desc", PageSize, AspNetPager1.CurrentPageIndex, ref RecordCount, ref PageCount);
             rep11.DataSource = ds1;
             //绑定到表格
             rep11.DataBind();

@@ -51,7 +51,7 @@ namespace WelvaVan.CMS.Web.themes.cj.ascx
             
 
             sCommon com = new sCommon();
-            DataSet ds = com.GetListPage("specialid", "*", "t_special " + sqltext, " order by specialid desc", PageSize, AspNetPager1.CurrentPageIndex, out RecordCount, out PageCount);
+            DataSet ds = com.GetListPage("specialid", "*", "t_special " + sqltext, " order by specialid desc", PageSize, AspNetPager1.CurrentPageIndex, ref RecordCount, ref PageCount);
             rep11.DataSource = ds;
             rep11.DataBind();
             

@@ -62,7 +62,7 @@ namespace WelvaVan.CMS.Web.themes.velberia2.ascx
 
             // The same variable receives both out values, so RecordCount holds whichever one is
             // written last.
-            DataSet ds = dal.GetListPage("id", "*", "t_article " + _selectstr, " order by id desc", PageSize, AspNetPager1.CurrentPageIndex, out RecordCount, out RecordCount);
+            DataSet ds = dal.GetListPage("id", "*", "t_article " + _selectstr, " order by id desc", PageSize, AspNetPager1.CurrentPageIndex, ref RecordCount, ref RecordCount);
             rep1.DataSource = ds;
             rep1.DataBind();
             // RecordCount is set after the bind, so PageCount in the info text reflects the
