@@ -11,6 +11,8 @@ namespace WelvaVan.CMS.SqlServerTask
 {
   public class st_class : Iblog_class
     {
+      //栏目类型: 1 = 本站栏目
+      public enum LinkType { LocalLink = 1 }
       public static readonly string sqlConnectionString = ConfigurationManager.AppSettings["SQLConnString"];
       #region 数据库语言本身的方法
       //取得类别中最大的流水号
