@@ -53,7 +53,7 @@ namespace WelvaVan.CMS.Web
             string pwd = txtPass.Text.Trim();//密码
           
             WelvaVan.CMS.Config.EnumUser.EnumLoginState loginstate = UserLogin.Action(name, pwd);
-            if (loginstate == WelvaVan.CMS.Config.EnumUser.EnumLoginState.Success)
+            if (loginstate == WelvaVan.CMS.Config.EnumUser.EnumLoginState.Succeed)
             {
                 string baction = System.Web.HttpContext.Current.Request.QueryString["ReturnUrl"];
                 if (baction == null)
@@ -65,7 +65,7 @@ namespace WelvaVan.CMS.Web
                     Response.Redirect(FormsAuthentication.GetRedirectUrl(name, false));
                 }
             }
-            else if (loginstate == WelvaVan.CMS.Config.EnumUser.EnumLoginState.failure)
+            else if (loginstate == WelvaVan.CMS.Config.EnumUser.EnumLoginState.ErrorNameOrPwdError)
             {
                 FrameWork.Common.message.ShowAndRedirect(this.Page, "你的用户名或者密码不对，请检查！", "login.aspx");
             }

@@ -3,7 +3,7 @@ namespace WelvaVan.CMS.Web
     using System.Runtime.CompilerServices;
     using System.Web.UI.WebControls;
 
-    public class main
+    public class main : System.Web.UI.UserControl
     {
         protected Repeater rptList;
     }

@@ -53,7 +53,7 @@ namespace WelvaVan.CMS.Web.manager
                 string username = txtusername.Text.Trim();
                 string password = txtpwd.Text.Trim();
                 Config.EnumUser.EnumLoginState loginstate = UserLogin.Action(username, password);
-                if (loginstate == Config.EnumUser.EnumLoginState.管理员)
+                if (loginstate == Config.EnumUser.EnumLoginState.Succeed)
                 {
                     //strReturnURL 用户访问到此页面前的那个页面,如果有ReturnUrl的存在,则返回它,否则返回default.aspx页面
                     string strReturnURL = HttpContext.Current.Request.QueryString["ReturnUrl"];
@@ -66,7 +66,7 @@ namespace WelvaVan.CMS.Web.manager
                         Response.Redirect(System.Web.Security.FormsAuthentication.GetRedirectUrl(username, false));
                     }
                 }
-                else if (loginstate == Config.EnumUser.EnumLoginState.错误)
+                else if (loginstate == Config.EnumUser.EnumLoginState.ErrorNameOrPwdError)
                 {
                     message.ShowAndRedirect(this.Page, "你的用户名或者密码不对，请检查！", "login.aspx");
                 }

@@ -27,7 +27,7 @@ namespace WelvaVan.CMS.Web.Admin.Photo
         protected DropDownList ddlSpecial;
         private st_photoAlbums dal = new st_photoAlbums();
         protected Button Button1;
-        protected Image Image1;
+        protected System.Web.UI.WebControls.Image Image1;
         protected Label Label1;
         protected Label labinfo;
         protected Label labmsg;

@@ -19,7 +19,7 @@ namespace WelvaVan.CMS.Web.Sites.elravel.ascx
         protected Article Article1;
         protected Article Article2;
         protected AspNetPager AspNetPager1;
-        protected WelvaVan.CMS.Web.themes.cj.ascx.foot foot1;
+        protected foot foot1;
         protected HtmlForm form1;
         protected WelvaVan.CMS.Web.themes.cj.ascx.head head1;
         protected Special Special1;

@@ -20,7 +20,7 @@ namespace WelvaVan.CMS.Web.Sites.news.ascx
         protected WelvaVan.CMS.Controls.Article Article6;
         protected WelvaVan.CMS.Controls.Article Article7;
         protected WelvaVan.CMS.Controls.FriendLink friendlink1;
-        protected foot foot1;
+        protected WelvaVan.CMS.Web.Sites.elravel.ascx.foot foot1;
 
         protected void Page_Load(object sender, EventArgs e)
         {

@@ -23,7 +23,7 @@ namespace WelvaVan.CMS.Web.Sites.news.ascx
         protected Wuqi.Webdiyer.AspNetPager AspNetPager1;
         protected WelvaVan.CMS.Controls.Article Article3;
         protected WelvaVan.CMS.Controls.Article Article4;
-        protected foot foot1;
+        protected WelvaVan.CMS.Web.Sites.elravel.ascx.foot foot1;
 
         public string basepath = "";
         private int RecordCount = 0;

@@ -7,6 +7,6 @@ namespace WelvaVan.CMS.Web.Sites.news.ascx
         protected System.Web.UI.WebControls.Repeater rep1;
         protected WelvaVan.CMS.Controls.Article Article3;
         protected WelvaVan.CMS.Controls.Article Article4;
-        protected foot foot1;
+        protected WelvaVan.CMS.Web.Sites.elravel.ascx.foot foot1;
     }
 }

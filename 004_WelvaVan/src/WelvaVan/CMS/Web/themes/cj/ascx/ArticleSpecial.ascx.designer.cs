@@ -10,7 +10,7 @@ namespace WelvaVan.CMS.Web.themes.cj.ascx {
         /// 自动生成的字段。
         /// 若要进行修改，请将字段声明从设计器文件移到代码隐藏文件。
         /// </remarks>
-        protected global::head head1;
+        protected global::WelvaVan.CMS.Web.themes.cj.ascx.head head1;
         
         /// <summary>
         /// rep11 控件。
@@ -73,6 +73,6 @@ namespace WelvaVan.CMS.Web.themes.cj.ascx {
         /// 自动生成的字段。
         /// 若要进行修改，请将字段声明从设计器文件移到代码隐藏文件。
         /// </remarks>
-        protected global::foot foot1;
+        protected global::WelvaVan.CMS.Web.Sites.elravel.ascx.foot foot1;
     }
 }

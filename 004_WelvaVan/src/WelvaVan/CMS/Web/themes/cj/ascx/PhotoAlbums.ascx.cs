@@ -29,7 +29,7 @@ namespace WelvaVan.CMS.Web.themes.cj.ascx
 		protected Wuqi.Webdiyer.AspNetPager AspNetPager1;
 		protected WelvaVan.CMS.Controls.Column column1;
 		protected WelvaVan.CMS.Controls.Article Article1;
-		protected foot foot1;
+		protected WelvaVan.CMS.Web.Sites.elravel.ascx.foot foot1;
 
 		protected void Page_Load(object sender, System.EventArgs e)
 		{

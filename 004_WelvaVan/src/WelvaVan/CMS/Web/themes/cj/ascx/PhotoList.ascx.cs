@@ -20,7 +20,7 @@ namespace WelvaVan.CMS.Web.themes.cj.ascx
         protected System.Web.UI.WebControls.DataList dl1;
         protected System.Web.UI.HtmlControls.HtmlForm form1;
         protected Wuqi.Webdiyer.AspNetPager AspNetPager1;
-        protected foot foot1;
+        protected WelvaVan.CMS.Web.Sites.elravel.ascx.foot foot1;
 
         public string basepath = "";
         private int RecordCount = 0;

@@ -15,7 +15,7 @@ namespace WelvaVan.CMS.Web.themes.cj.ascx
         protected Article Article2;
         protected global::System.Web.UI.WebControls.Literal Literal1;
         protected global::System.Web.UI.WebControls.Repeater rep1;
-        protected foot foot1;
+        protected WelvaVan.CMS.Web.Sites.elravel.ascx.foot foot1;
 
         public string basepath = "";
         public string classid = "";

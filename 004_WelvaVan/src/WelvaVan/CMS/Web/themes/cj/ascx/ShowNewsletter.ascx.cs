@@ -13,7 +13,7 @@ namespace WelvaVan.CMS.Web.themes.cj.ascx
         public string classname = "";
         protected head head1;
         public string id = "";
-        protected foot foot1;
+        protected WelvaVan.CMS.Web.Sites.elravel.ascx.foot foot1;
         public string title = "";
 
         protected void Page_Load(object sender, EventArgs e)

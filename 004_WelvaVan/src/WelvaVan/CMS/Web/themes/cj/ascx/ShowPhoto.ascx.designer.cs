@@ -7,6 +7,6 @@ namespace WelvaVan.CMS.Web.themes.cj.ascx
         protected global::System.Web.UI.HtmlControls.HtmlForm form1;
         protected global::Wuqi.Webdiyer.AspNetPager AspNetPager1;
         protected global::WelvaVan.CMS.Controls.RelationArticle Article25;
-        protected foot foot1;
+        protected WelvaVan.CMS.Web.Sites.elravel.ascx.foot foot1;
     }
 }

@@ -32,7 +32,7 @@ namespace WelvaVan.CMS.Web.themes.cj.ascx
         protected WelvaVan.CMS.Controls.Article Article13;
         protected WelvaVan.CMS.Controls.Article Article11;
         protected WelvaVan.CMS.Controls.Article Article9;
-        protected foot foot1;
+        protected WelvaVan.CMS.Web.Sites.elravel.ascx.foot foot1;
 
         public string basepath = "";
         protected void Page_Load(object sender, EventArgs e)

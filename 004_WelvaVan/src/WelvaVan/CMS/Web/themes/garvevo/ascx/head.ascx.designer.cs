@@ -1,6 +1,6 @@
 namespace WelvaVan.CMS.Web.themes.garvevo.ascx
 {
-    public partial class module
+    public partial class head
     {
         protected global::WelvaVan.CMS.Controls.Article Article2;
     }

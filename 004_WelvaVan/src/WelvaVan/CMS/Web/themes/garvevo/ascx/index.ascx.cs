@@ -7,7 +7,6 @@ namespace WelvaVan.CMS.Web.themes.garvevo.ascx {
     using System.Web.UI.HtmlControls;
     using System.Web.UI.WebControls;
     using System.Web.UI.WebControls.WebParts;
-    using WelvaVan.CMS.Data;
     using WelvaVan.CMS.Model;
     using FrameWork.Common;
     using WelvaVan.CMS.SqlServerTask;

@@ -5,6 +5,6 @@ namespace WelvaVan.CMS.Web.themes.velberia.ascx
         protected head head1;
         protected left left1;
         protected global::System.Web.UI.WebControls.Repeater rep1;
-        protected foot foot1;
+        protected WelvaVan.CMS.Web.themes.velberia2.ascx.foot foot1;
     }
 }

@@ -10,6 +10,6 @@ namespace WelvaVan.CMS.Web.themes.velberia.ascx
         protected global::System.Web.UI.WebControls.Repeater rep3;
         protected global::System.Web.UI.WebControls.Repeater reppic;
         protected global::System.Web.UI.WebControls.Repeater reppic1;
-        protected foot foot1;
+        protected WelvaVan.CMS.Web.themes.velberia2.ascx.foot foot1;
     }
 }
