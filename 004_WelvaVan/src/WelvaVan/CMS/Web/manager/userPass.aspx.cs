@@ -68,7 +68,7 @@ namespace obvirio.manager
                 {
                     try
                     {
-                        Task.SetPassword(oS.username, txtPassword.Text.Trim());
+                        Task.SetPassword(oS.username, Tools.md5(txtPassword.Text.Trim()));
                         lblMsg.ForeColor = System.Drawing.Color.Blue;
                         lblMsg.Text = "用户信息更新成功！";
                     }
