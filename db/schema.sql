@@ -450,8 +450,7 @@ create table t_vote (
     vote nvarchar(1000) default '',
     votenum nvarchar(1000) default '',
     votetype int default 0,
-    flag int default 0,
-    voteid as (id)
+    flag int default 0
 );
 GO
 
