@@ -458,7 +458,7 @@ namespace WelvaVan.CMS.Template
                             ds1 = st.GetListByID(mm[i]);
                             dr1 = ds1.Tables[0].Rows[0];
                             s.Append("<a href='");
-                            s.Append(listdir + "list-{classid}-{page}.html".Replace("{classid}", dr1["classid"].ToString()).Replace("{page}", "1"));
+                            s.Append(listdir.Substring(0, listdir.IndexOf("/Article/") + 9) + dr1["classdir"].ToString() + "/" + "list-{classid}-{page}.html".Replace("{classid}", dr1["classid"].ToString()).Replace("{page}", "1"));
                             s.Append("' title='");
                             s.Append(dr1["classname"].ToString());
                             s.Append("'>");
@@ -470,7 +470,7 @@ namespace WelvaVan.CMS.Template
                     else
                     {
                         s.Append("<a href='");
-                        s.Append(listdir + "list-{classid}-{page}.html".Replace("{classid}", dr["classid"].ToString()).Replace("{page}", "1"));
+                        s.Append(listdir.Substring(0, listdir.IndexOf("/Article/") + 9) + dr["classdir"].ToString() + "/" + "list-{classid}-{page}.html".Replace("{classid}", dr["classid"].ToString()).Replace("{page}", "1"));
                         s.Append("' title='");
                         s.Append(dr["classname"].ToString());
                         s.Append("'>");
