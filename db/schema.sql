@@ -514,17 +514,17 @@ insert into blog_PermissionCategories (Description, OrderID) values (N'个人设
 GO
 
 insert into blog_Permissions (Description, CategoryID, Url, OrderID) values (N'添加文章', 1, N'../Admin/Airticle_Add.aspx', 1);
-insert into blog_Permissions (Description, CategoryID, Url, OrderID) values (N'文章列表', 1, N'../Admin/Article_List.aspx', 2);
+insert into blog_Permissions (Description, CategoryID, Url, OrderID) values (N'文章列表', 1, N'../Admin/Article_list.aspx', 2);
 insert into blog_Permissions (Description, CategoryID, Url, OrderID) values (N'添加图文文章', 1, N'Airticle_Add.aspx', 3);
 insert into blog_Permissions (Description, CategoryID, Url, OrderID) values (N'文章审核', 1, N'../Article_List.aspx', 4);
 insert into blog_Permissions (Description, CategoryID, Url, OrderID) values (N'搜索关键字', 1, N'../keyword.aspx', 5);
 
 insert into blog_Permissions (Description, CategoryID, Url, OrderID) values (N'添加频道', 2, N'../Admin/Channel_Add.aspx', 1);
 insert into blog_Permissions (Description, CategoryID, Url, OrderID) values (N'频道列表', 2, N'../Admin/Channel_List.aspx', 2);
-insert into blog_Permissions (Description, CategoryID, Url, OrderID) values (N'文章栏目', 2, N'../Admin/Class_List.aspx?ChannelID=1', 3);
-insert into blog_Permissions (Description, CategoryID, Url, OrderID) values (N'相册栏目', 2, N'../Admin/Class_List.aspx?ChannelID=2', 4);
+insert into blog_Permissions (Description, CategoryID, Url, OrderID) values (N'文章栏目', 2, N'../Admin/class_list.aspx?ChannelID=1', 3);
+insert into blog_Permissions (Description, CategoryID, Url, OrderID) values (N'相册栏目', 2, N'../Admin/class_list.aspx?ChannelID=2', 4);
 insert into blog_Permissions (Description, CategoryID, Url, OrderID) values (N'栏目管理', 2, N'class_list.aspx?ChannelID=1', 5);
-insert into blog_Permissions (Description, CategoryID, Url, OrderID) values (N'添加栏目', 2, N'class_SubList.aspx?ChannelID=1&ParentID=0', 6);
+insert into blog_Permissions (Description, CategoryID, Url, OrderID) values (N'添加栏目', 2, N'class_add.aspx?ChannelID=1&ParentID=0', 6);
 
 insert into blog_Permissions (Description, CategoryID, Url, OrderID) values (N'添加专题', 3, N'../Admin/Special_Add.aspx?action=add', 1);
 insert into blog_Permissions (Description, CategoryID, Url, OrderID) values (N'专题列表', 3, N'../Admin/SpecialList.aspx', 2);
@@ -555,7 +555,7 @@ insert into blog_Permissions (Description, CategoryID, Url, OrderID) values (N'�
 insert into blog_Permissions (Description, CategoryID, Url, OrderID) values (N'生成列表页', 6, N'../Admin/BuildListHtml.aspx', 8);
 insert into blog_Permissions (Description, CategoryID, Url, OrderID) values (N'生成内容页', 6, N'../Admin/BuildContentHtml.aspx', 9);
 
-insert into blog_Permissions (Description, CategoryID, Url, OrderID) values (N'网站设置', 7, N'../Admin/WebSite.aspx?siteid=1', 1);
+insert into blog_Permissions (Description, CategoryID, Url, OrderID) values (N'网站设置', 7, N'../Admin/website.aspx?siteid=1', 1);
 insert into blog_Permissions (Description, CategoryID, Url, OrderID) values (N'网站信息', 7, N'website.aspx', 2);
 insert into blog_Permissions (Description, CategoryID, Url, OrderID) values (N'发布公告', 7, N'placard.aspx', 3);
 insert into blog_Permissions (Description, CategoryID, Url, OrderID) values (N'公告列表', 7, N'placard_list.aspx', 4);
