@@ -73,7 +73,7 @@ namespace WelvaVan.CMS.Web
                 AspNetPager1.CurrentPageIndex = 1;
                 AspNetPager1.AlwaysShow = true;
 
-                this.HyperLink1.NavigateUrl = "Article_Add.aspx";
+                this.HyperLink1.NavigateUrl = "Admin/Airticle_Add.aspx";
                 this.HyperLink1.Text = "添加文章";
             }
         }
@@ -153,9 +153,9 @@ namespace WelvaVan.CMS.Web
                 DataSet dss2 = dd.GetList("classid=" + "" + wddm_ClassId + "");
                 string wddm_dir = dss2.Tables[0].Rows[0]["classdir"].ToString();
                 //静态页路径
-                string fileurl = Server.MapPath("../themes/test/html/content.htm");
+                string fileurl = Server.MapPath("themes/test/html/content.htm");
 
-                string tarPath = Server.MapPath("../html/" + wddm_dir + System.DateTime.Now.Year + System.DateTime.Now.Month + "/");
+                string tarPath = Server.MapPath("html/" + wddm_dir + System.DateTime.Now.Year + System.DateTime.Now.Month + "/");
                 //如果目录不存在，则创建
                 FrameWork.Common.MyFile.CreateDirectory(tarPath);
                 string tarFileUrl = tarPath + ID + ".htm";  //目标文件路径
@@ -368,8 +368,8 @@ namespace WelvaVan.CMS.Web
                         DataSet dss2 = dd.GetList("classid=" + "" + wddm_ClassId + "");
                         string wddm_dir = dss2.Tables[0].Rows[0]["classdir"].ToString();
                         //静态页路径
-                        string fileurl = Server.MapPath("../themes/test/html/content.htm");
-                        string tarPath = Server.MapPath("../html/" + wddm_dir + System.DateTime.Now.Year + System.DateTime.Now.Month + "/");
+                        string fileurl = Server.MapPath("themes/test/html/content.htm");
+                        string tarPath = Server.MapPath("html/" + wddm_dir + System.DateTime.Now.Year + System.DateTime.Now.Month + "/");
                         //如果目录不存在，则创建
                         FrameWork.Common.MyFile.CreateDirectory(tarPath);
                         string tarFileUrl = tarPath + ID + ".htm";  //目标文件路径

@@ -51,7 +51,7 @@ namespace WelvaVan.CMS.Web
                 AspNetPager1.ShowInputBox = Wuqi.Webdiyer.ShowInputBox.Always;
                 AspNetPager1.CurrentPageIndex = 1;
                 AspNetPager1.AlwaysShow = true;
-                HyperLink1.NavigateUrl = "Special_Add.aspx?action=add";
+                HyperLink1.NavigateUrl = "Admin/Special_Add.aspx?action=add";
                 HyperLink1.Text = "添加专题";
             }
         }
@@ -108,8 +108,8 @@ namespace WelvaVan.CMS.Web
                 //重要!!!
                 int ID = (int)DataList1.DataKeys[e.Item.ItemIndex];
                 System.Data.DataRowView mydata = (System.Data.DataRowView)e.Item.DataItem;
-                DataSet tmpDS = dal.GetList("id=" + ID);
-                int order_id = Convert.ToInt32(tmpDS.Tables[0].Rows[0]["orderid"].ToString());
+                DataSet tmpDS = dal.GetList("SpecialID=" + ID);
+                int order_id = Convert.ToInt32(tmpDS.Tables[0].Rows[0]["orders"].ToString());
                 BindData(QueryStr());
             }
             else if (e.Item.ItemIndex != -1 && e.CommandName == "down")
@@ -117,8 +117,8 @@ namespace WelvaVan.CMS.Web
                 //重要!!!
                 int ID = (int)DataList1.DataKeys[e.Item.ItemIndex];
                 System.Data.DataRowView mydata = (System.Data.DataRowView)e.Item.DataItem;
-                DataSet tmpDS = dal.GetList("id=" + ID);
-                int order_id = Convert.ToInt32(tmpDS.Tables[0].Rows[0]["orderid"].ToString());
+                DataSet tmpDS = dal.GetList("SpecialID=" + ID);
+                int order_id = Convert.ToInt32(tmpDS.Tables[0].Rows[0]["orders"].ToString());
                 BindData(QueryStr());
             }
             else if (e.Item.ItemIndex != -1 && e.CommandName == "build")

@@ -85,7 +85,7 @@ namespace WelvaVan.CMS.Web.Admin
             if ((e.Item.ItemIndex != -1) && (e.CommandName == "up"))
             {
                 System.Data.DataRowView dr = (System.Data.DataRowView)e.Item.DataItem;		//获取当前这条记录
-                DataSet dsCurr = dal.GetList("id=" + dr["ID"].ToString());//获取当前项记录
+                DataSet dsCurr = dal.GetList("id=" + ((HiddenField)e.Item.FindControl("hfid")).Value);//获取当前项记录
                 int intCUrrOrderID = System.Convert.ToInt32(dsCurr.Tables[0].Rows[0]["orderid"].ToString());//当前项的OrderID
                 BindData(QueryStr());//数据绑定
             }
@@ -93,7 +93,7 @@ namespace WelvaVan.CMS.Web.Admin
             if ((e.Item.ItemIndex != -1) && (e.CommandName == "down"))
             {
                 System.Data.DataRowView dr = (System.Data.DataRowView)e.Item.DataItem;		//获取当前这条记录
-                DataSet dsCurr = dal.GetList("id=" + dr["ID"].ToString());//获取当前项记录
+                DataSet dsCurr = dal.GetList("id=" + ((HiddenField)e.Item.FindControl("hfid")).Value);//获取当前项记录
                 int intCUrrOrderID = System.Convert.ToInt32(dsCurr.Tables[0].Rows[0]["orderid"].ToString());//当前项的OrderID
                 BindData(QueryStr());//数据绑定
             }
@@ -101,7 +101,7 @@ namespace WelvaVan.CMS.Web.Admin
             if ((e.Item.ItemIndex != -1) && (e.CommandName == "build"))
             {
                 System.Data.DataRowView dr = (System.Data.DataRowView)e.Item.DataItem;		//获取当前这条记录
-                string idd = dr["ID"].ToString();
+                string idd = ((HiddenField)e.Item.FindControl("hfid")).Value;
 
                 DataSet ds1 = dal.GetList("id=" + idd);//获取当前项记录
                 int aa = System.Convert.ToInt32(ds1.Tables[0].Rows[0]["classid"]);
@@ -127,6 +127,11 @@ namespace WelvaVan.CMS.Web.Admin
                 }
 
                 BindData(QueryStr());//数据绑定
+            }
+            if (e.CommandName == "Delete")
+            {
+                dal.Delete(Convert.ToInt32(((HiddenField)e.Item.FindControl("hfid")).Value));
+                BindData(QueryStr());
             }
 
 

@@ -66,9 +66,9 @@ namespace WelvaVan.CMS.Web.Admin
             else if (e.Item.ItemIndex > -1 && e.CommandName == "up")
             {
                 DataRowView drv = (DataRowView)e.Item.DataItem;
-                string classID = drv["SpecialID"].ToString();
+                string classID = ((HiddenField)e.Item.FindControl("hfid")).Value;
                 DataSet tempds = this.dal.GetList("SpecialID="+classID);
-                int order = Convert.ToInt32(tempds.Tables[0].Rows[0]["orderid"].ToString());
+                int order = Convert.ToInt32(tempds.Tables[0].Rows[0]["orders"].ToString());
 
 
                 BindData(QueryStr());
@@ -77,15 +77,20 @@ namespace WelvaVan.CMS.Web.Admin
             else if (e.Item.ItemIndex > -1 && e.CommandName == "down")
             {
                 DataRowView drv = (DataRowView)e.Item.DataItem;
-                string classID = drv["SpecialID"].ToString();
+                string classID = ((HiddenField)e.Item.FindControl("hfid")).Value;
                 DataSet tempds = this.dal.GetList("SpecialID=" + classID);
-                int order = Convert.ToInt32(tempds.Tables[0].Rows[0]["orderid"].ToString());
+                int order = Convert.ToInt32(tempds.Tables[0].Rows[0]["orders"].ToString());
                 BindData(QueryStr());
 
             }
+            else if (e.CommandName == "Delete")
+            {
+                dal.Delete(Convert.ToInt32(((HiddenField)e.Item.FindControl("hfid")).Value));
+                BindData(QueryStr());
+            }
         }
 
-        protected void DataList1_ItemCreated(object sender, DataListItemEventArgs e)
+        protected void DataList1_ItemCreated(object sender, RepeaterItemEventArgs e)
         {
             switch (e.Item.ItemType)
             {

@@ -177,7 +177,7 @@ namespace WelvaVan.CMS.Web.manager
             #endregion
                FrameWork.Common.message.Show(this, "信息添加成功！");
                
-               Response.Redirect("Article_list.aspx");
+               Response.Redirect("../Admin/Article_list.aspx");
            }
            catch (Exception ex)
            {

@@ -213,7 +213,7 @@ namespace WelvaVan.CMS.Web.manager
                     }
                 }
                 FrameWork.Common.message.Show(this, "信息修改成功！");
-                Response.Redirect("Article_list.aspx");
+                Response.Redirect("../Admin/Article_list.aspx");
             }
             catch (Exception ex)
             {

@@ -89,6 +89,7 @@ namespace WelvaVan.CMS.Web.manager
             {
                 if (dal.GetList("").Tables[0].Rows.Count>0)
                 {
+                    ModelEntity.id = Convert.ToInt32(dal.GetList("").Tables[0].Rows[0]["id"]);
                     dal.Update(ModelEntity);
                 }
                 else

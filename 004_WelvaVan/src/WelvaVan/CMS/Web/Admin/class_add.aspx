@@ -1,0 +1,22 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="WelvaVan.CMS.Web.Admin.Class_Add" %>
+<html>
+<head><title>添加栏目</title></head>
+<body>
+<form id="form1" runat="server">
+<asp:HyperLink ID="HyperLink1" runat="server" NavigateUrl="class_list.aspx?ChannelID=1" Text="栏目列表" />
+<table>
+<tr><td>所属栏目</td><td><asp:DropDownList ID="ddlClassID" runat="server" /></td></tr>
+<tr><td>栏目名称</td><td><asp:TextBox ID="txtClassName" runat="server" /></td></tr>
+<tr><td>栏目目录</td><td><asp:TextBox ID="txtClassDir" runat="server" /></td></tr>
+<tr><td>外部链接</td><td><asp:TextBox ID="txtLinkUrl" runat="server" /></td></tr>
+<tr><td>列表页模板</td><td><asp:TextBox ID="txtListPageTemplate" runat="server" Columns="50" Text="sites/{SiteDir}/templates/list.html" /></td></tr>
+<tr><td>内容页模板</td><td><asp:TextBox ID="txtContentPageTemplate" runat="server" Columns="50" Text="sites/{SiteDir}/templates/content.html" /></td></tr>
+<tr><td>内容页文件名</td><td><asp:DropDownList ID="ddlContentPageFormat" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddlContentPageFormat_SelectedIndexChanged">
+<asp:ListItem Value="{yyyy}-{MM}/{dd}/{ID}">{yyyy}-{MM}/{dd}/{ID}</asp:ListItem><asp:ListItem Value="{yyyy}-{MM}-{dd}/{ID}">{yyyy}-{MM}-{dd}/{ID}</asp:ListItem><asp:ListItem Value="{yyyy}-{MM}/{ID}">{yyyy}-{MM}/{ID}</asp:ListItem><asp:ListItem Value="{ID}">{ID}</asp:ListItem>
+</asp:DropDownList> <asp:Label ID="labContentPageFormat" runat="server" /></td></tr>
+<tr><td>栏目说明</td><td><asp:TextBox ID="txtReadme" runat="server" TextMode="MultiLine" /></td></tr>
+<tr><td></td><td><asp:Button ID="Button1" runat="server" Text="添加" OnClick="Button1_Click" /> <asp:Button ID="Button2" runat="server" Text="返回" OnClientClick="history.back();return false;" /> <asp:Label ID="labmsg" runat="server" /></td></tr>
+</table>
+</form>
+</body>
+</html>
