@@ -222,7 +222,7 @@ namespace WelvaVan.CMS.SqlServerTask
         }
 
         /// <summary>
-        /// {flycms:article} 标签的文章列表. cid 为 0 或空时取全部栏目; type: new(最新, 默认), hot(点击最多), commend(推荐)
+        /// ContentPage 文章块标签的文章列表. cid 为 0 或空时取全部栏目; type: new(最新, 默认), hot(点击最多), commend(推荐)
         /// </summary>
         public DataSet GetArticle(string cid, string type, string count)
         {
