@@ -1,0 +1,11 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="WelvaVan.CMS.Web.ShowPhoto" %>
+<!DOCTYPE html>
+<html>
+<head>
+<meta http-equiv="Content-Type" content="text/html; charset=utf-8" />
+<title>图片浏览</title>
+</head>
+<body>
+<asp:PlaceHolder ID="phtemplate" runat="server" />
+</body>
+</html>

@@ -1,0 +1,22 @@
+<%@ Control Language="C#" AutoEventWireup="true" Inherits="WelvaVan.CMS.Web.Sites.elravel.ascx.ArticleSpecial" %>
+<%@ Register TagPrefix="cj" TagName="head" Src="~/themes/cj/ascx/head.ascx" %>
+<%@ Register TagPrefix="uc" TagName="foot" Src="foot.ascx" %>
+<%@ Register TagPrefix="uc" TagName="Special" Src="Special.ascx" %>
+<%@ Register Assembly="AspNetPager" Namespace="Wuqi.Webdiyer" TagPrefix="webdiyer" %>
+<%@ Register Assembly="WelvaVan.CMS.WebControls" Namespace="WelvaVan.CMS.Controls" TagPrefix="FLYCMS" %>
+<cj:head ID="head1" runat="server" />
+<form id="form1" runat="server">
+<h2>专题：<%# specialname %></h2>
+<ul>
+<asp:Repeater ID="rep11" runat="server"><ItemTemplate><li><a href='<%# basepath %>/showarticle.aspx?id=<%# Eval("id") %>'><%# Eval("title") %></a> <%# Eval("addtime", "{0:yyyy-MM-dd}") %></li></ItemTemplate></asp:Repeater>
+</ul>
+<webdiyer:AspNetPager ID="AspNetPager1" runat="server" OnPageChanged="AspNetPager1_PageChanged" />
+<div class="side">
+<h3>最新文章</h3>
+<FLYCMS:Article ID="Article1" runat="server" DisplayItemCount="10" Orders="new"><ItemTemplate><a href='<%# basepath %>/showarticle.aspx?id=<%# Eval("id") %>'><%# Eval("title") %></a><br /></ItemTemplate></FLYCMS:Article>
+<h3>推荐文章</h3>
+<FLYCMS:Article ID="Article2" runat="server" DisplayItemCount="10" Commend="1" Orders="new"><ItemTemplate><a href='<%# basepath %>/showarticle.aspx?id=<%# Eval("id") %>'><%# Eval("title") %></a><br /></ItemTemplate></FLYCMS:Article>
+</div>
+</form>
+<uc:Special ID="Special1" runat="server" Visible="false" />
+<uc:foot ID="foot1" runat="server" />
