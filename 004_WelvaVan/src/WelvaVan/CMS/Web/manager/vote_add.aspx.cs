@@ -97,7 +97,7 @@ namespace evlatra.manager
 		{		
 			try
 			{
-				string cmdText="";
+				string cmdText=WelvaVan.CMS.Config.DBConfig.ConnString;
                 string value = @"update t_vote set votetitle='" + txtTitle.Text.Trim().Replace("'", "''") + "' where id=" + id + "";
                 SqlHelper.ExecuteNonQuery(cmdText, CommandType.Text, value);
                 Response.Redirect("vote_list.aspx");

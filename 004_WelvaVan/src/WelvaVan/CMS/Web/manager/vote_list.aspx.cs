@@ -44,7 +44,10 @@ namespace evlatra.manager
                 ///</summary>
                 private void BindData()
         {
-                              
+            System.Data.DataSet ds = new st_vote().GetList("");
+            DataList1.DataSource = ds.Tables[0];
+            DataList1.DataBind();
+            AspNetPager1.RecordCount = ds.Tables[0].Rows.Count;
         }
                
 
