@@ -77,6 +77,13 @@ namespace Wuqi.Webdiyer
                 PageChanged(this, EventArgs.Empty);
         }
 
+        protected override void OnPreRender(EventArgs e)
+        {
+            base.OnPreRender(e);
+            if (!UrlPaging && Page != null)
+                Page.ClientScript.GetPostBackEventReference(this, "");
+        }
+
         protected override void Render(HtmlTextWriter writer)
         {
             if (AlwaysShow || PageCount > 1)
