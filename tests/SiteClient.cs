@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data.SqlClient;
 using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
@@ -57,6 +58,20 @@ namespace WelvaVan.CMS.Tests
             return PostBack(page, new Dictionary<string, string> { { "txtUsername", user }, { "txtPass", password } }, "btnLogin");
         }
 
+        /// <summary>The name (or postback target, for links) of the control whose name ends with suffix,
+        /// in the first table row of the last page that shows text.</summary>
+        public string InRow(string text, string suffix)
+        {
+            foreach (Match row in Regex.Matches(Html, "<tr\\b.*?</tr>", RegexOptions.Singleline | RegexOptions.IgnoreCase))
+            {
+                string r = WebUtility.HtmlDecode(row.Value);
+                if (!r.Contains(text)) continue;
+                var m = Regex.Match(r, "name=\"([^\"]*" + suffix + ")\"|__doPostBack\\('([^']*" + suffix + ")'");
+                if (m.Success) return m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value;
+            }
+            return null;
+        }
+
         string Send(HttpRequestMessage request)
         {
             using (var response = http.SendAsync(request).GetAwaiter().GetResult())
@@ -102,6 +117,19 @@ namespace WelvaVan.CMS.Tests
             foreach (Match m in Regex.Matches(html, "<textarea\\b([^>]*)>(.*?)</textarea>", RegexOptions.IgnoreCase | RegexOptions.Singleline))
                 if (Attr(m.Groups[1].Value, "name") != null) form[Attr(m.Groups[1].Value, "name")] = WebUtility.HtmlDecode(m.Groups[2].Value.TrimStart('\r', '\n'));
             return form;
+        }
+
+        /// <summary>Runs a statement on the site's database (env CMS_SQL); values are @p0, @p1...; returns the first cell.</summary>
+        public static object Sql(string sql, params object[] values)
+        {
+            using (var c = new SqlConnection(Environment.GetEnvironmentVariable("CMS_SQL")
+                ?? "Data Source=127.0.0.1,1433;Initial Catalog=welvavan;User ID=sa;Password=sa;Pooling=false"))
+            {
+                c.Open();
+                var cmd = new SqlCommand(sql, c);
+                for (int i = 0; i < values.Length; i++) cmd.Parameters.AddWithValue("@p" + i, values[i]);
+                return cmd.ExecuteScalar();
+            }
         }
 
         public void Dispose() { http.Dispose(); }
