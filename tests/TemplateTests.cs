@@ -22,11 +22,23 @@ namespace WelvaVan.CMS.Tests
         static TemplateTests()
         {
             // the data layer reads SQLConnString from appSettings: point it at the database the site uses
-            var settings = ConfigurationManager.AppSettings;
-            var readOnly = typeof(NameObjectCollectionBase).GetField("_readOnly", BindingFlags.NonPublic | BindingFlags.Instance);
-            readOnly.SetValue(settings, false);
-            settings["SQLConnString"] = Environment.GetEnvironmentVariable("CMS_SQL")
+            string conn = Environment.GetEnvironmentVariable("CMS_SQL")
                 ?? "Data Source=127.0.0.1,1433;Initial Catalog=welvavan;User ID=sa;Password=sa;Pooling=false";
+            var settings = ConfigurationManager.AppSettings;
+            object system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            FieldInfo cached = system.GetType().GetField("cfg", BindingFlags.NonPublic | BindingFlags.Instance);
+            if (cached != null)
+            {
+                // Mono builds a new AppSettings collection from its cached Configuration on every call
+                var all = ((Configuration)cached.GetValue(system)).AppSettings.Settings;
+                all.Remove("SQLConnString");
+                all.Add("SQLConnString", conn);
+            }
+            else
+            {
+                typeof(NameObjectCollectionBase).GetField("_readOnly", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(settings, false);
+                settings["SQLConnString"] = conn;
+            }
         }
 
         static readonly string Tag = Guid.NewGuid().ToString("N").Substring(0, 8);
