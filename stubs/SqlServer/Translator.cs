@@ -1,0 +1,439 @@
+// Stand-in for SQL Server, for this project's tests and local runs: translation of T-SQL statements to SQLite.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+
+namespace SqlServerStandIn
+{
+    /// <summary>A token or a parenthesised group of nodes.</summary>
+    sealed class Node
+    {
+        public Tok T;
+        public List<Node> G;
+        public Node(Tok t) { T = t; }
+        public Node(List<Node> g) { G = g; }
+        public static Node Raw(string text) => new Node(new Tok(TK.Raw, text));
+        public bool IsGroup => G != null;
+        public bool Is(string word) => T != null && T.Is(word);
+        public bool IsAny(params string[] words) => T != null && T.IsAny(words);
+        public bool IsOp(string op) => T != null && T.IsOp(op);
+        public bool IsIdent => T != null && T.Kind == TK.Ident;
+        public bool IsName => T != null && T.IsName;
+    }
+
+    /// <summary>What the translator needs to know of the database: which column names hold datetimes.</summary>
+    interface ISchemaInfo
+    {
+        bool IsDateTimeColumn(string name);
+    }
+
+    static class Translator
+    {
+        public const string GetDate = "strftime('%Y-%m-%d %H:%M:%f','now','localtime')";
+        public const string GetUtcDate = "strftime('%Y-%m-%d %H:%M:%f','now')";
+
+        public static List<Node> Tree(List<Tok> toks)
+        {
+            int i = 0;
+            var top = Group(toks, ref i, false);
+            if (i < toks.Count) throw new SqlError(102, "Incorrect syntax near ')'.");
+            return top;
+        }
+
+        static List<Node> Group(List<Tok> toks, ref int i, bool inner)
+        {
+            var list = new List<Node>();
+            while (i < toks.Count)
+            {
+                var t = toks[i];
+                if (t.IsOp("(")) { i++; var g = Group(toks, ref i, true); list.Add(new Node(g)); continue; }
+                if (t.IsOp(")")) { if (inner) { i++; return list; } return list; }
+                list.Add(new Node(t)); i++;
+            }
+            if (inner) throw new SqlError(102, "Incorrect syntax near '('.");
+            return list;
+        }
+
+        public static string Emit(List<Node> nodes)
+        {
+            var sb = new StringBuilder();
+            Emit(nodes, sb);
+            return sb.ToString();
+        }
+
+        static void Emit(List<Node> nodes, StringBuilder sb)
+        {
+            Node prev = null;
+            foreach (var n in nodes)
+            {
+                if (prev != null)
+                {
+                    bool space = true;
+                    if (n.IsGroup && prev.T != null && (prev.T.Kind == TK.Ident || prev.T.Kind == TK.QIdent || prev.T.Kind == TK.Raw)) space = false;
+                    if (n.IsOp(",") || n.IsOp(".") || prev.IsOp(".")) space = false;
+                    if (space) sb.Append(' ');
+                }
+                if (n.IsGroup) { sb.Append('('); Emit(n.G, sb); sb.Append(')'); }
+                else sb.Append(n.T.ToString());
+                prev = n;
+            }
+        }
+
+        // ---------------------------------------------------------------- flat token fix-ups
+
+        static readonly HashSet<string> TableHints = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
+        { "nolock", "readuncommitted", "readcommitted", "readpast", "rowlock", "updlock", "holdlock", "tablock", "tablockx", "paglock", "xlock", "serializable", "repeatableread", "nowait" };
+
+        static bool IsDbo(Tok t) => t.IsName && string.Equals(t.Text, "dbo", StringComparison.OrdinalIgnoreCase);
+
+        /// <summary>Token-level rewrites: dbo. prefixes, @@ variables, SCOPE_IDENTITY(), table hints.</summary>
+        public static List<Tok> Prepare(List<Tok> toks)
+        {
+            var r = new List<Tok>(toks.Count);
+            for (int i = 0; i < toks.Count; i++)
+            {
+                var t = toks[i];
+                // dbo.name, db.dbo.name, db..name -> name
+                if (t.IsName && i + 2 < toks.Count && toks[i + 1].IsOp("."))
+                {
+                    if (IsDbo(t) && toks[i + 2].IsName) { i += 1; continue; }
+                    if (toks[i + 2].IsOp(".") && i + 3 < toks.Count && toks[i + 3].IsName) { i += 2; continue; }
+                    if (IsDbo(toks[i + 2]) && i + 4 < toks.Count && toks[i + 3].IsOp(".") && toks[i + 4].IsName) { i += 3; continue; }
+                }
+                if (t.Kind == TK.SysVar)
+                {
+                    switch (t.Text.ToLowerInvariant())
+                    {
+                        case "@@identity": r.Add(new Tok(TK.Var, "@__identity")); continue;
+                        case "@@rowcount": r.Add(new Tok(TK.Var, "@__rowcount")); continue;
+                        case "@@error": case "@@trancount": r.Add(new Tok(TK.Num, "0")); continue;
+                        case "@@spid": r.Add(new Tok(TK.Var, "@__spid")); continue;
+                        case "@@version": r.Add(new Tok(TK.Str, "Microsoft SQL Server stand-in (SQLite)")); continue;
+                        case "@@servername": r.Add(new Tok(TK.Str, "localhost")); continue;
+                        default: throw new SqlError(137, "Must declare the scalar variable \"" + t.Text + "\".", 15);
+                    }
+                }
+                if (t.IsAny("scope_identity") && i + 2 < toks.Count && toks[i + 1].IsOp("(") && toks[i + 2].IsOp(")"))
+                {
+                    r.Add(new Tok(TK.Var, "@__identity")); i += 2; continue;
+                }
+                if (t.Is("ident_current") && i + 3 < toks.Count && toks[i + 1].IsOp("(") && toks[i + 2].Kind == TK.Str && toks[i + 3].IsOp(")"))
+                {
+                    string name = toks[i + 2].Text.Replace("[", "").Replace("]", "");
+                    if (name.StartsWith("dbo.", StringComparison.OrdinalIgnoreCase)) name = name.Substring(4);
+                    r.Add(new Tok(TK.Raw, "(select seq from sqlite_sequence where name = '" + name.Replace("'", "''") + "' collate nocase)"));
+                    i += 3; continue;
+                }
+                // with (nolock) / (nolock)
+                if (t.IsOp("(") && i + 2 < toks.Count && toks[i + 1].Kind == TK.Ident && TableHints.Contains(toks[i + 1].Text))
+                {
+                    int j = i + 1;
+                    while (j < toks.Count && !toks[j].IsOp(")")) j++;
+                    if (r.Count > 0 && r[r.Count - 1].Is("with")) r.RemoveAt(r.Count - 1);
+                    i = j; continue;
+                }
+                r.Add(t);
+            }
+            return r;
+        }
+
+        // ---------------------------------------------------------------- DML translation
+
+        public static string Dml(List<Tok> toks, ISchemaInfo schema)
+        {
+            var nodes = Tree(toks);
+            // delete t where ... -> delete from t where ...; insert t -> insert into t; truncate table t -> delete from t
+            if (nodes.Count > 1 && nodes[0].Is("delete") && !nodes[1].Is("from") && !nodes[1].Is("top"))
+                nodes.Insert(1, new Node(new Tok(TK.Ident, "from")));
+            if (nodes.Count > 1 && nodes[0].Is("insert") && !nodes[1].Is("into"))
+                nodes.Insert(1, new Node(new Tok(TK.Ident, "into")));
+            Rewrite(nodes, schema, true);
+            return Emit(nodes);
+        }
+
+        /// <summary>Translates an expression (a DEFAULT or CHECK) without the +/- rewrite.</summary>
+        public static string Expr(List<Node> nodes, ISchemaInfo schema, bool arith)
+        {
+            Rewrite(nodes, schema, arith);
+            return Emit(nodes);
+        }
+
+        static void Rewrite(List<Node> level, ISchemaInfo schema, bool arith)
+        {
+            foreach (var n in level) if (n.IsGroup) Rewrite(n.G, schema, arith);
+            Functions(level, schema);
+            Top(level);
+            if (schema != null) DateComparisons(level, schema);
+            if (arith) Arithmetic(level);
+        }
+
+        // ---------------------------------------------------------------- functions
+
+        static void Functions(List<Node> level, ISchemaInfo schema)
+        {
+            for (int i = 0; i < level.Count; i++)
+            {
+                var n = level[i];
+                if (!n.IsIdent) continue;
+                bool call = i + 1 < level.Count && level[i + 1].IsGroup && !(i > 0 && level[i - 1].IsOp("."));
+                string name = n.T.Text.ToLowerInvariant();
+                if (!call)
+                {
+                    if (name == "current_timestamp") level[i] = Node.Raw(GetDate);
+                    continue;
+                }
+                var args = level[i + 1].G;
+                switch (name)
+                {
+                    case "isnull": n.T = new Tok(TK.Ident, "ifnull"); break;
+                    case "len": n.T = new Tok(TK.Ident, "tsql_len"); break;
+                    case "datalength": n.T = new Tok(TK.Ident, "tsql_datalength"); break;
+                    case "getdate": case "sysdatetime": case "current_timestamp":
+                        level[i] = Node.Raw(GetDate); level.RemoveAt(i + 1); break;
+                    case "getutcdate": case "sysutcdatetime":
+                        level[i] = Node.Raw(GetUtcDate); level.RemoveAt(i + 1); break;
+                    case "newid": n.T = new Tok(TK.Ident, "tsql_newid"); break;
+                    case "charindex": n.T = new Tok(TK.Ident, "tsql_charindex"); break;
+                    case "left": n.T = new Tok(TK.Ident, "tsql_left"); break;
+                    case "right": n.T = new Tok(TK.Ident, "tsql_right"); break;
+                    case "ceiling": n.T = new Tok(TK.Ident, "tsql_ceiling"); break;
+                    case "floor": n.T = new Tok(TK.Ident, "tsql_floor"); break;
+                    case "isnumeric": n.T = new Tok(TK.Ident, "tsql_isnumeric"); break;
+                    case "count_big": n.T = new Tok(TK.Ident, "count"); break;
+                    case "space": n.T = new Tok(TK.Ident, "tsql_space"); break;
+                    case "replicate": n.T = new Tok(TK.Ident, "tsql_replicate"); break;
+                    case "str": n.T = new Tok(TK.Ident, "tsql_strfn"); break;
+                    case "object_id":
+                        if (args.Count >= 1 && args[0].T != null && args[0].T.Kind == TK.Str)
+                        {
+                            string obj = args[0].T.Text.Replace("[", "").Replace("]", "");
+                            if (obj.StartsWith("dbo.", StringComparison.OrdinalIgnoreCase)) obj = obj.Substring(4);
+                            level[i] = Node.Raw("(select rowid from sqlite_master where name = '" + obj.Replace("'", "''") + "' collate nocase)");
+                            level.RemoveAt(i + 1);
+                        }
+                        break;
+                    case "rand": level[i] = Node.Raw("((random() & 9007199254740991) / 9007199254740992.0)"); level.RemoveAt(i + 1); break;
+                    case "datediff": case "dateadd": case "datepart": case "datename":
+                        if (args.Count > 0 && args[0].IsIdent) args[0] = new Node(new Tok(TK.Str, args[0].T.Text.ToLowerInvariant()));
+                        n.T = new Tok(TK.Ident, "tsql_" + name);
+                        break;
+                    case "year": case "month": case "day":
+                        args.Insert(0, new Node(new Tok(TK.Op, ",")));
+                        args.Insert(0, new Node(new Tok(TK.Str, name)));
+                        n.T = new Tok(TK.Ident, "tsql_datepart");
+                        break;
+                    case "cast":
+                    {
+                        int asAt = args.FindIndex(a => a.Is("as"));
+                        if (asAt < 0) throw new SqlError(102, "Incorrect syntax near 'cast'.");
+                        level[i] = Node.Raw(Convert(args.GetRange(asAt + 1, args.Count - asAt - 1), Emit(args.GetRange(0, asAt)), null));
+                        level.RemoveAt(i + 1);
+                        break;
+                    }
+                    case "convert":
+                    {
+                        var parts = SplitCommas(args);
+                        if (parts.Count < 2) throw new SqlError(102, "Incorrect syntax near 'convert'.");
+                        level[i] = Node.Raw(Convert(parts[0], Emit(parts[1]), parts.Count > 2 ? Emit(parts[2]) : null));
+                        level.RemoveAt(i + 1);
+                        break;
+                    }
+                }
+            }
+        }
+
+        public static List<List<Node>> SplitCommas(List<Node> nodes)
+        {
+            var parts = new List<List<Node>> { new List<Node>() };
+            foreach (var a in nodes) { if (a.IsOp(",")) parts.Add(new List<Node>()); else parts[parts.Count - 1].Add(a); }
+            return parts;
+        }
+
+        static string Convert(List<Node> type, string expr, string style)
+        {
+            if (type.Count == 0 || !type[0].IsName) throw new SqlError(243, "Type " + Emit(type) + " is not a defined system type.");
+            string t = type[0].T.Text.ToLowerInvariant();
+            string len = type.Count > 1 && type[1].IsGroup ? Emit(type[1].G) : null;
+            switch (t)
+            {
+                case "int": case "integer": case "bigint": case "smallint": case "tinyint":
+                    return "tsql_int(" + expr + ")";
+                case "bit":
+                    return "(tsql_int(" + expr + ") <> 0)";
+                case "float": case "real":
+                    return "CAST(" + expr + " AS REAL)";
+                case "decimal": case "numeric": case "money": case "smallmoney":
+                {
+                    string scale = "0";
+                    if (t.EndsWith("money")) scale = "4";
+                    else if (len != null && len.Contains(',')) scale = len.Substring(len.IndexOf(',') + 1).Trim();
+                    return scale == "0" ? "tsql_int(round(" + expr + "))" : "round(CAST(" + expr + " AS REAL), " + scale + ")";
+                }
+                case "datetime": case "smalldatetime": case "datetime2": case "datetimeoffset":
+                    return "tsql_dt(" + expr + ")";
+                case "date":
+                    return "tsql_date(" + expr + ")";
+                case "char": case "varchar": case "nchar": case "nvarchar": case "text": case "ntext": case "sysname":
+                {
+                    string n = len == null ? "30" : len.Equals("max", StringComparison.OrdinalIgnoreCase) ? "-1" : len;
+                    if (!int.TryParse(n, NumberStyles.Integer, CultureInfo.InvariantCulture, out _)) n = "-1";
+                    return "tsql_str(" + expr + ", " + (style ?? "NULL") + ", " + n + ")";
+                }
+                default:
+                    return "CAST(" + expr + " AS TEXT)";
+            }
+        }
+
+        // ---------------------------------------------------------------- TOP n -> LIMIT n
+
+        static void Top(List<Node> level)
+        {
+            for (int i = 0; i < level.Count; i++)
+            {
+                if (!level[i].Is("select")) continue;
+                int j = i + 1;
+                if (j < level.Count && level[j].IsAny("distinct", "all")) j++;
+                if (j + 1 >= level.Count || !level[j].Is("top")) continue;
+                var count = level[j + 1];
+                string limit = count.IsGroup ? Emit(count.G) : count.T.ToString();
+                int remove = 2;
+                if (j + 2 < level.Count && level[j + 2].Is("percent")) throw new SqlError(50000, "TOP ... PERCENT is not supported by the SQL Server stand-in.");
+                if (j + 3 < level.Count && level[j + 2].Is("with") && level[j + 3].Is("ties")) remove = 4;
+                level.RemoveRange(j, remove);
+                // the select ends at the end of this level or before a union at this level
+                int end = level.Count;
+                for (int k = j; k < level.Count; k++) if (level[k].IsAny("union", "except", "intersect")) { end = k; break; }
+                if (end == level.Count) { level.Add(new Node(new Tok(TK.Ident, "LIMIT"))); level.Add(count); }
+                else
+                {
+                    // select top n ... union ...: wrap the first select so that the limit stays with it
+                    var first = level.GetRange(i, end - i);
+                    level.RemoveRange(i, end - i);
+                    level.Insert(i, Node.Raw("select * from (" + Emit(first) + " LIMIT " + limit + ")"));
+                }
+            }
+        }
+
+        // ---------------------------------------------------------------- datetime comparisons
+
+        static readonly HashSet<string> Comparisons = new HashSet<string> { "=", "<", ">", "<=", ">=", "<>", "!=", "!<", "!>" };
+
+        static bool IsDateColumnAt(List<Node> level, int i, ISchemaInfo schema)
+        {
+            if (i < 0 || i >= level.Count || !level[i].IsName) return false;
+            if (i + 1 < level.Count && level[i + 1].IsOp(".")) return false; // a table qualifier
+            if (i + 1 < level.Count && level[i + 1].IsGroup) return false;  // a function
+            return schema.IsDateTimeColumn(level[i].T.Text);
+        }
+
+        static bool IsValue(Node n) => n.T != null && (n.T.Kind == TK.Str || n.T.Kind == TK.Var);
+
+        static void DateComparisons(List<Node> level, ISchemaInfo schema)
+        {
+            for (int i = 1; i + 1 < level.Count; i++)
+            {
+                var n = level[i];
+                if (n.T != null && n.T.Kind == TK.Op && Comparisons.Contains(n.T.Text))
+                {
+                    if (IsDateColumnAt(level, i - 1, schema) && IsValue(level[i + 1])) level[i + 1] = WrapDate(level[i + 1]);
+                    else if (IsValue(level[i - 1]) && IsDateColumnAt(level, i + 1, schema)) level[i - 1] = WrapDate(level[i - 1]);
+                }
+                else if (n.Is("between") && IsDateColumnAt(level, i - 1, schema) && i + 3 < level.Count && level[i + 2].Is("and"))
+                {
+                    if (IsValue(level[i + 1])) level[i + 1] = WrapDate(level[i + 1]);
+                    if (IsValue(level[i + 3])) level[i + 3] = WrapDate(level[i + 3]);
+                }
+            }
+        }
+
+        static Node WrapDate(Node v) => Node.Raw("tsql_dtc(" + v.T + ")");
+
+        // ---------------------------------------------------------------- + and - (string concatenation or arithmetic)
+
+        static readonly HashSet<string> Boundaries = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
+        {
+            "select", "from", "where", "and", "or", "not", "like", "in", "is", "between", "as", "on", "join", "inner", "left", "right",
+            "outer", "cross", "full", "group", "order", "by", "having", "union", "all", "distinct", "values", "set", "into", "when",
+            "then", "else", "case", "end", "asc", "desc", "exists", "escape", "limit", "offset", "update", "insert", "delete",
+            "collate", "over", "partition", "with", "top", "default", "using", "glob", "except", "intersect", "returning",
+        };
+
+        static bool IsBoundary(Node n)
+        {
+            if (n.IsGroup) return false;
+            var t = n.T;
+            if (t.Kind == TK.Ident) return Boundaries.Contains(t.Text);
+            if (t.Kind == TK.Op) return t.Text != "+" && t.Text != "-" && t.Text != "*" && t.Text != "/" && t.Text != "%" && t.Text != "." && t.Text != "~";
+            return false;
+        }
+
+        static bool IsOperand(Node n)
+        {
+            if (n.IsGroup) return true;
+            var t = n.T;
+            switch (t.Kind)
+            {
+                case TK.Op: return false;
+                case TK.Ident: return !Boundaries.Contains(t.Text);
+                default: return true;
+            }
+        }
+
+        static void Arithmetic(List<Node> level)
+        {
+            // CASE ... END becomes one operand; its inside is a level of its own
+            for (int i = 0; i < level.Count; i++)
+            {
+                if (!level[i].Is("case")) continue;
+                int depth = 0, j = i;
+                for (; j < level.Count; j++)
+                {
+                    if (level[j].Is("case")) depth++;
+                    else if (level[j].Is("end") && --depth == 0) break;
+                }
+                if (j >= level.Count) return;
+                var inner = level.GetRange(i + 1, j - i - 1);
+                Arithmetic(inner);
+                var text = "CASE " + Emit(inner) + " END";
+                level.RemoveRange(i, j - i + 1);
+                level.Insert(i, Node.Raw(text));
+            }
+            int s = 0;
+            while (s < level.Count)
+            {
+                if (IsBoundary(level[s])) { s++; continue; }
+                int e = s;
+                while (e < level.Count && !IsBoundary(level[e])) e++;
+                var seg = level.GetRange(s, e - s);
+                var repl = Additive(seg);
+                if (repl != null)
+                {
+                    level.RemoveRange(s, e - s);
+                    level.Insert(s, repl);
+                    e = s + 1;
+                }
+                s = e;
+            }
+        }
+
+        static Node Additive(List<Node> seg)
+        {
+            var terms = new List<List<Node>> { new List<Node>() };
+            var ops = new List<string>();
+            for (int i = 0; i < seg.Count; i++)
+            {
+                var n = seg[i];
+                bool binary = (n.IsOp("+") || n.IsOp("-")) && i > 0 && IsOperand(seg[i - 1]) && terms[terms.Count - 1].Count > 0;
+                if (binary) { ops.Add(n.T.Text); terms.Add(new List<Node>()); }
+                else terms[terms.Count - 1].Add(n);
+            }
+            if (ops.Count == 0 || terms.Any(t => t.Count == 0)) return null;
+            string acc = Emit(terms[0]);
+            for (int i = 0; i < ops.Count; i++)
+                acc = (ops[i] == "+" ? "tsql_add(" : "tsql_sub(") + acc + ", " + Emit(terms[i + 1]) + ")";
+            return Node.Raw(acc);
+        }
+    }
+}
