@@ -89,7 +89,7 @@ namespace evlatra
 				for(int j=0;j<votes.Length;j++)
 				{
 					//当用户的投票提交信息与数据组中的某个元素的相等
-					if(Request.Form["Myvote1:radio1"]==votes[j])
+					if(Request.Form["Myvote1$radio1"]==votes[j])
 					{
 						//对数据数组中的元素进行自增变化
 						votenums[j]=Convert.ToString(Convert.ToInt32(votenums[j])+1);
@@ -102,7 +102,7 @@ namespace evlatra
 			{
 				for(int j=0;j<votes.Length;j++)
 				{
-					if(Request.Form["myvote1:check1:"+j+""]=="on")
+					if(Request.Form["myvote1$check1$"+j+""]!=null)
 					{
 						votenums[j]=Convert.ToString(Convert.ToInt32(votenums[j])+1);
 					}
