@@ -33,7 +33,8 @@ namespace WelvaVan.CMS.Template
             string sitedir = ConfigurationSettings.AppSettings["sitedir"].ToString();
             try
             {
-                
+                //生成两遍：第二遍时各篇的上一篇/下一篇文件名都已更新
+                for (int pass = 0; pass < 2; pass++)
                 foreach (DataRow item in ds.Tables[0].Rows)
                 {
                     log.Info("classid " + item["classid"].ToString());
