@@ -178,10 +178,22 @@ namespace SqlServerStandIn
                 }
                 catch (SqlError e)
                 {
-                    Console.Error.WriteLine("error " + e.Number + ": " + e.Message + "\n  sql: " + Shorten(sql));
+                    if (!e.Logged) Console.Error.WriteLine("error " + e.Number + ": " + e.Message + "\n  sql: " + Shorten(sql));
+                    e.Logged = true;
                     throw;
                 }
+                catch (Exception e)
+                {
+                    Console.Error.WriteLine("stand-in failure: " + e + "\n  sql: " + Shorten(sql));
+                    throw new SqlError(50000, "The SQL Server stand-in failed on this statement: " + e.Message) { Logged = true };
+                }
             }
+        }
+
+        /// <summary>Closes the database (its WAL is folded back into the file).</summary>
+        public void Close()
+        {
+            lock (gate) conn.Close();
         }
 
         static string Shorten(string sql)
@@ -784,9 +796,14 @@ namespace SqlServerStandIn
                             throw new SqlError(2812, "Could not find stored procedure '" + name + "'.");
                     }
                 }
+                catch (Exception e) when (!(e is SqlError))
+                {
+                    Console.Error.WriteLine("stand-in failure: " + e + "\n  proc: " + name);
+                    throw new SqlError(50000, "The SQL Server stand-in failed on this procedure call: " + e.Message) { Logged = true };
+                }
                 catch (SqlError e)
                 {
-                    if (!fromBatch) Console.Error.WriteLine("error " + e.Number + ": " + e.Message + "\n  proc: " + name + " " + string.Join(", ", args.Select(a => a.Name + "=" + Shorten(Convert.ToString(a.Value, CultureInfo.InvariantCulture) ?? "NULL"))));
+                    if (!e.Logged) Console.Error.WriteLine("error " + e.Number + ": " + e.Message + "\n  proc: " + name + " " + string.Join(", ", args.Select(a => a.Name + "=" + Shorten(Convert.ToString(a.Value, CultureInfo.InvariantCulture) ?? "NULL"))));
                     throw;
                 }
             }

@@ -20,6 +20,7 @@ namespace SqlServerStandIn
         public override string ToString() => Kind switch
         {
             TK.QIdent => "\"" + Text.Replace("\"", "\"\"") + "\"",
+            TK.Ident when Text.IndexOfAny(new[] { '#', '$', '@' }) >= 0 => "\"" + Text + "\"",
             TK.Str => "'" + Text.Replace("'", "''") + "'",
             TK.Blob => "X'" + Text + "'",
             _ => Text,
@@ -29,7 +30,7 @@ namespace SqlServerStandIn
     /// <summary>An error that goes back to the client as an ERROR token.</summary>
     sealed class SqlError : Exception
     {
-        public int Number; public byte Class;
+        public int Number; public byte Class; public bool Logged;
         public SqlError(int number, string message, byte cls = 16) : base(message) { Number = number; Class = cls; }
     }
 

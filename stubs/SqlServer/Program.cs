@@ -54,6 +54,8 @@ namespace SqlServerStandIn
                 return 1;
             }
 
+            AppDomain.CurrentDomain.ProcessExit += (s, e) => engine.Close();
+            Console.CancelKeyPress += (s, e) => { engine.Close(); };
             var listener = new TcpListener(IPAddress.Loopback, port);
             try { listener.Start(); }
             catch (SocketException e)

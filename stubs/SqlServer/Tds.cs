@@ -530,11 +530,21 @@ namespace SqlServerStandIn
                 else name = r.Ucs2(nameLen);
                 r.U16(); // option flags
                 var args = new List<ProcArg>();
-                while (r.More && r.Peek() != 0x80 && r.Peek() != 0xFF && r.Peek() != 0xFE)
+                try
                 {
-                    var a = ReadParam(r);
-                    a.Ordinal = args.Count;
-                    args.Add(a);
+                    while (r.More && r.Peek() != 0x80 && r.Peek() != 0xFF && r.Peek() != 0xFE)
+                    {
+                        var a = ReadParam(r);
+                        a.Ordinal = args.Count;
+                        args.Add(a);
+                    }
+                }
+                catch (InvalidDataException e)
+                {
+                    Console.Error.WriteLine("error: RPC " + name + ": " + e.Message);
+                    resp.Error(new SqlError(8016, "The incoming RPC request for " + name + " has a parameter the SQL Server stand-in cannot read: " + e.Message), ServerName);
+                    resp.DoneProc(true, false);
+                    break;
                 }
                 bool more = r.More;
                 if (more) r.B();

@@ -164,7 +164,7 @@ namespace SqlServerStandIn
         {
             foreach (var n in level) if (n.IsGroup) Rewrite(n.G, schema, arith);
             Functions(level, schema);
-            Top(level);
+            Top(level, schema, arith);
             if (schema != null) DateComparisons(level, schema);
             if (arith) Arithmetic(level);
         }
@@ -288,7 +288,7 @@ namespace SqlServerStandIn
 
         // ---------------------------------------------------------------- TOP n -> LIMIT n
 
-        static void Top(List<Node> level)
+        static void Top(List<Node> level, ISchemaInfo schema, bool arith)
         {
             for (int i = 0; i < level.Count; i++)
             {
@@ -305,13 +305,17 @@ namespace SqlServerStandIn
                 // the select ends at the end of this level or before a union at this level
                 int end = level.Count;
                 for (int k = j; k < level.Count; k++) if (level[k].IsAny("union", "except", "intersect")) { end = k; break; }
-                if (end == level.Count) { level.Add(new Node(new Tok(TK.Ident, "LIMIT"))); level.Add(count); }
+                bool compound = end < level.Count;
+                for (int k = 0; k < i && !compound; k++) if (level[k].IsAny("union", "except", "intersect")) compound = true;
+                if (!compound) { level.Add(new Node(new Tok(TK.Ident, "LIMIT"))); level.Add(count); }
                 else
                 {
-                    // select top n ... union ...: wrap the first select so that the limit stays with it
-                    var first = level.GetRange(i, end - i);
+                    // one select of a union: wrap it so that the limit stays with it
+                    var part = level.GetRange(i, end - i);
                     level.RemoveRange(i, end - i);
-                    level.Insert(i, Node.Raw("select * from (" + Emit(first) + " LIMIT " + limit + ")"));
+                    if (schema != null) DateComparisons(part, schema);
+                    if (arith) Arithmetic(part);
+                    level.Insert(i, Node.Raw("select * from (" + Emit(part) + " LIMIT " + limit + ")"));
                 }
             }
         }
