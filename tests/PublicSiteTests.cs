@@ -242,6 +242,23 @@ namespace WelvaVan.CMS.Tests
             }
         }
 
+        /// <summary>sitedir=news: the same pages served by an application whose Web.config says sitedir=news
+        /// (env CMS_NEWS_URL, default the application at news/ of the site).</summary>
+        [Fact]
+        public void NewsSiteShowsAColumnListAndAnArticle()
+        {
+            var news = new Uri(Environment.GetEnvironmentVariable("CMS_NEWS_URL") ?? new Uri(SiteClient.Root, "news/").ToString());
+            int column = Column(tag + "NS", 0, "0");
+            int id = Article(tag + "news", column, 0, WebUtility.HtmlEncode("<i>" + tag + "</i>"));
+            using (var http = new HttpClient { BaseAddress = news })
+            {
+                string list = http.GetStringAsync("list.aspx?classid=" + column).Result;
+                Assert.Contains(tag + "news<", Main(list));
+                Assert.DoesNotContain("SpecialList2.aspx", list); // the head of sites/news, not of sites/elravel
+                Assert.Contains("<i>" + tag + "</i>", http.GetStringAsync("showarticle.aspx?id=" + id).Result);
+            }
+        }
+
         [Fact]
         public void GlobalRefusesSqlWordsInTheQueryString()
         {
