@@ -70,7 +70,7 @@ namespace FrameWork.Common
         }
 
         /// <summary>
-        /// 保存目录（相对网站根目录），与 UploadName/UploadThumbName 拼接得到文件地址
+        /// 上传后文件的地址（相对网站根目录）：UploadDir + UploadName
         /// </summary>
         public string UploadPath
         {
@@ -122,7 +122,7 @@ namespace FrameWork.Common
             file.SaveAs(Path.Combine(dir, name));
 
             _uploadName = name;
-            _uploadPath = _uploadDir;
+            _uploadPath = _uploadDir + name;
             _uploadThumbName = "s_" + name;
             try
             {

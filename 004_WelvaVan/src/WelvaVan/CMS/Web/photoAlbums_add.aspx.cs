@@ -154,8 +154,8 @@ namespace WelvaVan.CMS.Web
             this.ViewState["url"] = upload.UploadDir;
             this.ViewState["pic_name"] = upload.UploadName; ;
             labmsg.Text = upload.UploadResult;
-            Image1.ImageUrl = SysConfig.BasePath + "/" + upload.UploadPath + upload.UploadThumbName;
-            this.ViewState["file"] = upload.UploadPath + upload.UploadThumbName;
+            Image1.ImageUrl = SysConfig.BasePath + "/" + upload.UploadDir + upload.UploadThumbName;
+            this.ViewState["file"] = upload.UploadDir + upload.UploadThumbName;
         }
     }
 }

@@ -134,7 +134,7 @@ namespace WelvaVan.CMS.Web
             this.ViewState["content"]=txtContent.Text;
             labmsg.Text = upload.UploadResult;
 
-            string file1 = SysConfig.ImgShowUrl + upload.UploadPath + upload.UploadThumbName;
+            string file1 = SysConfig.ImgShowUrl + upload.UploadDir + upload.UploadThumbName;
 
 
             BuildDT(txtTitle.Text,txtContent.Text,upload.UploadDir, upload.UploadName);

@@ -225,8 +225,8 @@ namespace WelvaVan.CMS.Web.Admin
             FrameWork.Common.Image.MakeThumbnail(sImage_URL, t_sImage_URL, 140, 120, "HW");
 
             //客户端相对路径
-            this.Image1.ImageUrl = SysConfig.ImgShowUrl + file_Upload.UploadPath + file_Upload.UploadName;
-            ViewState["file"] = file_Upload.UploadPath + file_Upload.UploadThumbName;
+            this.Image1.ImageUrl = SysConfig.ImgShowUrl + file_Upload.UploadDir + file_Upload.UploadName;
+            ViewState["file"] = file_Upload.UploadDir + file_Upload.UploadThumbName;
  }
 
         protected void btDel_Click(object sender, System.EventArgs e)

@@ -218,7 +218,7 @@ namespace WelvaVan.CMS.Web.manager
 
             Image1.ImageUrl = SysConfig.ImgShowUrl + objUpload.UploadPath;
 
-            this.ViewState["file"] = "" + objUpload.UploadPath + objUpload.UploadThumbName;
+            this.ViewState["file"] = "" + objUpload.UploadDir + objUpload.UploadThumbName;
 
             this.content5.Text = this.content5.Text + "<img src=" + SysConfig.ImgShowUrl + objUpload.UploadPath + " />";
         }

@@ -242,7 +242,7 @@ namespace WelvaVan.CMS.Web.manager
             FrameWork.Common.Image.MakeThumbnail(sourcefile, savefile, 140, 120, "HW");
 
             Image1.ImageUrl = SysConfig.ImgShowUrl + f.UploadPath;
-            this.ViewState["file"] = f.UploadPath + f.UploadThumbName;
+            this.ViewState["file"] = f.UploadDir + f.UploadThumbName;
 
             content5.Text = content5.Text + "<img src=" + SysConfig.ImgShowUrl + f.UploadPath + " />";
         }

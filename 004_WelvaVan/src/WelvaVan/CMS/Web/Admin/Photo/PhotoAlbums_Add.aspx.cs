@@ -88,7 +88,7 @@ namespace WelvaVan.CMS.Web.Admin.Photo
            
             FrameWork.Common.Image.MakeThumbnail(url, urlto, Convert.ToInt32(140), Convert.ToInt32( 120), "HW");
             this.Image1.ImageUrl = "~/" + fileUp.UploadPath;
-            this.ViewState["file"] = fileUp.UploadPath+fileUp.UploadThumbName;
+            this.ViewState["file"] = fileUp.UploadDir+fileUp.UploadThumbName;
         }
         protected void Page_Load(object sender, EventArgs e)
         {
