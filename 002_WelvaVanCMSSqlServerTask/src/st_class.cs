@@ -111,7 +111,7 @@ namespace WelvaVan.CMS.SqlServerTask
                   ModelClass.Depth = Convert.ToInt32(Reader["Depth"].ToString());
                   ModelClass.ParentPath = Reader["ParentPath"].ToString();
                   ModelClass.Child = Convert.ToInt32(Reader["Child"]);
-                  ModelClass.ParentPath = ModelClass.ParentPath + "," + ParentID;
+                  ModelClass.ParentPath = ModelClass.ParentPath.TrimEnd(',') + (ModelClass.Depth == 0 ? "," + ParentID : "");
                   ModelClass.OrderID = Convert.ToInt32(Reader["OrderID"].ToString());
                   if (ModelClass.Child > 0)
                   {
