@@ -73,12 +73,12 @@ namespace WelvaVan.CMS.Tests
             string page1 = Get("list.aspx?classid=" + parent);
             Assert.Contains(tag + "n20<", Main(page1));
             Assert.DoesNotContain(tag + "oldest", Main(page1));
+            Assert.DoesNotContain(tag + "other", Main(page1)); // parent path ",71," is not under column 7
             Assert.Contains("总页数：<b>2</b>", page1);
             Assert.Contains("title='" + tag + "P'", Get("list.aspx?classid=" + child)); // breadcrumb: home > parent > column
             string page2 = Main(Get("list.aspx?classid=" + parent + "&page=2"));
             Assert.Contains(tag + "oldest", page2);
             Assert.DoesNotContain(tag + "n20<", page2);
-            Assert.DoesNotContain(tag + "other", page2);
         }
 
         [Fact]
