@@ -81,14 +81,17 @@ namespace WelvaVan.CMS.Tests
         {
             int parent = AddColumn(0);
             int sub = AddColumn(parent);
+            int grandchild = AddColumn(sub);
             var classes = new st_class();
-            DataRow p = classes.GetListByID(parent.ToString()).Tables[0].Rows[0], s = classes.GetListByID(sub.ToString()).Tables[0].Rows[0];
+            Func<int, DataRow> row = id => classes.GetListByID(id.ToString()).Tables[0].Rows[0];
+            DataRow p = row(parent), s = row(sub), g = row(grandchild);
 
             Assert.Equal("0", p["ParentPath"]);
             Assert.Equal("0," + parent + "," + sub + ",", s["ParentPath"]);
-            Assert.Equal(1, s["Depth"]);
-            Assert.Equal(p["RootID"], s["RootID"]);
-            Assert.Equal(1, p["Child"]);
+            Assert.Equal("0," + parent + "," + sub + "," + grandchild + ",", g["ParentPath"]);
+            Assert.Equal(new object[] { 1, 2 }, new[] { s["Depth"], g["Depth"] });
+            Assert.Equal(new[] { p["RootID"], p["RootID"] }, new[] { s["RootID"], g["RootID"] });
+            Assert.Equal(new object[] { 1, 1 }, new[] { p["Child"], s["Child"] });
         }
 
         [Fact]
