@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Web;
 using WelvaVan.CMS.Controls;
 using WelvaVan.CMS.Model;
@@ -14,8 +15,16 @@ namespace WelvaVan.CMS.Tests
 {
     public class ControlTests
     {
+        static ControlTests()
+        {
+            // the data layer's connection string: env CMS_SQL or App.config, set as TemplateTests sets it
+            RuntimeHelpers.RunClassConstructor(typeof(TemplateTests).TypeHandle);
+        }
+
         class LoadedPager : AspNetPager
         {
+            public HttpContext Request;
+            protected override HttpContext Context { get { return Request; } }
             public void Load() { OnLoad(EventArgs.Empty); }
         }
 
@@ -40,12 +49,24 @@ namespace WelvaVan.CMS.Tests
         [Fact]
         public void PagerWithUrlPagingRaisesThePageOfTheQuery()
         {
+            // a new HttpRequest turns Mono's configuration to the web site's: keep that out of this domain
+            AppDomain domain = AppDomain.CreateDomain("pager", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.DoCallBack(LoadPagerWithQuery);
+                Assert.Equal("2", domain.GetData("changes"));
+            }
+            finally { AppDomain.Unload(domain); }
+        }
+
+        static void LoadPagerWithQuery()
+        {
             var changes = new List<int>();
             var pager = Pager(changes);
             pager.UrlPaging = true;
-            HttpContext.Current = new HttpContext(new HttpRequest("list.aspx", "http://127.0.0.1/list.aspx", "id=1&page=2"), new HttpResponse(TextWriter.Null));
-            try { pager.Load(); } finally { HttpContext.Current = null; }
-            Assert.Equal(new[] { 2 }, changes);
+            pager.Request = new HttpContext(new HttpRequest("list.aspx", "http://127.0.0.1/list.aspx", "id=1&page=2"), new HttpResponse(TextWriter.Null));
+            pager.Load();
+            AppDomain.CurrentDomain.SetData("changes", string.Join(",", changes));
         }
 
         static List<DataRowView> Rows(TemplatedList list)
