@@ -53,7 +53,12 @@ if [ -f stubs/SqlServer/SqlServer.csproj ]; then
   wait_port "$SQL_PORT" sqlserver
 fi
 
-nohup fastcgi-mono-server4 --applications=/:"$WEB" --socket=tcp:127.0.0.1:$FCGI_PORT \
+# a second application at /news shows the same site with sitedir=news (its own Web.config, the rest linked)
+rm -rf "$RUN/news" && mkdir -p "$RUN/news"
+for f in "$WEB"/*; do [ "$(basename "$f")" = Web.config ] || ln -s "$f" "$RUN/news/"; done
+sed 's/key="sitedir" value="elravel"/key="sitedir" value="news"/' "$WEB/Web.config" > "$RUN/news/Web.config"
+
+nohup fastcgi-mono-server4 --applications=/:"$WEB",/news:"$RUN/news" --socket=tcp:127.0.0.1:$FCGI_PORT \
   --logfile="$RUN/fastcgi.log" > "$RUN/fastcgi.out" 2>&1 &
 echo $! > "$RUN/fastcgi.pid"
 wait_port "$FCGI_PORT" fastcgi
