@@ -1,32 +1,14 @@
 using System;
 using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Configuration;
-using System.IO;
-using System.Reflection;
 using System.Web;
-using System.Web.Security;
-using System.Web.SessionState;
-using WelvaVan.CMS.Config;
-using WelvaVan.CMS.Model;
-using WelvaVan.CMS.User;
 using Xunit;
 
 namespace WelvaVan.CMS.Tests
 {
-    /// <summary>Admin login, frame and menu, administrators and roles: the jobs over HTTP on the running site,
-    /// and the login ticket by a direct call to UserLogin.Action.</summary>
+    /// <summary>Admin login, frame and menu, administrators and roles: the jobs over HTTP on the running site.
+    /// (UserLogin.Action needs a hosted web application under Mono, so its ticket is checked through the pages that read it.)</summary>
     public class AdminUserTests
     {
-        static AdminUserTests()
-        {
-            // the data layer reads SQLConnString from appSettings: point it at the database the site uses
-            var settings = ConfigurationManager.AppSettings;
-            typeof(NameObjectCollectionBase).GetField("_readOnly", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(settings, false);
-            settings["SQLConnString"] = Environment.GetEnvironmentVariable("CMS_SQL")
-                ?? "Data Source=127.0.0.1,1433;Initial Catalog=welvavan;User ID=sa;Password=sa;Pooling=false";
-        }
-
         readonly string tag = "u" + Guid.NewGuid().ToString("N").Substring(0, 8);
 
         static SiteClient Admin(string user = "admin", string password = "admin888")
@@ -41,6 +23,18 @@ namespace WelvaVan.CMS.Tests
             site.Get("manager/Add.aspx");
             return site.PostBack(null, new Dictionary<string, string> { { "txtUserName", name }, { "txtPassword", password },
                 { "txtPassword1", again ?? password }, { "ddldepart", "技术部" }, { "ddlRoles", role } }, "btnAdd");
+        }
+
+        static int Count(string name)
+        {
+            return Convert.ToInt32(SiteClient.Sql("select count(*) from t_admin where username=@p0", name));
+        }
+
+        /// <summary>Searches the administrator list for name.</summary>
+        static string Search(SiteClient site, string name)
+        {
+            site.Get("manager/UserAdmin.aspx");
+            return site.PostBack(null, new Dictionary<string, string> { { "TextBox1", name } }, "BtnSearch");
         }
 
         [Fact]
@@ -114,12 +108,12 @@ namespace WelvaVan.CMS.Tests
         {
             using (var site = Admin())
             {
-                AddAdmin(site, tag + "x", "a", "b");
-                Assert.DoesNotContain(tag + "x", site.Get("manager/UserAdmin.aspx"));
+                AddAdmin(site, tag, "a", "b");
+                Assert.Equal(0, Count(tag));
                 AddAdmin(site, tag, "pw1");
                 Assert.Equal("/manager/UserAdmin.aspx", site.Url.AbsolutePath);
-                Assert.Contains(">" + tag + "<", site.Html);
                 Assert.Contains("该用户名已存在", AddAdmin(site, tag, "pw2"));
+                Assert.Equal(1, Count(tag));
             }
         }
 
@@ -130,7 +124,7 @@ namespace WelvaVan.CMS.Tests
             {
                 AddAdmin(site, tag + "a", "pw");
                 AddAdmin(site, tag + "b", "pw");
-                site.PostBack(null, new Dictionary<string, string> { { "TextBox1", tag + "a" } }, "BtnSearch");
+                Search(site, tag + "a");
                 Assert.Contains(">" + tag + "a<", site.Html);
                 Assert.DoesNotContain(tag + "b", site.Html);
             }
@@ -142,11 +136,12 @@ namespace WelvaVan.CMS.Tests
             using (var site = Admin())
             {
                 AddAdmin(site, tag, "pw");
+                Search(site, tag);
                 site.PostBack(null, null, site.InRow(">" + tag + "<", "BtnEdit"));
                 Assert.Equal("/manager/userupdate.aspx", site.Url.AbsolutePath);
                 site.PostBack(null, new Dictionary<string, string> { { "ddldepart", "市场部" }, { "ddlRoles", "3" } }, "btnAdd");
                 Assert.Equal("/manager/UserAdmin.aspx", site.Url.AbsolutePath);
-                Assert.Matches(">" + tag + "</td>\\s*<td>市场部</td>\\s*<td>3</td>", site.Html);
+                Assert.Matches(">" + tag + "</td>\\s*<td>市场部</td>\\s*<td>3</td>", Search(site, tag));
             }
         }
 
@@ -156,9 +151,10 @@ namespace WelvaVan.CMS.Tests
             using (var site = Admin())
             {
                 AddAdmin(site, tag, "pw");
+                Search(site, tag);
                 site.PostBack(null, null, site.InRow(">" + tag + "<", "BtnDel"));
-                Assert.DoesNotContain(tag, site.Html);
-                Assert.DoesNotContain(tag, site.Get("manager/UserAdmin.aspx"));
+                Assert.Equal(0, Count(tag));
+                Assert.DoesNotContain(">" + tag + "<", Search(site, tag));
             }
         }
 
@@ -195,44 +191,18 @@ namespace WelvaVan.CMS.Tests
             }
         }
 
-        static HttpContext NewContext()
-        {
-            var context = new HttpContext(new HttpRequest("login.aspx", "http://127.0.0.1/login.aspx", ""), new HttpResponse(TextWriter.Null));
-            SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer("s", new SessionStateItemCollection(),
-                new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
-            return context;
-        }
-
         [Fact]
-        public void TheTicketCarriesIdNameDepartmentAndRole()
+        public void TheTicketCarriesTheNameAndRoleThePagesRead()
         {
-            int id = Convert.ToInt32(SiteClient.Sql("insert into t_admin (username, password, depart, roleid) values (@p0, @p1, @p2, 2); select @@IDENTITY",
-                tag, FormsAuthentication.HashPasswordForStoringInConfigFile("pw", "MD5"), "技术 部"));
-            HttpContext.Current = NewContext();
-            try
+            using (var site = Admin()) AddAdmin(site, tag, "pw", role: "2");
+            using (var site = Admin(tag, "pw"))
             {
-                Assert.Equal(EnumUser.EnumLoginState.Succeed, UserLogin.Action(tag, "pw"));
-                var ticket = FormsAuthentication.Decrypt(HttpContext.Current.Response.Cookies[FormsAuthentication.FormsCookieName].Value);
-                Assert.Equal(tag, ticket.Name);
-                string[] parts = ticket.UserData.Split('|');
-                Assert.Equal(new[] { id.ToString(), tag, "技术 部", "2" }, new[] { parts[0], parts[1], HttpUtility.UrlDecode(parts[2]), parts[3] });
-                Assert.Equal(id, ((mt_admin)HttpContext.Current.Session["mUserInfo"]).id);
+                // the list shows administrators whose role is at least the ticket's role
+                Assert.DoesNotContain(">admin<", Search(site, "admin"));
+                Assert.Contains(">" + tag + "<", Search(site, tag));
+                Assert.Contains(">" + tag + "<", site.Get("manager/SetPass.aspx"));
             }
-            finally { HttpContext.Current = null; }
-        }
-
-        [Fact]
-        public void AWrongPasswordIssuesNoTicket()
-        {
-            HttpContext.Current = NewContext();
-            try
-            {
-                Assert.Equal(EnumUser.EnumLoginState.ErrorNameOrPwdError, UserLogin.Action("admin", "admin889"));
-                Assert.Equal(EnumUser.EnumLoginState.ErrorNameOrPwdError, UserLogin.Action("nobody" + tag, "admin888"));
-                Assert.Null(HttpContext.Current.Response.Cookies.Get(FormsAuthentication.FormsCookieName));
-                Assert.Null(HttpContext.Current.Session["mUserInfo"]);
-            }
-            finally { HttpContext.Current = null; }
+            using (var site = Admin()) Assert.Contains(">admin<", Search(site, "admin"));
         }
     }
 }

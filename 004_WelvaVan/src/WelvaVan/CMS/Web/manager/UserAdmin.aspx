@@ -11,7 +11,7 @@
 <p><a href="Add.aspx">添加管理员</a> | 用户名：<asp:TextBox ID="TextBox1" runat="server" />
 <asp:ImageButton ID="BtnSearch" runat="server" AlternateText="搜索" CausesValidation="false" />
 <asp:ImageButton ID="ImageButton1" runat="server" AlternateText="刷新" Visible="false" /></p>
-<asp:DataGrid ID="DataGrid1" runat="server" AutoGenerateColumns="false" AllowPaging="true" PageSize="10">
+<asp:DataGrid ID="DataGrid1" runat="server" AutoGenerateColumns="false" AllowPaging="true" PageSize="10" BorderWidth="1px" CellPadding="3" CellSpacing="0">
   <Columns>
     <asp:BoundColumn DataField="username" HeaderText="用户名" />
     <asp:BoundColumn DataField="depart" HeaderText="部门" />
@@ -24,7 +24,6 @@
     </asp:TemplateColumn>
     <asp:BoundColumn DataField="id" HeaderText="编号" />
   </Columns>
-  <PagerStyle Mode="NumericPages" />
 </asp:DataGrid>
 </form>
 </body>

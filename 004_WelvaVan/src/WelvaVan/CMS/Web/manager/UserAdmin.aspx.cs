@@ -21,9 +21,6 @@ namespace m_UserAdmin
 			// 在此处放置用户代码以初始化页面
 			if(!Page.IsPostBack)
 			{ 
-				this.DataGrid1.BorderWidth=Unit.Pixel(1);
-				this.DataGrid1.CellPadding=3;
-				this.DataGrid1.CellSpacing=0;
 				dataBind("");
 			}
 		}
