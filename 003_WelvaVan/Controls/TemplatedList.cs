@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Data;
 using System.Web.UI.WebControls;
 
@@ -29,7 +30,8 @@ namespace WelvaVan.CMS.Controls
 		{
 			if (DataSource == null)
 			{
-				DataSource = GetRows();
+				// 数据行在 DataBinding 事件（绑定表达式给属性赋值）之后才读取
+				DataSource = LazyRows();
 			}
 			bound = true;
 			base.OnDataBinding(e);
@@ -42,6 +44,14 @@ namespace WelvaVan.CMS.Controls
 				DataBind();
 			}
 			base.OnPreRender(e);
+		}
+
+		private IEnumerable LazyRows()
+		{
+			foreach (DataRowView row in GetRows().DefaultView)
+			{
+				yield return row;
+			}
 		}
 
 		protected static int ToInt(string value)
