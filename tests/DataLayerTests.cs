@@ -2,12 +2,28 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using WelvaVan.CMS.Model;
 using WelvaVan.CMS.SqlServerTask;
 using Xunit;
 
 namespace WelvaVan.CMS.Tests
 {
+    static class DataLayerSettings
+    {
+        /// <summary>The data layer keeps SQLConnString (tests/App.config) in static fields: they are read here, when the
+        /// test assembly loads, since on Mono a test that touches System.Web (HttpUtility, HttpContext) swaps in the
+        /// web configuration, which no longer shows the test assembly's appSettings.</summary>
+        [ModuleInitializer]
+        internal static void ReadConnectionStrings()
+        {
+            foreach (var type in typeof(sCommon).Assembly.GetTypes())
+                if (type.GetField("sqlConnectionString", BindingFlags.Public | BindingFlags.Static) != null)
+                    RuntimeHelpers.RunClassConstructor(type.TypeHandle);
+        }
+    }
+
     /// <summary>
     /// The data layer's own classes against the database the site uses (the SQL Server stand-in started by
     /// ./start.sh): paging, the column tree, articles of a column and its descendants, and errors.
@@ -128,4 +144,10 @@ namespace WelvaVan.CMS.Tests
             Assert.Contains("t_no_such_table", e.Message);
         }
     }
+}
+
+namespace System.Runtime.CompilerServices
+{
+    [AttributeUsage(AttributeTargets.Method, Inherited = false)]
+    sealed class ModuleInitializerAttribute : Attribute { }
 }
