@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Web;
 using WelvaVan.CMS.Controls;
 using WelvaVan.CMS.Model;
@@ -15,12 +14,6 @@ namespace WelvaVan.CMS.Tests
 {
     public class ControlTests
     {
-        static ControlTests()
-        {
-            // the data layer's connection string: env CMS_SQL or App.config, set as TemplateTests sets it
-            RuntimeHelpers.RunClassConstructor(typeof(TemplateTests).TypeHandle);
-        }
-
         class LoadedPager : AspNetPager
         {
             public HttpContext Request;
