@@ -51,6 +51,19 @@ namespace WelvaVan.CMS.Tests
         }
 
         [Fact]
+        public void AddAndRenameAnAdPlace()
+        {
+            using (var site = Admin())
+            {
+                int place = AddPlace(site);
+                Assert.Contains("value=\"" + tag + "\"", site.Html);
+                site.PostBack(null, Fields(site.InRow(tag + ".js", "txtBoardName"), tag + "r"), eventTarget: site.InRow(tag + ".js", "lkModify"));
+                Assert.Equal(tag + "r", SiteClient.Sql("select BoardName from T_AdPlace where boardid=@p0", place));
+                Assert.Contains("value=\"" + tag + "r\"", site.Html);
+            }
+        }
+
+        [Fact]
         public void PictureAndFlashAdsWriteTheScriptOfTheirPlace()
         {
             using (var site = Admin())
@@ -86,7 +99,7 @@ namespace WelvaVan.CMS.Tests
                 Assert.Contains(tag + "a", site.Html);
                 Assert.DoesNotContain(tag + "b", site.Html);
                 site.PostBack(null, Fields(site.InRow(tag + "a", "WillBeDeleted"), "on", "ddloperation", "1"), "btOK");
-                Assert.DoesNotContain(tag + "a", site.Html);
+                Assert.Null(site.InRow(tag + "a", "WillBeDeleted"));
                 Assert.Null(SiteClient.Sql("select id from T_Adlist where title=@p0", tag + "a"));
             }
         }
@@ -104,12 +117,14 @@ namespace WelvaVan.CMS.Tests
                 int album = Id("select id from t_photoAlbums where title=@p0", tag);
 
                 site.Get("photo_add.aspx?albumsid=" + album + "&title=" + tag);
-                site.PostBack(null, Fields("txtTitle", tag + "p"), "btUpload", fileField: "file1", fileName: "p.jpg", file: Jpeg());
+                site.PostBack(null, Fields("txtContent", tag + "p"), "btUpload", fileField: "file1", fileName: "p.jpg", file: Jpeg());
                 site.PostBack(null, null, "btOK");
                 Assert.Equal("/photo_add.aspx", site.Url.AbsolutePath);
-                Assert.Contains(tag + "p", site.Html);
+                string photo = SiteClient.Sql("select fname from t_photo where albumsid=@p0", album).ToString();
+                Assert.Contains("s_" + photo, site.Html);
 
-                Assert.Contains(tag + "p", site.Get("photolist.aspx?albumsid=" + album));
+                Assert.Contains(photo, site.Get("photolist.aspx?albumsid=" + album));
+                Assert.Contains(tag + "p", site.Html);
                 Assert.Contains(tag, site.Get("PhotoAlbums.aspx?classid=2"));
             }
         }

@@ -102,7 +102,7 @@ namespace WelvaVan.CMS.Web.Admin
             if (e.Item.ItemIndex != -1 && e.CommandName == "modify")//修改
             {
                 DataRowView rd = (DataRowView)e.Item.DataItem;
-                int boardid = Convert.ToInt32(rd["boardid"].ToString());
+                int boardid = Convert.ToInt32(((HiddenField)e.Item.FindControl("hfid")).Value);
               System.Web.UI.WebControls.TextBox txtBoardName=  (System.Web.UI.WebControls.TextBox)e.Item.FindControl("txtBoardName");
               System.Web.UI.WebControls.TextBox txtFileName = (System.Web.UI.WebControls.TextBox)e.Item.FindControl("txtFileName");
 

@@ -40,6 +40,7 @@ namespace WelvaVan.CMS.Web.Admin
             {
                 folderPath = Server.MapPath(".");
             }
+            folderPath = folderPath.Replace('/', '\\');
 
             string tempPath = "";
             String[] path = folderPath.Split('\\');

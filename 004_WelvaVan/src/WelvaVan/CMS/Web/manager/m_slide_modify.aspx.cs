@@ -78,7 +78,7 @@ namespace evlatra.manager
                 {
                     HttpPostedFile myfile = myfiles[i];
                     string fileExtension= System.IO.Path.GetExtension(myfile.FileName);
-                    myfilename = System.DateTime.Now.ToString().Replace("-","").Replace(":","").Replace(" ","")+fileExtension;
+                    myfilename = System.DateTime.Now.ToString("yyyy-M-d H:mm:ss").Replace("-","").Replace(":","").Replace(" ","")+fileExtension;
 
                     if (myfile.ContentLength > 0)
                     {
