@@ -60,6 +60,7 @@ namespace SqlServerStandIn
         readonly sqlite3 db;
         readonly object gate = new object();
         HashSet<string> dateColumns = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+        Dictionary<string, string> columnTypes = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         public bool Trace;
 
         public Engine(string path)
@@ -74,6 +75,9 @@ namespace SqlServerStandIn
 
         public bool IsDateTimeColumn(string name) => dateColumns.Contains(name);
 
+        public string ColumnType(string table, string column) =>
+            columnTypes.TryGetValue(table + "." + column, out var t) ? t : null;
+
         void Exec(string sql)
         {
             if (raw.sqlite3_exec(db, sql, null, null, out var err) != raw.SQLITE_OK) throw new SqlError(50000, err);
@@ -82,6 +86,7 @@ namespace SqlServerStandIn
         void RefreshSchema()
         {
             var set = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+            var types = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
             var names = new List<string>();
             using (var cmd = conn.CreateCommand())
             {
@@ -95,9 +100,15 @@ namespace SqlServerStandIn
                 cmd.CommandText = "select name, type from pragma_table_xinfo(@t)";
                 cmd.Parameters.AddWithValue("@t", n);
                 using var rd = cmd.ExecuteReader();
-                while (rd.Read()) if (IsDateType(rd.IsDBNull(1) ? "" : rd.GetString(1))) set.Add(rd.GetString(0));
+                while (rd.Read())
+                {
+                    string type = rd.IsDBNull(1) ? "" : rd.GetString(1);
+                    if (IsDateType(type)) set.Add(rd.GetString(0));
+                    types[n + "." + rd.GetString(0)] = type.ToLowerInvariant();
+                }
             }
             dateColumns = set;
+            columnTypes = types;
         }
 
         static bool IsDateType(string type)

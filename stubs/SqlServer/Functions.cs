@@ -78,6 +78,11 @@ namespace SqlServerStandIn
             c.CreateFunction<object, object>("tsql_dtc", a => IsNull(a) ? null : Dates.TryValue(a, out var d) ? Dates.Canon(d) : a, true);
             c.CreateFunction<object, object>("tsql_date", a => IsNull(a) ? null : Dates.Canon(ToDate(a).Date), true);
             c.CreateFunction<object, object>("tsql_int", a => IsNull(a) ? null : ToLong(a), true);
+            c.CreateFunction<object, object>("tsql_toint", a => IsNull(a) ? null : a is string s && !IsIntText(s)
+                ? (object)(long)Math.Truncate(Number(s) is long l ? l : (double)Number(s)) : ToLong(a), true);
+            c.CreateFunction<object, object>("tsql_tobit", a => IsNull(a) ? null : a is string s
+                ? (s.Trim().Equals("true", StringComparison.OrdinalIgnoreCase) ? 1L : s.Trim().Equals("false", StringComparison.OrdinalIgnoreCase) ? 0L : ToLong(s) != 0 ? 1L : 0L)
+                : (object)(ToLong(a) != 0 ? 1L : 0L), true);
             c.CreateFunction<object, object>("tsql_len", a => IsNull(a) ? null : (object)(long)Str(a).TrimEnd(' ').Length, true);
             c.CreateFunction<object, object>("tsql_datalength", a => IsNull(a) ? null : a is byte[] b ? b.Length : a is string s ? s.Length * 2L : (object)8L, true);
             c.CreateFunction<object>("tsql_newid", () => Guid.NewGuid().ToString("D").ToUpperInvariant(), false);
@@ -158,6 +163,8 @@ namespace SqlServerStandIn
             if (b is string db && Dates.IsCanonical(db) && !(a is string) && sign > 0) return Dates.Canon(ToDate(db).AddDays(ToDouble(a)));
             return Arith(a is string s1 ? Number(s1) : a, b is string s2 ? Number(s2) : b, sign);
         }
+
+        static bool IsIntText(string s) => s.Trim().Length == 0 || long.TryParse(s.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out _);
 
         static object Number(string s)
         {

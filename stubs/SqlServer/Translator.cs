@@ -27,6 +27,8 @@ namespace SqlServerStandIn
     interface ISchemaInfo
     {
         bool IsDateTimeColumn(string name);
+        /// <summary>The declared type of a table's column, lower case ("int", "nvarchar(50)"), or null.</summary>
+        string ColumnType(string table, string column);
     }
 
     static class Translator
@@ -149,8 +151,66 @@ namespace SqlServerStandIn
                 nodes.Insert(1, new Node(new Tok(TK.Ident, "from")));
             if (nodes.Count > 1 && nodes[0].Is("insert") && !nodes[1].Is("into"))
                 nodes.Insert(1, new Node(new Tok(TK.Ident, "into")));
+            if (schema != null) Assignments(nodes, schema);
             Rewrite(nodes, schema, true);
             return Emit(nodes);
+        }
+
+        /// <summary>A string stored into an int column converts as SQL Server converts it on assignment ('' is 0, ' 5' is 5,
+        /// 'x' fails): insert ... (cols) values (...) and update ... set col = value, for values that are a literal or a
+        /// parameter. (Datetime columns convert in their triggers.)</summary>
+        static void Assignments(List<Node> nodes, ISchemaInfo schema)
+        {
+            if (nodes.Count > 5 && nodes[0].Is("insert") && nodes[1].Is("into") && nodes[2].IsName && nodes[3].IsGroup && nodes[4].Is("values"))
+            {
+                string table = nodes[2].T.Text;
+                var cols = SplitCommas(nodes[3].G);
+                for (int i = 5; i < nodes.Count; i++)
+                {
+                    if (!nodes[i].IsGroup) { if (nodes[i].IsOp(",")) continue; break; }
+                    var vals = SplitCommas(nodes[i].G);
+                    if (vals.Count != cols.Count) continue;
+                    var rebuilt = new List<Node>();
+                    for (int k = 0; k < vals.Count; k++)
+                    {
+                        if (k > 0) rebuilt.Add(new Node(new Tok(TK.Op, ",")));
+                        rebuilt.AddRange(cols[k].Count == 1 && cols[k][0].IsName ? Convert(schema, table, cols[k][0].T.Text, vals[k]) : vals[k]);
+                    }
+                    nodes[i] = new Node(rebuilt);
+                }
+            }
+            else if (nodes.Count > 4 && nodes[0].Is("update") && nodes[1].IsName && nodes[2].Is("set"))
+            {
+                string table = nodes[1].T.Text;
+                int i = 3;
+                while (i + 2 < nodes.Count && nodes[i].IsName && nodes[i + 1].IsOp("="))
+                {
+                    int e = i + 2;
+                    while (e < nodes.Count && !nodes[e].IsOp(",") && !nodes[e].IsAny("where", "from", "output")) e++;
+                    var value = nodes.GetRange(i + 2, e - i - 2);
+                    var conv = Convert(schema, table, nodes[i].T.Text, value);
+                    if (!ReferenceEquals(conv, value)) { nodes.RemoveRange(i + 2, e - i - 2); nodes.InsertRange(i + 2, conv); e = i + 2 + conv.Count; }
+                    if (e >= nodes.Count || !nodes[e].IsOp(",")) break;
+                    i = e + 1;
+                }
+            }
+        }
+
+        static List<Node> Convert(ISchemaInfo schema, string table, string column, List<Node> value)
+        {
+            if (value.Count != 1 || value[0].T == null || (value[0].T.Kind != TK.Str && value[0].T.Kind != TK.Var)) return value;
+            string type = schema.ColumnType(table, column);
+            if (type == null) return value;
+            int p = type.IndexOf('(');
+            switch ((p < 0 ? type : type.Substring(0, p)).Trim())
+            {
+                case "int": case "integer": case "bigint": case "smallint": case "tinyint":
+                    return new List<Node> { Node.Raw("tsql_toint(" + value[0].T + ")") };
+                case "bit":
+                    return new List<Node> { Node.Raw("tsql_tobit(" + value[0].T + ")") };
+                default:
+                    return value;
+            }
         }
 
         /// <summary>Translates an expression (a DEFAULT or CHECK) without the +/- rewrite.</summary>
