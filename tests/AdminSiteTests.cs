@@ -81,6 +81,8 @@ namespace WelvaVan.CMS.Tests
                 site.PostBack(null, Fields("ddlAdPlace", place, "adkind", "rbflash", "txtTitle", tag + "f", "txtWidth", "300", "txtHeight", "200"),
                     "btUpoad", fileField: "file1", fileName: "ad.swf", file: new byte[] { 70, 87, 83, 9 });
                 site.PostBack(null, null, "Button1");
+                Assert.Equal("/manager/Adlist.aspx", site.Url.AbsolutePath);
+                Assert.Contains(tag + "f", site.Html);
                 script = site.Get("adjs/" + tag + ".js");
                 Assert.Matches("^document.writeln\\(\"<embed src='[^']*files/[^']+\\.swf' [^>]*type='application/x-shockwave-flash' width='300' height='200'>", script);
                 Assert.DoesNotContain("<img", script);
