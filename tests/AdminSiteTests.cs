@@ -51,7 +51,7 @@ namespace WelvaVan.CMS.Tests
         }
 
         [Fact]
-        public void AddAndRenameAnAdPlace()
+        public void AddRenameAndDeleteAnAdPlace()
         {
             using (var site = Admin())
             {
@@ -60,6 +60,10 @@ namespace WelvaVan.CMS.Tests
                 site.PostBack(null, Fields(site.InRow(tag + ".js", "txtBoardName"), tag + "r"), eventTarget: site.InRow(tag + ".js", "lkModify"));
                 Assert.Equal(tag + "r", SiteClient.Sql("select BoardName from T_AdPlace where boardid=@p0", place));
                 Assert.Contains("value=\"" + tag + "r\"", site.Html);
+
+                site.PostBack(null, Fields(site.InRow(tag + ".js", "WillBeDeleted"), "on", "ddloperation", "1"), "btOK");
+                Assert.Null(SiteClient.Sql("select boardid from T_AdPlace where boardid=@p0", place));
+                Assert.Null(site.InRow(tag + ".js", "WillBeDeleted"));
             }
         }
 
