@@ -4,6 +4,7 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 
@@ -54,8 +55,10 @@ namespace SqlServerStandIn
                 return 1;
             }
 
-            AppDomain.CurrentDomain.ProcessExit += (s, e) => engine.Close();
-            Console.CancelKeyPress += (s, e) => { engine.Close(); };
+            // on SIGTERM/SIGINT the database is closed, which folds its write-ahead log back into the file
+            Action<PosixSignalContext> stop = ctx => { engine.Close(); Console.WriteLine("SqlServerStandIn: stopped"); };
+            using var term = PosixSignalRegistration.Create(PosixSignal.SIGTERM, stop);
+            using var interrupt = PosixSignalRegistration.Create(PosixSignal.SIGINT, stop);
             var listener = new TcpListener(IPAddress.Loopback, port);
             try { listener.Start(); }
             catch (SocketException e)
