@@ -131,7 +131,7 @@ namespace WelvaVan.CMS.Web.Admin.Photo
             {
                 resultid = this.dal.Add(model);
                 message.Show(this, "信息添加成功！");
-                Response.Redirect("Article_list.aspx");
+                Response.Redirect("../../photo_list.aspx?ChannelID=2");
             }
             catch (Exception ex)
             {
