@@ -104,7 +104,7 @@ namespace WelvaVan.CMS.Web.Admin
 				}
 				else if(Request["action"].ToString()=="modify")
 				{
-					model.PicUrl=this.ViewState["file"].ToString();
+					model.PicUrl=Convert.ToString(this.ViewState["file"]);
 					model.SpecialID=Convert.ToInt32(Request["id"].ToString());
 					dal.Update(model);
 					FrameWork.Common.message.Show(this,"专题修改成功！");

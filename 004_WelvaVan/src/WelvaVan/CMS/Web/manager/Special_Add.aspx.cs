@@ -80,13 +80,13 @@ namespace WelvaVan.CMS.Web.manager
                 }
                 else if (Request["action"].ToString() == "modify")
                 {
-                    model.PicUrl = ViewState["file"].ToString();
+                    model.PicUrl = Convert.ToString(ViewState["file"]);
                     model.SpecialID = Convert.ToInt32(Request["id"].ToString());
                     dal.Update(model);
 
                     message.Show(this, "专题修改成功！");
                 }
-                Response.Redirect("SpecialList.aspx");
+                Response.Redirect("../Admin/SpecialList.aspx");
             }
             catch (Exception ee)
             {
