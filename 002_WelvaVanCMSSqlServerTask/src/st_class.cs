@@ -566,6 +566,7 @@ namespace WelvaVan.CMS.SqlServerTask
           SqlHelper.ExecuteNonQuery(sqlConnectionString, CommandType.Text, "update t_Class set NextID=" + t.NextID + " where ClassID=" + t.PrevID + "");
           int ChildNum = Convert.ToInt32(SqlHelper.ExecuteScalar(sqlConnectionString, CommandType.Text, "select count(1) as ChildNum from t_Class where ParentID=" + ClassID).ToString());
           SqlHelper.ExecuteNonQuery(sqlConnectionString, CommandType.Text, "delete t_Class where ClassID=" + ClassID + "");
+          SqlHelper.ExecuteNonQuery(sqlConnectionString, CommandType.Text, "delete t_Class where ','+ParentPath+',' like @path", new SqlParameter("@path", "%," + ClassID + ",%"));
       }
 
       /// <summary>
