@@ -39,7 +39,9 @@ namespace WelvaVan.CMS.Tests
             }
             if (fields != null) foreach (var f in fields) { if (f.Value == null) form.Remove(f.Key); else form[f.Key] = f.Value; }
             HttpContent content;
-            if (fileField == null) content = new FormUrlEncodedContent(form);
+            if (fileField == null) // FormUrlEncodedContent fails on Mono past about 64K characters
+                content = new StringContent(string.Join("&", System.Linq.Enumerable.Select(form, f => WebUtility.UrlEncode(f.Key) + "=" + WebUtility.UrlEncode(f.Value))),
+                    System.Text.Encoding.UTF8, "application/x-www-form-urlencoded");
             else
             {
                 var mp = new MultipartFormDataContent();
