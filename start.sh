@@ -10,6 +10,8 @@ PORT=${CMS_PORT:-8080}
 SQL_PORT=${CMS_SQL_PORT:-1433}
 FCGI_PORT=${CMS_FCGI_PORT:-9000}
 export MONO_IOMAP=all
+# Mono keeps each path's configuration in a small cache by default; evicting from it upsets a long-running site
+export MONO_ASPNET_WEBCONFIG_CACHESIZE=100000
 mkdir -p "$RUN"
 
 alive() { [ -f "$RUN/$1.pid" ] && kill -0 "$(cat "$RUN/$1.pid")" 2>/dev/null; }

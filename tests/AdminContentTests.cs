@@ -11,7 +11,7 @@ namespace WelvaVan.CMS.Tests
     /// <summary>Issue 9 over HTTP: the admin pages for articles, columns, channels, specials, site settings,
     /// keywords, announcements and friend links, run as an administrator would on the running site.
     /// Columns are made in channel 4, which the seed leaves empty, and removed again.</summary>
-    public class AdminContentTests
+    public class AdminContentTests : CleanDatabase
     {
         static readonly byte[] Gif = Convert.FromBase64String("R0lGODlhAQABAIAAAP///wAAACH5BAEAAAAALAAAAAABAAEAAAICRAEAOw==");
 

@@ -10,7 +10,7 @@ using Xunit;
 namespace WelvaVan.CMS.Tests
 {
     /// <summary>The admin jobs of ads, photo albums, slides, polls, templates and tags, over HTTP on the running site.</summary>
-    public class AdminSiteTests
+    public class AdminSiteTests : CleanDatabase
     {
         readonly string tag = "s" + Guid.NewGuid().ToString("N").Substring(0, 8);
 

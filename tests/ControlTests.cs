@@ -12,7 +12,7 @@ using Xunit;
 
 namespace WelvaVan.CMS.Tests
 {
-    public class ControlTests
+    public class ControlTests : CleanDatabase
     {
         class LoadedPager : AspNetPager
         {

@@ -28,7 +28,7 @@ namespace WelvaVan.CMS.Tests
     /// The data layer's own classes against the database the site uses (the SQL Server stand-in started by
     /// ./start.sh): paging, the column tree, articles of a column and its descendants, and errors.
     /// </summary>
-    public class DataLayerTests
+    public class DataLayerTests : CleanDatabase
     {
         readonly string tag = "dl" + Guid.NewGuid().ToString("N").Substring(0, 8);
 

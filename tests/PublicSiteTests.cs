@@ -11,7 +11,7 @@ using Xunit;
 namespace WelvaVan.CMS.Tests
 {
     /// <summary>The public site's jobs, run over HTTP against the started site (env CMS_URL) on rows made in its database (env CMS_SQL).</summary>
-    public class PublicSiteTests
+    public class PublicSiteTests : CleanDatabase
     {
         static readonly string Conn = Environment.GetEnvironmentVariable("CMS_SQL")
             ?? "Data Source=127.0.0.1,1433;Initial Catalog=welvavan;User ID=sa;Password=sa;Pooling=false";

@@ -17,7 +17,7 @@ namespace WelvaVan.CMS.Tests
     /// Loop's tag rules by direct calls, and the three publishing jobs (home page, list pages, article pages)
     /// run from their admin pages on the running site, on rows made here through the data layer.
     /// </summary>
-    public class TemplateTests
+    public class TemplateTests : CleanDatabase
     {
         static TemplateTests()
         {
