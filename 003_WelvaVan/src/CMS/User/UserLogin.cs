@@ -40,6 +40,7 @@ namespace WelvaVan.CMS.User
 			dal.Update(model);
 
 			string userData = model.id + "|" + model.username + "|" + HttpUtility.UrlEncode(model.depart) + "|" + model.roleid;
+			FormsAuthentication.Initialize(); // Mono 只在 Initialize 中读取 forms 配置：应用首次调用它之前 Timeout 为 0，票据即刻过期
 			FormsAuthenticationTicket ticket = new FormsAuthenticationTicket(1, model.username, DateTime.Now, DateTime.Now.Add(FormsAuthentication.Timeout), false, userData);
 			HttpCookie cookie = new HttpCookie(FormsAuthentication.FormsCookieName, FormsAuthentication.Encrypt(ticket));
 			cookie.Path = FormsAuthentication.FormsCookiePath;
