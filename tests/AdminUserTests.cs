@@ -151,6 +151,7 @@ namespace WelvaVan.CMS.Tests
             using (var site = Admin())
             {
                 AddAdmin(site, tag, "pw");
+                Assert.Equal(1, Count(tag));
                 Search(site, tag);
                 site.PostBack(null, null, site.InRow(">" + tag + "<", "BtnDel"));
                 Assert.Equal(0, Count(tag));

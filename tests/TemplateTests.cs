@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Configuration;
 using System.Data;
-using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using WelvaVan.CMS.Model;
@@ -19,28 +16,6 @@ namespace WelvaVan.CMS.Tests
     /// </summary>
     public class TemplateTests : CleanDatabase
     {
-        static TemplateTests()
-        {
-            // the data layer reads SQLConnString from appSettings: point it at the database the site uses
-            string conn = Environment.GetEnvironmentVariable("CMS_SQL")
-                ?? "Data Source=127.0.0.1,1433;Initial Catalog=welvavan;User ID=sa;Password=sa;Pooling=false";
-            var settings = ConfigurationManager.AppSettings;
-            object system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            FieldInfo cached = system.GetType().GetField("cfg", BindingFlags.NonPublic | BindingFlags.Instance);
-            if (cached != null)
-            {
-                // Mono builds a new AppSettings collection from its cached Configuration on every call
-                var all = ((Configuration)cached.GetValue(system)).AppSettings.Settings;
-                all.Remove("SQLConnString");
-                all.Add("SQLConnString", conn);
-            }
-            else
-            {
-                typeof(NameObjectCollectionBase).GetField("_readOnly", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(settings, false);
-                settings["SQLConnString"] = conn;
-            }
-        }
-
         static readonly string Tag = Guid.NewGuid().ToString("N").Substring(0, 8);
 
         static int AddArticle(int classid, string title, int flash = 0, string content = "")
