@@ -53,8 +53,11 @@ namespace WelvaVan.CMS.Tests
         [Fact]
         public void LoginLandsOnTheFrameWithTheMenuOfTheRole()
         {
-            using (var site = Admin())
+            using (var site = new SiteClient())
             {
+                site.Get("manager/login.aspx");
+                string code = PublicSiteTests.ReadCaptcha(site.GetBytes("ValidateCode.aspx"));
+                site.PostBack(null, new Dictionary<string, string> { { "txtusername", "admin" }, { "txtpwd", "admin888" }, { "code", code } }, "Button1");
                 Assert.Equal("/manager/default.aspx", site.Url.AbsolutePath);
                 Assert.Contains("src=\"left.aspx\"", site.Html);
                 Assert.Contains("href='UserAdmin.aspx'", site.Get("manager/left.aspx"));

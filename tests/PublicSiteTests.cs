@@ -193,7 +193,7 @@ namespace WelvaVan.CMS.Tests
         }
 
         /// <summary>Reads the captcha image by drawing each candidate character as ValidateCode.aspx draws the code.</summary>
-        static string ReadCaptcha(byte[] jpeg)
+        internal static string ReadCaptcha(byte[] jpeg)
         {
             const string chars = "23456789ABCDEFGHJKLMNPQRSTUWXYZ";
             using (var image = new Bitmap(new MemoryStream(jpeg)))

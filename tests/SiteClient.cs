@@ -24,6 +24,12 @@ namespace WelvaVan.CMS.Tests
             return Send(new HttpRequestMessage(HttpMethod.Get, page));
         }
 
+        /// <summary>The bytes of an image or file; the last page stays the one to post back.</summary>
+        public byte[] GetBytes(string page)
+        {
+            return http.GetByteArrayAsync(page).GetAwaiter().GetResult();
+        }
+
         /// <summary>Posts the last page's form to page (null: the last address); fields override it (null drops one);
         /// button is the name of the Button/ImageButton pressed; eventTarget for LinkButtons and AutoPostBack.</summary>
         public string PostBack(string page, IDictionary<string, string> fields = null, string button = null,
