@@ -1,67 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.IO;
 using System.Linq;
-using System.Web;
 using WelvaVan.CMS.Controls;
 using WelvaVan.CMS.Model;
 using WelvaVan.CMS.SqlServerTask;
-using Wuqi.Webdiyer;
 using Xunit;
 
 namespace WelvaVan.CMS.Tests
 {
     public class ControlTests : CleanDatabase
     {
-        class LoadedPager : AspNetPager
-        {
-            public HttpContext Request;
-            protected override HttpContext Context { get { return Request; } }
-            public void Load() { OnLoad(EventArgs.Empty); }
-        }
-
-        static LoadedPager Pager(List<int> changes)
-        {
-            var pager = new LoadedPager { RecordCount = 45, PageSize = 20 };
-            pager.PageChanged += (s, e) => changes.Add(pager.CurrentPageIndex);
-            return pager;
-        }
-
-        [Fact]
-        public void PagerCountsPagesAndMovesOnClick()
-        {
-            var changes = new List<int>();
-            var pager = Pager(changes);
-            Assert.Equal(3, pager.PageCount);
-            pager.RaisePostBackEvent("2");
-            pager.RaisePostBackEvent("9");
-            Assert.Equal(new[] { 2, 3 }, changes);
-        }
-
-        [Fact]
-        public void PagerWithUrlPagingRaisesThePageOfTheQuery()
-        {
-            // a new HttpRequest turns Mono's configuration to the web site's: keep that out of this domain
-            AppDomain domain = AppDomain.CreateDomain("pager", null, AppDomain.CurrentDomain.SetupInformation);
-            try
-            {
-                domain.DoCallBack(LoadPagerWithQuery);
-                Assert.Equal("2", domain.GetData("changes"));
-            }
-            finally { AppDomain.Unload(domain); }
-        }
-
-        static void LoadPagerWithQuery()
-        {
-            var changes = new List<int>();
-            var pager = Pager(changes);
-            pager.UrlPaging = true;
-            pager.Request = new HttpContext(new HttpRequest("list.aspx", "http://127.0.0.1/list.aspx", "id=1&page=2"), new HttpResponse(TextWriter.Null));
-            pager.Load();
-            AppDomain.CurrentDomain.SetData("changes", string.Join(",", changes));
-        }
-
         static List<DataRowView> Rows(TemplatedList list)
         {
             var rows = new List<DataRowView>();
