@@ -80,8 +80,9 @@ http {
   server {
     listen 127.0.0.1:$PORT;
     root $WEB;
+    # the home page: the published index.html, else index.aspx
+    location = / { try_files /index.html /index.aspx; }
     location / {
-      index index.html index.aspx default.aspx;
       include /etc/nginx/fastcgi_params;
       fastcgi_param PATH_INFO "";
       fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
