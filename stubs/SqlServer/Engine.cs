@@ -36,7 +36,6 @@ namespace SqlServerStandIn
     {
         public int Spid;
         public long? Identity;
-        public long RowCount;
     }
 
     static class CurCmd
@@ -236,9 +235,6 @@ namespace SqlServerStandIn
                     Run(s, Translator.Dml(Translator.Prepare(st), this), prms, r, CurCmd.Update); return;
                 case "delete":
                     Run(s, Translator.Dml(Translator.Prepare(st), this), prms, r, CurCmd.Delete); return;
-                case "truncate":
-                    if (st.Count < 3 || !st[1].Is("table")) throw new SqlError(102, "Incorrect syntax near 'truncate'.", 15);
-                    Run(s, "DELETE FROM " + Translator.Emit(Translator.Tree(Translator.Prepare(st.GetRange(2, st.Count - 2)))), prms, r, CurCmd.None); return;
                 case "set":
                     if (st.Count > 1 && st[1].Kind == TK.Var) throw Unsupported("variables (SET @x)");
                     return; // SET NOCOUNT, IDENTITY_INSERT, ANSI_NULLS, QUOTED_IDENTIFIER, DATEFORMAT ...: nothing to do here
@@ -251,12 +247,6 @@ namespace SqlServerStandIn
                     ExecStatement(s, st, prms, r); return;
                 case "create":
                     Create(s, st, prms, r); return;
-                case "drop":
-                    Drop(st, false); return;
-                case "alter":
-                    Alter(st); return;
-                case "if":
-                    If(s, st, prms, r); return;
                 default:
                     throw new SqlError(102, "Incorrect syntax near '" + first.Text + "'.", 15);
             }
@@ -286,14 +276,12 @@ namespace SqlServerStandIn
                     {
                         long changes = raw.sqlite3_changes(db);
                         if (curCmd == CurCmd.Insert && changes > 0) s.Identity = raw.sqlite3_last_insert_rowid(db);
-                        s.RowCount = changes;
                         r.Done(curCmd, changes);
                     }
                     else r.Done(CurCmd.None, null);
                     return;
                 }
                 var rs = Read(stmt, cols, sql);
-                s.RowCount = rs.Rows.Count;
                 r.Result(rs);
                 r.Done(CurCmd.Select, rs.Rows.Count);
             }
@@ -312,8 +300,6 @@ namespace SqlServerStandIn
                 object v;
                 if (name == null) throw new SqlError(102, "Incorrect syntax near '?'.", 15);
                 if (name == "@__identity") v = s.Identity;
-                else if (name == "@__rowcount") v = s.RowCount;
-                else if (name == "@__spid") v = (long)s.Spid;
                 else if (!prms.TryGetValue(name, out v)) throw new SqlError(137, "Must declare the scalar variable \"" + name + "\".", 15);
                 BindValue(stmt, i, v);
             }
@@ -452,31 +438,19 @@ namespace SqlServerStandIn
         void Create(Session s, List<Tok> st, Dictionary<string, object> prms, IResponse r)
         {
             st = Translator.Prepare(st);
-            int i = 1;
-            bool unique = false;
-            while (i < st.Count && st[i].IsAny("unique", "clustered", "nonclustered")) { if (st[i].Is("unique")) unique = true; i++; }
-            if (i >= st.Count) throw new SqlError(102, "Incorrect syntax near 'create'.", 15);
-            if (st[i].Is("table")) { CreateTable(st, i + 1); return; }
-            if (st[i].Is("view"))
+            if (st.Count < 2) throw new SqlError(102, "Incorrect syntax near 'create'.", 15);
+            if (st[1].Is("table")) { CreateTable(st, 2); return; }
+            if (st[1].Is("view"))
             {
-                int asAt = st.FindIndex(i, t => t.Is("as"));
+                int asAt = st.FindIndex(1, t => t.Is("as"));
                 if (asAt < 0) throw new SqlError(102, "Incorrect syntax near 'view'.", 15);
-                string name = st[i + 1].Text;
+                string name = st[2].Text;
                 Run(s, "CREATE VIEW " + Q(name) + " AS " + Translator.Dml(st.GetRange(asAt + 1, st.Count - asAt - 1), this), prms, r, CurCmd.None);
                 RefreshSchema();
                 return;
             }
-            if (st[i].Is("index"))
-            {
-                // create [unique] [clustered] index name on table (cols) [include (...)] [with (...)] [on filegroup]
-                var nodes = Translator.Tree(st.GetRange(i + 1, st.Count - i - 1));
-                if (nodes.Count < 4 || !nodes[1].Is("on") || !nodes[3].IsGroup) throw new SqlError(102, "Incorrect syntax near 'index'.", 15);
-                string table = nodes[2].T.Text, name = nodes[0].T.Text;
-                Run(s, "CREATE " + (unique ? "UNIQUE " : "") + "INDEX " + Q(table + "_" + name) + " ON " + Q(table) + " (" + Translator.Emit(nodes[3].G) + ")", prms, r, CurCmd.None);
-                return;
-            }
-            if (st[i].Is("database") || st[i].Is("schema") || st[i].Is("login") || st[i].Is("user")) return;
-            throw Unsupported("CREATE " + st[i].Text);
+            if (st[1].Is("database") || st[1].Is("schema") || st[1].Is("login") || st[1].Is("user")) return;
+            throw Unsupported("CREATE " + st[1].Text);
         }
 
         static string Q(string name) => "\"" + name.Replace("\"", "\"\"") + "\"";
@@ -628,103 +602,6 @@ namespace SqlServerStandIn
             string body = " BEGIN UPDATE " + t + " SET " + c + " = tsql_dt(NEW." + c + ") WHERE rowid = NEW.rowid; END";
             Exec("CREATE TRIGGER " + Q("__dt_i_" + name) + " AFTER INSERT ON " + t + " FOR EACH ROW " + when + body);
             Exec("CREATE TRIGGER " + Q("__dt_u_" + name) + " AFTER UPDATE OF " + c + " ON " + t + " FOR EACH ROW " + when + body);
-        }
-
-        void Drop(List<Tok> st, bool ifExists)
-        {
-            st = Translator.Prepare(st);
-            if (st.Count < 3) throw new SqlError(102, "Incorrect syntax near 'drop'.", 15);
-            string kind = st[1].Text.ToLowerInvariant();
-            if (kind == "proc" || kind == "procedure" || kind == "function" || kind == "trigger" || kind == "database") return;
-            if (kind != "table" && kind != "view" && kind != "index") throw Unsupported("DROP " + st[1].Text);
-            int i = 2;
-            if (st.Count > 4 && st[2].Is("if") && st[3].Is("exists")) { ifExists = true; i = 4; }
-            var names = Translator.SplitCommas(Translator.Tree(st.GetRange(i, st.Count - i)));
-            foreach (var n in names)
-            {
-                if (n.Count == 0) continue;
-                string name = kind == "index" && n.Count == 3 ? n[0].T.Text + "_" + n[2].T.Text : n[n.Count - 1].T.Text;
-                Exec("DROP " + kind.ToUpperInvariant() + (ifExists ? " IF EXISTS " : " ") + Q(name));
-            }
-            RefreshSchema();
-        }
-
-        void Alter(List<Tok> st)
-        {
-            st = Translator.Prepare(st);
-            if (st.Count > 1 && st[1].Is("database")) return;
-            if (st.Count < 5 || !st[1].Is("table")) throw Unsupported("this ALTER statement");
-            string table = st[2].Text;
-            if (st[3].Is("add") && !st[4].IsAny("constraint", "primary", "unique", "foreign", "check", "default"))
-            {
-                var defs = Translator.SplitCommas(Translator.Tree(st.GetRange(4, st.Count - 4)));
-                foreach (var d in defs)
-                {
-                    // build a one-column table definition and reuse its column text
-                    var toks = new List<Tok> { new Tok(TK.Ident, "x"), new Tok(TK.Op, "(") };
-                    toks.AddRange(Lexer.Lex(Translator.Emit(d)));
-                    toks.Add(new Tok(TK.Op, ")"));
-                    string colDef = ColumnDefinition(toks);
-                    Exec("ALTER TABLE " + Q(table) + " ADD COLUMN " + colDef);
-                    var colName = d[0].T.Text;
-                    if (IsDateType(d.Count > 1 && d[1].IsName ? d[1].T.Text : "")) DateTriggers(table, colName);
-                }
-                RefreshSchema();
-                return;
-            }
-            if (st[3].Is("drop") && st[4].Is("column"))
-            {
-                foreach (var n in Translator.SplitCommas(Translator.Tree(st.GetRange(5, st.Count - 5))))
-                    if (n.Count > 0) Exec("ALTER TABLE " + Q(table) + " DROP COLUMN " + Q(n[0].T.Text));
-                RefreshSchema();
-                return;
-            }
-            if (st[3].IsAny("check", "nocheck", "enable", "disable")) return;
-            throw Unsupported("this ALTER TABLE statement (put defaults and keys into CREATE TABLE)");
-        }
-
-        string ColumnDefinition(List<Tok> tableDef)
-        {
-            // translate through CREATE TABLE on a scratch name inside a savepoint, then read the column text back
-            Exec("SAVEPOINT coldef");
-            try
-            {
-                var toks = new List<Tok> { new Tok(TK.Ident, "create"), new Tok(TK.Ident, "table"), new Tok(TK.Ident, "__coldef") };
-                toks.AddRange(tableDef.Skip(1));
-                CreateTable(toks, 2);
-                using var cmd = conn.CreateCommand();
-                cmd.CommandText = "select sql from sqlite_master where name = '__coldef'";
-                string sql = (string)cmd.ExecuteScalar();
-                int open = sql.IndexOf('('), close = sql.LastIndexOf(')');
-                return sql.Substring(open + 1, close - open - 1).Trim();
-            }
-            finally
-            {
-                Exec("ROLLBACK TO coldef; RELEASE coldef");
-                RefreshSchema();
-            }
-        }
-
-        void If(Session s, List<Tok> st, Dictionary<string, object> prms, IResponse r)
-        {
-            int depth = 0, action = -1;
-            for (int i = 1; i < st.Count; i++)
-            {
-                if (st[i].IsOp("(")) depth++;
-                else if (st[i].IsOp(")")) depth--;
-                else if (depth == 0 && st[i].IsAny("select", "insert", "update", "delete", "drop", "create", "alter", "exec", "execute", "truncate", "set", "print"))
-                { action = i; break; }
-            }
-            if (action < 0) throw new SqlError(102, "Incorrect syntax near 'if'.", 15);
-            var act = st.GetRange(action, st.Count - action);
-            if (act[0].Is("drop")) { Drop(act, true); return; }
-            var cond = st.GetRange(1, action - 1);
-            var probe = new List<Tok> { new Tok(TK.Ident, "select"), new Tok(TK.Ident, "case"), new Tok(TK.Ident, "when") };
-            probe.AddRange(cond);
-            probe.AddRange(new[] { new Tok(TK.Ident, "then"), new Tok(TK.Num, "1"), new Tok(TK.Ident, "else"), new Tok(TK.Num, "0"), new Tok(TK.Ident, "end") });
-            var sink = new Capture();
-            Run(s, Translator.Dml(Translator.Prepare(probe), this), prms, sink, CurCmd.Select);
-            if (sink.Sets.Count == 1 && sink.Sets[0].Rows.Count == 1 && Equals(sink.Sets[0].Rows[0][0], 1L)) Statement(s, act, prms, r);
         }
 
         sealed class Capture : IResponse

@@ -141,8 +141,8 @@ namespace SqlServerStandIn
 
         static readonly HashSet<string> StatementWords = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
         {
-            "select", "insert", "update", "delete", "set", "exec", "execute", "declare", "create", "drop", "alter",
-            "if", "begin", "commit", "rollback", "use", "print", "truncate", "save", "return", "grant", "revoke", "deny",
+            "select", "insert", "update", "delete", "set", "exec", "execute", "declare", "create",
+            "begin", "commit", "rollback", "use", "print", "save", "return", "grant", "revoke", "deny",
         };
 
         /// <summary>Splits a batch into statements: at ';' and where a new statement keyword starts at depth 0
@@ -152,8 +152,7 @@ namespace SqlServerStandIn
             var result = new List<List<Tok>>();
             var cur = new List<Tok>();
             int depth = 0;
-            string kind = null;          // first keyword of the current statement (of the IF's action for IF)
-            bool ifWaitingAction = false; // IF seen, its action statement not yet
+            string kind = null; // first keyword of the current statement
             bool sawSet = false, sawValuesOrSelect = false;
             for (int i = 0; i < toks.Count; i++)
             {
@@ -166,17 +165,11 @@ namespace SqlServerStandIn
                 }
                 if (depth == 0 && t.Kind == TK.Ident && StatementWords.Contains(t.Text) && cur.Count > 0)
                 {
-                    if (ifWaitingAction)
-                    {
-                        ifWaitingAction = false; kind = t.Text.ToLowerInvariant(); sawSet = false; sawValuesOrSelect = false;
-                        cur.Add(t); continue;
-                    }
                     if (!ContinuesStatement(t, cur, kind, sawSet, sawValuesOrSelect)) Flush();
                 }
                 if (cur.Count == 0 && t.Kind == TK.Ident)
                 {
                     kind = t.Text.ToLowerInvariant();
-                    ifWaitingAction = kind == "if";
                     sawSet = false; sawValuesOrSelect = false;
                 }
                 else if (depth == 0 && t.Kind == TK.Ident)
@@ -192,7 +185,7 @@ namespace SqlServerStandIn
             void Flush()
             {
                 if (cur.Count > 0) result.Add(cur);
-                cur = new List<Tok>(); kind = null; ifWaitingAction = false; sawSet = false; sawValuesOrSelect = false;
+                cur = new List<Tok>(); kind = null; sawSet = false; sawValuesOrSelect = false;
             }
         }
 

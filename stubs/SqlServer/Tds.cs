@@ -1,5 +1,5 @@
 // Stand-in for SQL Server, for this project's tests and local runs: the TDS 7.4 protocol as System.Data.SqlClient
-// speaks it (PRELOGIN without encryption, LOGIN7, SQL batches, RPC, transaction requests, attention).
+// speaks it (PRELOGIN without encryption, LOGIN7, SQL batches, RPC, attention).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -340,7 +340,6 @@ namespace SqlServerStandIn
         int packetSize = 4096;
         string database = "master";
         const string ServerName = "localhost";
-        static long transactionIds;
 
         public TdsConnection(TcpClient c, Engine e, int spid)
         {
@@ -362,7 +361,6 @@ namespace SqlServerStandIn
                         case 0x10: Login(msg); break;
                         case 0x01: Batch(msg); break;
                         case 0x03: Rpc(msg); break;
-                        case 0x0E: Transaction(msg); break;
                         case 0x06: { var r = new TdsResponse(); r.Attention(); Send(r.W.ToArray()); break; }
                         default:
                             Console.Error.WriteLine("SqlServerStandIn: unsupported TDS message type 0x" + type.ToString("X2") + "; closing the connection");
@@ -561,21 +559,6 @@ namespace SqlServerStandIn
                     resp.DoneProc(true, more);
                 }
             }
-            Send(resp.W.ToArray());
-        }
-
-        void Transaction(byte[] msg)
-        {
-            // Transactions are acknowledged only: every statement commits at once in the stand-in.
-            var r = new TdsReader(msg);
-            r.SkipAllHeaders();
-            int request = r.U16();
-            var resp = new TdsResponse();
-            var desc = BitConverter.GetBytes(System.Threading.Interlocked.Increment(ref transactionIds));
-            if (request == 5) EnvChangeBytes(resp.W, 8, desc, new byte[0]);
-            else if (request == 7) EnvChangeBytes(resp.W, 9, new byte[0], desc);
-            else if (request == 8) EnvChangeBytes(resp.W, 10, new byte[0], desc);
-            resp.FinishBatch(false);
             Send(resp.W.ToArray());
         }
 

@@ -1,7 +1,6 @@
 // Stand-in for SQL Server, for this project's tests and local runs: translation of T-SQL statements to SQLite.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using System.Text;
 
@@ -85,12 +84,9 @@ namespace SqlServerStandIn
 
         // ---------------------------------------------------------------- flat token fix-ups
 
-        static readonly HashSet<string> TableHints = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
-        { "nolock", "readuncommitted", "readcommitted", "readpast", "rowlock", "updlock", "holdlock", "tablock", "tablockx", "paglock", "xlock", "serializable", "repeatableread", "nowait" };
-
         static bool IsDbo(Tok t) => t.IsName && string.Equals(t.Text, "dbo", StringComparison.OrdinalIgnoreCase);
 
-        /// <summary>Token-level rewrites: dbo. prefixes, @@ variables, SCOPE_IDENTITY(), table hints.</summary>
+        /// <summary>Token-level rewrites: dbo. prefixes, @@IDENTITY.</summary>
         public static List<Tok> Prepare(List<Tok> toks)
         {
             var r = new List<Tok>(toks.Count);
@@ -106,35 +102,9 @@ namespace SqlServerStandIn
                 }
                 if (t.Kind == TK.SysVar)
                 {
-                    switch (t.Text.ToLowerInvariant())
-                    {
-                        case "@@identity": r.Add(new Tok(TK.Var, "@__identity")); continue;
-                        case "@@rowcount": r.Add(new Tok(TK.Var, "@__rowcount")); continue;
-                        case "@@error": case "@@trancount": r.Add(new Tok(TK.Num, "0")); continue;
-                        case "@@spid": r.Add(new Tok(TK.Var, "@__spid")); continue;
-                        case "@@version": r.Add(new Tok(TK.Str, "Microsoft SQL Server stand-in (SQLite)")); continue;
-                        case "@@servername": r.Add(new Tok(TK.Str, "localhost")); continue;
-                        default: throw new SqlError(137, "Must declare the scalar variable \"" + t.Text + "\".", 15);
-                    }
-                }
-                if (t.IsAny("scope_identity") && i + 2 < toks.Count && toks[i + 1].IsOp("(") && toks[i + 2].IsOp(")"))
-                {
-                    r.Add(new Tok(TK.Var, "@__identity")); i += 2; continue;
-                }
-                if (t.Is("ident_current") && i + 3 < toks.Count && toks[i + 1].IsOp("(") && toks[i + 2].Kind == TK.Str && toks[i + 3].IsOp(")"))
-                {
-                    string name = toks[i + 2].Text.Replace("[", "").Replace("]", "");
-                    if (name.StartsWith("dbo.", StringComparison.OrdinalIgnoreCase)) name = name.Substring(4);
-                    r.Add(new Tok(TK.Raw, "(select seq from sqlite_sequence where name = '" + name.Replace("'", "''") + "' collate nocase)"));
-                    i += 3; continue;
-                }
-                // with (nolock) / (nolock)
-                if (t.IsOp("(") && i + 2 < toks.Count && toks[i + 1].Kind == TK.Ident && TableHints.Contains(toks[i + 1].Text))
-                {
-                    int j = i + 1;
-                    while (j < toks.Count && !toks[j].IsOp(")")) j++;
-                    if (r.Count > 0 && r[r.Count - 1].Is("with")) r.RemoveAt(r.Count - 1);
-                    i = j; continue;
+                    if (!string.Equals(t.Text, "@@identity", StringComparison.OrdinalIgnoreCase))
+                        throw new SqlError(137, "Must declare the scalar variable \"" + t.Text + "\".", 15);
+                    r.Add(new Tok(TK.Var, "@__identity")); continue;
                 }
                 r.Add(t);
             }
@@ -146,7 +116,7 @@ namespace SqlServerStandIn
         public static string Dml(List<Tok> toks, ISchemaInfo schema)
         {
             var nodes = Tree(toks);
-            // delete t where ... -> delete from t where ...; insert t -> insert into t; truncate table t -> delete from t
+            // delete t where ... -> delete from t where ...; insert t -> insert into t
             if (nodes.Count > 1 && nodes[0].Is("delete") && !nodes[1].Is("from") && !nodes[1].Is("top"))
                 nodes.Insert(1, new Node(new Tok(TK.Ident, "from")));
             if (nodes.Count > 1 && nodes[0].Is("insert") && !nodes[1].Is("into"))
@@ -224,7 +194,7 @@ namespace SqlServerStandIn
         {
             foreach (var n in level) if (n.IsGroup) Rewrite(n.G, schema, arith);
             Functions(level, schema);
-            Top(level, schema, arith);
+            Top(level);
             if (schema != null) DateComparisons(level, schema);
             if (arith) Arithmetic(level);
         }
@@ -244,62 +214,14 @@ namespace SqlServerStandIn
                     if (name == "current_timestamp") level[i] = Node.Raw(GetDate);
                     continue;
                 }
-                var args = level[i + 1].G;
                 switch (name)
                 {
                     case "isnull": n.T = new Tok(TK.Ident, "ifnull"); break;
-                    case "len": n.T = new Tok(TK.Ident, "tsql_len"); break;
-                    case "datalength": n.T = new Tok(TK.Ident, "tsql_datalength"); break;
                     case "getdate": case "sysdatetime": case "current_timestamp":
                         level[i] = Node.Raw(GetDate); level.RemoveAt(i + 1); break;
                     case "getutcdate": case "sysutcdatetime":
                         level[i] = Node.Raw(GetUtcDate); level.RemoveAt(i + 1); break;
-                    case "newid": n.T = new Tok(TK.Ident, "tsql_newid"); break;
-                    case "charindex": n.T = new Tok(TK.Ident, "tsql_charindex"); break;
-                    case "left": n.T = new Tok(TK.Ident, "tsql_left"); break;
-                    case "right": n.T = new Tok(TK.Ident, "tsql_right"); break;
-                    case "ceiling": n.T = new Tok(TK.Ident, "tsql_ceiling"); break;
-                    case "floor": n.T = new Tok(TK.Ident, "tsql_floor"); break;
-                    case "isnumeric": n.T = new Tok(TK.Ident, "tsql_isnumeric"); break;
                     case "count_big": n.T = new Tok(TK.Ident, "count"); break;
-                    case "space": n.T = new Tok(TK.Ident, "tsql_space"); break;
-                    case "replicate": n.T = new Tok(TK.Ident, "tsql_replicate"); break;
-                    case "str": n.T = new Tok(TK.Ident, "tsql_strfn"); break;
-                    case "object_id":
-                        if (args.Count >= 1 && args[0].T != null && args[0].T.Kind == TK.Str)
-                        {
-                            string obj = args[0].T.Text.Replace("[", "").Replace("]", "");
-                            if (obj.StartsWith("dbo.", StringComparison.OrdinalIgnoreCase)) obj = obj.Substring(4);
-                            level[i] = Node.Raw("(select rowid from sqlite_master where name = '" + obj.Replace("'", "''") + "' collate nocase)");
-                            level.RemoveAt(i + 1);
-                        }
-                        break;
-                    case "rand": level[i] = Node.Raw("((random() & 9007199254740991) / 9007199254740992.0)"); level.RemoveAt(i + 1); break;
-                    case "datediff": case "dateadd": case "datepart": case "datename":
-                        if (args.Count > 0 && args[0].IsIdent) args[0] = new Node(new Tok(TK.Str, args[0].T.Text.ToLowerInvariant()));
-                        n.T = new Tok(TK.Ident, "tsql_" + name);
-                        break;
-                    case "year": case "month": case "day":
-                        args.Insert(0, new Node(new Tok(TK.Op, ",")));
-                        args.Insert(0, new Node(new Tok(TK.Str, name)));
-                        n.T = new Tok(TK.Ident, "tsql_datepart");
-                        break;
-                    case "cast":
-                    {
-                        int asAt = args.FindIndex(a => a.Is("as"));
-                        if (asAt < 0) throw new SqlError(102, "Incorrect syntax near 'cast'.");
-                        level[i] = Node.Raw(Convert(args.GetRange(asAt + 1, args.Count - asAt - 1), Emit(args.GetRange(0, asAt)), null));
-                        level.RemoveAt(i + 1);
-                        break;
-                    }
-                    case "convert":
-                    {
-                        var parts = SplitCommas(args);
-                        if (parts.Count < 2) throw new SqlError(102, "Incorrect syntax near 'convert'.");
-                        level[i] = Node.Raw(Convert(parts[0], Emit(parts[1]), parts.Count > 2 ? Emit(parts[2]) : null));
-                        level.RemoveAt(i + 1);
-                        break;
-                    }
                 }
             }
         }
@@ -311,44 +233,9 @@ namespace SqlServerStandIn
             return parts;
         }
 
-        static string Convert(List<Node> type, string expr, string style)
-        {
-            if (type.Count == 0 || !type[0].IsName) throw new SqlError(243, "Type " + Emit(type) + " is not a defined system type.");
-            string t = type[0].T.Text.ToLowerInvariant();
-            string len = type.Count > 1 && type[1].IsGroup ? Emit(type[1].G) : null;
-            switch (t)
-            {
-                case "int": case "integer": case "bigint": case "smallint": case "tinyint":
-                    return "tsql_int(" + expr + ")";
-                case "bit":
-                    return "(tsql_int(" + expr + ") <> 0)";
-                case "float": case "real":
-                    return "CAST(" + expr + " AS REAL)";
-                case "decimal": case "numeric": case "money": case "smallmoney":
-                {
-                    string scale = "0";
-                    if (t.EndsWith("money")) scale = "4";
-                    else if (len != null && len.Contains(',')) scale = len.Substring(len.IndexOf(',') + 1).Trim();
-                    return scale == "0" ? "tsql_int(round(" + expr + "))" : "round(CAST(" + expr + " AS REAL), " + scale + ")";
-                }
-                case "datetime": case "smalldatetime": case "datetime2": case "datetimeoffset":
-                    return "tsql_dt(" + expr + ")";
-                case "date":
-                    return "tsql_date(" + expr + ")";
-                case "char": case "varchar": case "nchar": case "nvarchar": case "text": case "ntext": case "sysname":
-                {
-                    string n = len == null ? "30" : len.Equals("max", StringComparison.OrdinalIgnoreCase) ? "-1" : len;
-                    if (!int.TryParse(n, NumberStyles.Integer, CultureInfo.InvariantCulture, out _)) n = "-1";
-                    return "tsql_str(" + expr + ", " + (style ?? "NULL") + ", " + n + ")";
-                }
-                default:
-                    return "CAST(" + expr + " AS TEXT)";
-            }
-        }
-
         // ---------------------------------------------------------------- TOP n -> LIMIT n
 
-        static void Top(List<Node> level, ISchemaInfo schema, bool arith)
+        static void Top(List<Node> level)
         {
             for (int i = 0; i < level.Count; i++)
             {
@@ -357,26 +244,9 @@ namespace SqlServerStandIn
                 if (j < level.Count && level[j].IsAny("distinct", "all")) j++;
                 if (j + 1 >= level.Count || !level[j].Is("top")) continue;
                 var count = level[j + 1];
-                string limit = count.IsGroup ? Emit(count.G) : count.T.ToString();
-                int remove = 2;
-                if (j + 2 < level.Count && level[j + 2].Is("percent")) throw new SqlError(50000, "TOP ... PERCENT is not supported by the SQL Server stand-in.");
-                if (j + 3 < level.Count && level[j + 2].Is("with") && level[j + 3].Is("ties")) remove = 4;
-                level.RemoveRange(j, remove);
-                // the select ends at the end of this level or before a union at this level
-                int end = level.Count;
-                for (int k = j; k < level.Count; k++) if (level[k].IsAny("union", "except", "intersect")) { end = k; break; }
-                bool compound = end < level.Count;
-                for (int k = 0; k < i && !compound; k++) if (level[k].IsAny("union", "except", "intersect")) compound = true;
-                if (!compound) { level.Add(new Node(new Tok(TK.Ident, "LIMIT"))); level.Add(count); }
-                else
-                {
-                    // one select of a union: wrap it so that the limit stays with it
-                    var part = level.GetRange(i, end - i);
-                    level.RemoveRange(i, end - i);
-                    if (schema != null) DateComparisons(part, schema);
-                    if (arith) Arithmetic(part);
-                    level.Insert(i, Node.Raw("select * from (" + Emit(part) + " LIMIT " + limit + ")"));
-                }
+                level.RemoveRange(j, 2);
+                level.Add(new Node(new Tok(TK.Ident, "LIMIT")));
+                level.Add(count);
             }
         }
 
