@@ -43,7 +43,7 @@ if alive nginx && alive fastcgi; then echo "already running at http://127.0.0.1:
 stop >/dev/null
 
 # build when a source or project file is newer than the site's assembly
-if [ ! -f "$WEB/bin/WelvaVan.CMS.Web.dll" ] || [ -n "$(find . -path ./run -prune -o \( -name '*.cs' -o -name '*.csproj' \) -newer "$WEB/bin/WelvaVan.CMS.Web.dll" -print -quit | grep -v '/obj/' || true)" ]; then
+if [ ! -f "$WEB/bin/WelvaVan.CMS.Web.dll" ] || [ -n "$(find . \( -path ./run -o -name obj -o -name bin \) -prune -o \( -name '*.cs' -o -name '*.csproj' \) -newer "$WEB/bin/WelvaVan.CMS.Web.dll" -print -quit)" ]; then
   dotnet build WelvaVan.CMS.slnx -nologo -v q
 fi
 
