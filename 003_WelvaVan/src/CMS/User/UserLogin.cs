@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Data.SqlClient;
 using System.Web;
 using System.Web.Security;
 using FrameWork.Common;
@@ -21,7 +22,7 @@ namespace WelvaVan.CMS.User
 		public static EnumUser.EnumLoginState Action(string username, string password)
 		{
 			st_admin dal = new st_admin();
-			DataTable dt = dal.GetList("username='" + username.Replace("'", "''") + "'").Tables[0];
+			DataTable dt = SqlHelper.ExecuteDataset(st_admin.sqlConnectionString, CommandType.Text, "select * from t_admin where username=@username", new SqlParameter("@username", username)).Tables[0];
 			if (dt.Rows.Count == 0 || dt.Rows[0]["password"].ToString() != Tools.md5(password))
 			{
 				return EnumUser.EnumLoginState.ErrorNameOrPwdError;
