@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Web;
 
 namespace WelvaVan.CMS.BLL
 {
@@ -18,7 +17,7 @@ namespace WelvaVan.CMS.BLL
 	}
 
 	/// <summary>
-	/// 文件管理：列出网站目录下某文件夹的子文件夹和文件
+	/// 文件管理：列出某文件夹的子文件夹和文件
 	/// </summary>
 	public class FileManagerProcessor
 	{
@@ -27,7 +26,7 @@ namespace WelvaVan.CMS.BLL
 		/// </summary>
 		public string Value = "";
 		/// <summary>
-		/// 文件夹是否存在且在网站目录之内
+		/// 文件夹是否存在
 		/// </summary>
 		public bool Access;
 		public int FolderNum;
@@ -47,10 +46,8 @@ namespace WelvaVan.CMS.BLL
 		public List<FileFolderInfo> GetDirectories(string folderPath)
 		{
 			List<FileFolderInfo> list = new List<FileFolderInfo>();
-			string root = Path.GetFullPath(HttpRuntime.AppDomainAppPath).TrimEnd(Path.DirectorySeparatorChar);
 			DirectoryInfo folder = new DirectoryInfo(Path.GetFullPath(folderPath.Replace('\\', Path.DirectorySeparatorChar)));
-			string full = folder.FullName.TrimEnd(Path.DirectorySeparatorChar);
-			Access = folder.Exists && (full == root || full.StartsWith(root + Path.DirectorySeparatorChar));
+			Access = folder.Exists;
 			if (!Access)
 			{
 				return list;

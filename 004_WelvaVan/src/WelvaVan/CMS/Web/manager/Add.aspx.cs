@@ -65,7 +65,6 @@ namespace WelvaVan.CMS.Web.manager
 
 		protected void btnAdd_Click(object sender, System.EventArgs e)
 		{
-			if (!Page.IsValid) return;
 			WelvaVan.CMS.SqlServerTask.st_admin dal=new WelvaVan.CMS.SqlServerTask.st_admin();
 			string msg="";
 			if(dal.ExistsUser(txtUserName.Text.Trim()))
