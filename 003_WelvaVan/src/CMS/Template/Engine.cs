@@ -33,8 +33,15 @@ namespace WelvaVan.CMS.Template
             string sitedir = ConfigurationSettings.AppSettings["sitedir"].ToString();
             try
             {
-                //生成两遍：第二遍时各篇的上一篇/下一篇文件名都已更新
-                for (int pass = 0; pass < 2; pass++)
+                //先写入各篇的文件名，生成时上一篇/下一篇才能链接到
+                foreach (DataRow item in ds.Tables[0].Rows)
+                {
+                    cls1 = cls.GetListByID(item["classid"].ToString());
+                    if (cls1.Tables[0].Rows.Count > 0)
+                    {
+                        article.UpdateFileName(item["id"].ToString(), ContentFileName(item, cls1, sitedir));
+                    }
+                }
                 foreach (DataRow item in ds.Tables[0].Rows)
                 {
                     log.Info("classid " + item["classid"].ToString());
@@ -47,22 +54,14 @@ namespace WelvaVan.CMS.Template
                         pagename = pagename.Replace("{SiteDir}", sitedir);
                         string piurl = HttpContext.Current.Request.PhysicalApplicationPath + "/" + pagename;
                         string html = MyFile.ReadFile(piurl);
-                        //模版生成规则
-                        string rule = cls1.Tables[0].Rows[0]["contentpageformat"].ToString();
-                        //替换规则中的{yyyy}等内容；
-                        rule = rule.Replace("{yyyy}", Convert.ToDateTime(item["addtime"].ToString()).Year.ToString());
-                        rule = rule.Replace("{MM}", Convert.ToDateTime(item["addtime"].ToString()).Month.ToString());
-                        rule = rule.Replace("{dd}", Convert.ToDateTime(item["addtime"].ToString()).Day.ToString());
-                        rule = rule.Replace("{ID}", item["id"].ToString());
                         string pagerule = "{id}.html";
-                        string filename = "sites/" + sitedir + "/Article/" + cls1.Tables[0].Rows[0]["classdir"].ToString() + "/" + rule + ".html";
+                        string filename = ContentFileName(item, cls1, sitedir);
                         string path = filename;
                         string cp = SysConfig.BasePath + "/sites/" + sitedir + "/Article/";
                         string aa = path.Substring(0, path.LastIndexOf("/"));
                         //生成路径不存在，则创建文件
                         string cre_pth = System.Web.HttpContext.Current.Server.MapPath("../" + aa);
                         MyFile.CreateDirectory(cre_pth);
-                        article.UpdateFileName(item["id"].ToString(), filename);
                         html = Global.Analysis(html);
                         html = html.Replace("{SPM.Nav}", GetClass(cp, item["classid"].ToString()));
                         html = Loop.Analysis_Article(html, "", 1, 1);
@@ -81,6 +80,21 @@ namespace WelvaVan.CMS.Template
             }
 
             return r;
+        }
+
+        /// <summary>
+        /// 按栏目的内容页生成规则得到文章的文件名
+        /// </summary>
+        private static string ContentFileName(DataRow item, DataSet cls1, string sitedir)
+        {
+            //模版生成规则
+            string rule = cls1.Tables[0].Rows[0]["contentpageformat"].ToString();
+            //替换规则中的{yyyy}等内容；
+            rule = rule.Replace("{yyyy}", Convert.ToDateTime(item["addtime"].ToString()).Year.ToString());
+            rule = rule.Replace("{MM}", Convert.ToDateTime(item["addtime"].ToString()).Month.ToString());
+            rule = rule.Replace("{dd}", Convert.ToDateTime(item["addtime"].ToString()).Day.ToString());
+            rule = rule.Replace("{ID}", item["id"].ToString());
+            return "sites/" + sitedir + "/Article/" + cls1.Tables[0].Rows[0]["classdir"].ToString() + "/" + rule + ".html";
         }
 
         public static bool BuildContentHtml(string classid)
