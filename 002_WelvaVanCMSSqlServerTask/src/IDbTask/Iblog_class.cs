@@ -4,7 +4,7 @@ using System.Data;
 namespace WelvaVan.CMS.IDbTask
 {
     /// <summary>
-    /// 栏目数据访问接口 (implemented by SqlServerTask.st_class)
+    /// 栏目数据访问接口（由 SqlServerTask.st_class 实现）
     /// </summary>
     public interface Iblog_class
     {

@@ -5,7 +5,7 @@ using WelvaVan.CMS.SqlServerTask;
 namespace WelvaVan.CMS.Web.Admin
 {
 	/// <summary>
-	/// Channel_List: the channels, listed through st_Channel (Channel_Add sends the user here).
+	/// 频道列表：由 st_Channel 列出各频道（Channel_Add 添加后转到这里）
 	/// </summary>
 	public class Channel_List : System.Web.UI.Page
 	{

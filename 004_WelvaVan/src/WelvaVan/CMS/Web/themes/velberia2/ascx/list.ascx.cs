@@ -60,7 +60,7 @@ namespace WelvaVan.CMS.Web.themes.velberia2.ascx
             }
             WelvaVan.CMS.SqlServerTask.sCommon dal = new SqlServerTask.sCommon();
 
-            // The same variable receives both out values, so RecordCount holds whichever one is
+            // The same variable receives both ref values, so RecordCount holds whichever one is
             // written last.
             DataSet ds = dal.GetListPage("id", "*", "t_article " + _selectstr, " order by id desc", PageSize, AspNetPager1.CurrentPageIndex, ref RecordCount, ref RecordCount);
             rep1.DataSource = ds;
