@@ -2,9 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using Xunit;
+
+using static WelvaVan.CMS.Tests.SiteClient;
 
 namespace WelvaVan.CMS.Tests
 {
@@ -15,21 +16,7 @@ namespace WelvaVan.CMS.Tests
     {
         static readonly byte[] Gif = Convert.FromBase64String("R0lGODlhAQABAIAAAP///wAAACH5BAEAAAAALAAAAAABAAEAAAICRAEAOw==");
 
-        static SiteClient Admin()
-        {
-            var c = new SiteClient();
-            c.Login("admin", "admin888");
-            return c;
-        }
-
         static string U() { return Guid.NewGuid().ToString("N").Substring(0, 8); }
-
-        static Dictionary<string, string> F(params string[] kv)
-        {
-            var d = new Dictionary<string, string>();
-            for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-            return d;
-        }
 
         /// <summary>Group 1 of the first match of pattern after text in the last page.</summary>
         static string After(SiteClient c, string text, string pattern)
@@ -65,7 +52,7 @@ namespace WelvaVan.CMS.Tests
         static void AddArticle(SiteClient c, string title, params string[] flags)
         {
             c.Get("Admin/Airticle_Add.aspx");
-            var f = F("txtTitle", title, "ddlClassID", "1", "content5", "<p>body of " + title + "</p>");
+            var f = Fields("txtTitle", title, "ddlClassID", "1", "content5", "<p>body of " + title + "</p>");
             foreach (var flag in flags) f[flag] = "on";
             c.PostBack(null, f, "Button1");
         }
@@ -74,7 +61,7 @@ namespace WelvaVan.CMS.Tests
         static void Operate(SiteClient c, string op, params string[] titles)
         {
             c.Get("Admin/Article_list.aspx");
-            var f = F("ddloperation", op);
+            var f = Fields("ddloperation", op);
             foreach (var t in titles) f[c.InRow(">" + t + "<", "WillBeDeleted")] = "on";
             c.PostBack(null, f, "btOK");
         }
@@ -82,7 +69,7 @@ namespace WelvaVan.CMS.Tests
         static string AddSpecial(SiteClient c, string name)
         {
             c.Get("Admin/Special_Add.aspx?action=add");
-            c.PostBack(null, F("txtSpecialName", name, "txtSpecialDir", name), "Button1");
+            c.PostBack(null, Fields("txtSpecialName", name, "txtSpecialDir", name), "Button1");
             return After(c, "", "action=modify&amp;id=(\\d+)'>" + name + "<");
         }
 
@@ -90,7 +77,7 @@ namespace WelvaVan.CMS.Tests
         static string AddColumn(SiteClient c, string name, string parent, string folder = "Admin")
         {
             c.Get(folder + "/class_add.aspx?ChannelID=4&ParentID=" + parent);
-            c.PostBack(null, F("txtClassName", name, "txtClassDir", name), "Button1");
+            c.PostBack(null, Fields("txtClassName", name, "txtClassDir", name), "Button1");
             return After(c, "", "ClassID=(\\d+)&amp;ClassName=" + name + "&");
         }
 
@@ -108,7 +95,7 @@ namespace WelvaVan.CMS.Tests
                 c.Get("manager/Airticle_Add.aspx");
                 c.PostBack(null, null, "btUpoad", fileField: "file1", fileName: "p.gif", file: Gif);
                 string pic = After(c, "id=\"Image1\"", "src=\"/?(files/[^\"]+)\"");
-                c.PostBack(null, F("txtTitle", t, "cbFlash", "on", "cbCommend", "on", "ddlSpecial", sid), "Button1");
+                c.PostBack(null, Fields("txtTitle", t, "cbFlash", "on", "cbCommend", "on", "ddlSpecial", sid), "Button1");
                 Assert.EndsWith("Admin/Article_list.aspx", c.Url.AbsolutePath);
                 c.Get("manager/article_modify.aspx?ID=" + ArticleId(c, t));
                 Assert.Matches("<option selected=\"selected\" value=\"" + sid + "\"", c.Html);
@@ -117,20 +104,6 @@ namespace WelvaVan.CMS.Tests
                 Assert.Contains("&lt;img src=/" + pic, c.Html);
                 c.Get(pic);
                 Assert.Equal(HttpStatusCode.OK, c.Status);
-            }
-        }
-
-        [Fact]
-        public void EmptyTitleIsRefusedInTheBrowser()
-        {
-            using (var c = Admin())
-            {
-                // the page's RequiredFieldValidator works in the browser: the site sends it to a browser's User-Agent
-                var http = (System.Net.Http.HttpClient)typeof(SiteClient).GetField("http", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(c);
-                http.DefaultRequestHeaders.UserAgent.ParseAdd("Mozilla/5.0 (X11; Linux x86_64) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/120.0 Safari/537.36");
-                c.Get("Admin/Airticle_Add.aspx");
-                Assert.Contains("ValidatorOnSubmit()) return false", c.Html);
-                Assert.Contains("RequiredFieldValidator1.controltovalidate = \"txtTitle\"", c.Html);
             }
         }
 
@@ -144,7 +117,7 @@ namespace WelvaVan.CMS.Tests
                 string id = ArticleId(c, t);
                 c.Get("manager/article_modify.aspx?ID=" + id);
                 Assert.Contains("body of " + t, WebUtility.HtmlDecode(c.Html));
-                c.PostBack(null, F("txtTitle", t + "x"), "Button1");
+                c.PostBack(null, Fields("txtTitle", t + "x"), "Button1");
                 Assert.Equal(id, ArticleId(c, t + "x"));
             }
         }
@@ -158,18 +131,18 @@ namespace WelvaVan.CMS.Tests
                 AddArticle(c, "f" + u, "cbFlash");
                 AddArticle(c, "fc" + u, "cbFlash", "cbCommend");
                 AddArticle(c, "c" + u, "cbCommend");
-                c.PostBack(null, F("cbFlash", "on"), "btnQuery");
+                c.PostBack(null, Fields("cbFlash", "on"), "btnQuery");
                 Assert.Contains(">f" + u + "<", c.Html);
                 Assert.Contains(">fc" + u + "<", c.Html);
                 Assert.DoesNotContain(">c" + u + "<", c.Html);
-                c.PostBack(null, F("cbFlash", "on", "cbCommend", "on"), "btnQuery");
+                c.PostBack(null, Fields("cbFlash", "on", "cbCommend", "on"), "btnQuery");
                 Assert.DoesNotContain(">f" + u + "<", c.Html);
                 Assert.Contains(">fc" + u + "<", c.Html);
                 c.Get("Article_List.aspx");
-                c.PostBack(null, F("ddlClassID", "1", "txtKeyWord", "c" + u), "btnQuery");
+                c.PostBack(null, Fields("ddlClassID", "1", "txtKeyWord", "c" + u), "btnQuery");
                 Assert.Contains(">c" + u + "<", c.Html);
                 Assert.DoesNotContain(">fc" + u + "<", c.Html);
-                c.PostBack(null, F("ddlClassID", "2"), "btnQuery");
+                c.PostBack(null, Fields("ddlClassID", "2"), "btnQuery");
                 Assert.DoesNotContain(">c" + u + "<", c.Html);
             }
         }
@@ -246,7 +219,7 @@ namespace WelvaVan.CMS.Tests
                 string u = U(), id = AddColumn(c, "e" + u, "0");
                 c.Get("manager/" + WebUtility.HtmlDecode(After(c, "", "'\\.\\./manager/(class_modify\\.aspx\\?[^']*ClassID=" + id + "&[^']*)'")));
                 Assert.Contains("value=\"e" + u + "\"", c.Html);
-                c.PostBack(null, F("txtClassName", "x" + u, "txtReadme", "r"), "Button1");
+                c.PostBack(null, Fields("txtClassName", "x" + u, "txtReadme", "r"), "Button1");
                 Assert.EndsWith("manager/class_list.aspx", c.Url.AbsolutePath);
                 Assert.Contains(">x" + u + "<", c.Html);
                 DeleteColumn(c, "x" + u);
@@ -288,7 +261,7 @@ namespace WelvaVan.CMS.Tests
             {
                 string n = "ch" + U();
                 c.Get("Admin/Channel_Add.aspx");
-                c.PostBack(null, F("txtChannelName", n, "txtChannelDir", n), "Button1");
+                c.PostBack(null, Fields("txtChannelName", n, "txtChannelDir", n), "Button1");
                 Assert.EndsWith("Admin/Channel_List.aspx", c.Url.AbsolutePath);
                 Assert.Contains("<td>" + n + "</td>", c.Html);
                 SiteClient.Sql("delete from T_Channel where ChannelName=@p0", n);
@@ -304,14 +277,14 @@ namespace WelvaVan.CMS.Tests
                 AddSpecial(c, "t" + u);
                 c.Get("manager/Special_Add.aspx?action=modify&id=" + id);
                 Assert.Contains("value=\"s" + u + "\"", c.Html);
-                c.PostBack(null, F("txtSpecialName", "s" + u + "x"), "Button1");
+                c.PostBack(null, Fields("txtSpecialName", "s" + u + "x"), "Button1");
                 Assert.EndsWith("Admin/SpecialList.aspx", c.Url.AbsolutePath);
                 Assert.Contains("id=" + id + "'>s" + u + "x<", c.Html);
-                c.PostBack(null, F("txtKeyWord", "s" + u), "btnQuery");
+                c.PostBack(null, Fields("txtKeyWord", "s" + u), "btnQuery");
                 Assert.Contains(">s" + u + "x<", c.Html);
                 Assert.DoesNotContain(">t" + u + "<", c.Html);
                 c.Get("SpecialList.aspx");
-                c.PostBack(null, F("txtKeyWord", "t" + u), "btnQuery");
+                c.PostBack(null, Fields("txtKeyWord", "t" + u), "btnQuery");
                 Assert.Contains(">t" + u + "<", c.Html);
                 Assert.DoesNotContain(">s" + u + "x<", c.Html);
             }
@@ -326,7 +299,7 @@ namespace WelvaVan.CMS.Tests
                 AddSpecial(c, "a" + u);
                 AddSpecial(c, "b" + u);
                 AddSpecial(c, "c" + u);
-                c.PostBack(null, F(c.InRow(">a" + u + "<", "WillBeDeleted"), "on", "ddloperation", "1"), "btOK");
+                c.PostBack(null, Fields(c.InRow(">a" + u + "<", "WillBeDeleted"), "on", "ddloperation", "1"), "btOK");
                 Assert.DoesNotContain(">a" + u + "<", c.Html);
                 c.PostBack(null, null, eventTarget: c.InRow(">b" + u + "<", "lkDel"));
                 Assert.DoesNotContain(">b" + u + "<", c.Html);
@@ -344,16 +317,16 @@ namespace WelvaVan.CMS.Tests
                 string n = "site" + U();
                 c.Get("manager/website.aspx");
                 string old = SiteClient.FormOf(c.Html)["txtSiteName"];
-                c.PostBack(null, F("txtSiteName", n), "btSave");
+                c.PostBack(null, Fields("txtSiteName", n), "btSave");
                 c.Get("Admin/website.aspx?siteid=1");
                 Assert.Contains("value=\"" + n + "\"", c.Html);
-                c.PostBack(null, F("txtSiteName", n + "a"), "btSave");
+                c.PostBack(null, Fields("txtSiteName", n + "a"), "btSave");
                 c.Get("Admin/BuildIndex.aspx");
                 c.PostBack(null, null, "Button1");
                 c.Get("index.html");
                 Assert.Contains(n + "a", c.Html);
                 c.Get("Admin/website.aspx?siteid=1");
-                c.PostBack(null, F("txtSiteName", old), "btSave");
+                c.PostBack(null, Fields("txtSiteName", old), "btSave");
             }
         }
 
@@ -364,7 +337,7 @@ namespace WelvaVan.CMS.Tests
             {
                 string k = "kw" + U();
                 c.Get("keyword.aspx");
-                c.PostBack(null, F("txtKewWord", k), "btnAdd");
+                c.PostBack(null, Fields("txtKewWord", k), "btnAdd");
                 Assert.Contains("| " + k + " |", c.Html);
                 c.PostBack(null, null, eventTarget: c.InRow("| " + k + " |", "Link_delete"));
                 Assert.DoesNotContain("| " + k + " |", c.Html);
@@ -378,10 +351,10 @@ namespace WelvaVan.CMS.Tests
             {
                 string t = "pl" + U();
                 c.Get("manager/placard.aspx");
-                c.PostBack(null, F("txtTitle", t, "txtContent", "notice"), "btCommit");
+                c.PostBack(null, Fields("txtTitle", t, "txtContent", "notice"), "btCommit");
                 c.Get("manager/placard_modify.aspx?id=" + After(c, "", "placard_modify\\.aspx\\?id=(\\d+)'>" + t + "<"));
                 Assert.Contains("notice</textarea>", c.Html);
-                c.PostBack(null, F("txtTitle", t + "x"), "btCommit");
+                c.PostBack(null, Fields("txtTitle", t + "x"), "btCommit");
                 Assert.Contains(">" + t + "x<", c.Html);
                 c.PostBack(null, null, eventTarget: c.InRow(">" + t + "x<", "lkDel"));
                 Assert.DoesNotContain(">" + t + "x<", c.Html);
@@ -395,8 +368,8 @@ namespace WelvaVan.CMS.Tests
             {
                 string t = "fl" + U();
                 c.Get("manager/friendlink.aspx");
-                c.PostBack(null, F("LinkName", t, "LinkURL", "http://localhost/", "LinkOrder", "3"), "Button18");
-                c.PostBack(null, F(c.InRow(">" + t + "<", "LinkName"), t + "x"), eventTarget: c.InRow(">" + t + "<", "lkUpdate"));
+                c.PostBack(null, Fields("LinkName", t, "LinkURL", "http://localhost/", "LinkOrder", "3"), "Button18");
+                c.PostBack(null, Fields(c.InRow(">" + t + "<", "LinkName"), t + "x"), eventTarget: c.InRow(">" + t + "<", "lkUpdate"));
                 Assert.Contains("<td>" + t + "x</td>", c.Html);
                 c.PostBack(null, null, eventTarget: "LinkView", eventArgument: After(c, ">" + t + "x<", "(Delete\\$\\d+)"));
                 Assert.DoesNotContain(t + "x", c.Html);

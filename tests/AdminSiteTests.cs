@@ -7,19 +7,14 @@ using System.Text.RegularExpressions;
 using System.Web;
 using Xunit;
 
+using static WelvaVan.CMS.Tests.SiteClient;
+
 namespace WelvaVan.CMS.Tests
 {
     /// <summary>The admin jobs of ads, photo albums, slides, polls, templates and tags, over HTTP on the running site.</summary>
     public class AdminSiteTests : CleanDatabase
     {
         readonly string tag = "s" + Guid.NewGuid().ToString("N").Substring(0, 8);
-
-        static SiteClient Admin()
-        {
-            var site = new SiteClient();
-            site.Login("admin", "admin888");
-            return site;
-        }
 
         static byte[] Jpeg()
         {
@@ -29,13 +24,6 @@ namespace WelvaVan.CMS.Tests
                 bitmap.Save(stream, ImageFormat.Jpeg);
                 return stream.ToArray();
             }
-        }
-
-        static Dictionary<string, string> Fields(params string[] pairs)
-        {
-            var fields = new Dictionary<string, string>();
-            for (int i = 0; i < pairs.Length; i += 2) fields[pairs[i]] = pairs[i + 1];
-            return fields;
         }
 
         static int Id(string sql, string value)
@@ -202,9 +190,12 @@ namespace WelvaVan.CMS.Tests
             using (var site = Admin())
             {
                 site.Get("Admin/template_list.aspx");
-                Assert.Contains("template_list.aspx", site.Html);
                 string photo = Regex.Match(site.Html, "<a href=\"(template_list.aspx\\?path=[^\"]+)\">Photo</a>").Groups[1].Value;
                 Assert.Contains("PhotoAlbums_Add.aspx", site.Get("Admin/" + HttpUtility.HtmlDecode(photo)));
+                // 返回上级 climbs from Admin/Photo to the web root and on above it, where the web root is a folder
+                for (int i = 0; i < 3; i++)
+                    site.Get("Admin/" + HttpUtility.HtmlDecode(Regex.Match(site.Html, "<a href=\"(template_list.aspx\\?path=[^\"]+)\"><img[^>]*返回上级").Groups[1].Value));
+                Assert.Contains(">Web</a>", site.Html);
             }
         }
 
@@ -294,6 +285,22 @@ namespace WelvaVan.CMS.Tests
                 site.PostBack(null, Fields("TextBox1", "select * from t_class where ClassID<=2"), "Button1");
                 Assert.StartsWith("2", site.Html);
             }
+        }
+
+        [Fact]
+        public void AnonymousPostToWebForm1IsSentToTheLoginPageAndRunsNothing()
+        {
+            SiteClient.Sql("insert into book (qx, liuyantitle, liuyangcontent) values (0, @p0, 'x')", tag);
+            using (var site = Admin())
+            using (var anonymous = new SiteClient())
+            {
+                site.Get("WebForm1.aspx");
+                anonymous.Html = site.Html;
+                anonymous.PostBack("WebForm1.aspx", Fields("TextBox1", "delete from book where liuyantitle='" + tag + "'"), "Button1");
+                Assert.Equal("/manager/login.aspx", anonymous.Url.AbsolutePath);
+            }
+            Assert.Equal(1, Convert.ToInt32(SiteClient.Sql("select count(*) from book where liuyantitle=@p0", tag)));
+            SiteClient.Sql("delete from book where liuyantitle=@p0", tag);
         }
     }
 }

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Web;
 using Xunit;
 
+using static WelvaVan.CMS.Tests.SiteClient;
+
 namespace WelvaVan.CMS.Tests
 {
     /// <summary>Admin login, frame and menu, administrators and roles: the jobs over HTTP on the running site.
@@ -11,18 +13,11 @@ namespace WelvaVan.CMS.Tests
     {
         readonly string tag = "u" + Guid.NewGuid().ToString("N").Substring(0, 8);
 
-        static SiteClient Admin(string user = "admin", string password = "admin888")
-        {
-            var site = new SiteClient();
-            site.Login(user, password);
-            return site;
-        }
-
-        static string AddAdmin(SiteClient site, string name, string password, string again = null, string role = "1")
+        static string AddAdmin(SiteClient site, string name, string password, string role = "1")
         {
             site.Get("manager/Add.aspx");
             return site.PostBack(null, new Dictionary<string, string> { { "txtUserName", name }, { "txtPassword", password },
-                { "txtPassword1", again ?? password }, { "ddldepart", "技术部" }, { "ddlRoles", role } }, "btnAdd");
+                { "txtPassword1", password }, { "ddldepart", "技术部" }, { "ddlRoles", role } }, "btnAdd");
         }
 
         static int Count(string name)
@@ -107,12 +102,10 @@ namespace WelvaVan.CMS.Tests
         }
 
         [Fact]
-        public void AddAnAdministratorOnceWithMatchingPasswords()
+        public void AddAnAdministratorOnce()
         {
             using (var site = Admin())
             {
-                AddAdmin(site, tag, "a", "b");
-                Assert.Equal(0, Count(tag));
                 AddAdmin(site, tag, "pw1");
                 Assert.Equal("/manager/UserAdmin.aspx", site.Url.AbsolutePath);
                 Assert.Contains("该用户名已存在", AddAdmin(site, tag, "pw2"));

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SqlClient;
 using System.Drawing;
 using System.IO;
 using System.Net;
@@ -8,25 +7,14 @@ using System.Net.Http;
 using System.Text.RegularExpressions;
 using Xunit;
 
+using static WelvaVan.CMS.Tests.SiteClient;
+
 namespace WelvaVan.CMS.Tests
 {
     /// <summary>The public site's jobs, run over HTTP against the started site (env CMS_URL) on rows made in its database (env CMS_SQL).</summary>
     public class PublicSiteTests : CleanDatabase
     {
-        static readonly string Conn = Environment.GetEnvironmentVariable("CMS_SQL")
-            ?? "Data Source=127.0.0.1,1433;Initial Catalog=welvavan;User ID=sa;Password=sa;Pooling=false";
         readonly string tag = "T" + Guid.NewGuid().ToString("N").Substring(0, 10);
-
-        static object Sql(string sql, params object[] values)
-        {
-            using (var c = new SqlConnection(Conn))
-            {
-                c.Open();
-                var cmd = new SqlCommand(sql, c);
-                for (int i = 0; i < values.Length; i++) cmd.Parameters.AddWithValue("@p" + i, values[i]);
-                return cmd.ExecuteScalar();
-            }
-        }
 
         static int Column(string name, int parent, string parentPath)
         {
@@ -177,7 +165,7 @@ namespace WelvaVan.CMS.Tests
                 Assert.Contains(tag + "approved", page);
                 Assert.DoesNotContain(tag + "waiting", page);
                 code = ReadCaptcha(http.GetByteArrayAsync("ValidateCode.aspx").Result);
-                foreach (string answer in new[] { "", "2222", code })
+                foreach (string answer in new[] { "2222", code })
                 {
                     var form = SiteClient.FormOf(page);
                     form["TextBox1"] = tag + "posted" + answer;

@@ -66,6 +66,22 @@ namespace WelvaVan.CMS.Tests
             return PostBack(page, new Dictionary<string, string> { { "txtUsername", user }, { "txtPass", password } }, "btnLogin");
         }
 
+        /// <summary>A client logged in through the root login page, as the seeded administrator unless told.</summary>
+        public static SiteClient Admin(string user = "admin", string password = "admin888")
+        {
+            var site = new SiteClient();
+            site.Login(user, password);
+            return site;
+        }
+
+        /// <summary>Form fields from name, value pairs.</summary>
+        public static Dictionary<string, string> Fields(params string[] pairs)
+        {
+            var fields = new Dictionary<string, string>();
+            for (int i = 0; i < pairs.Length; i += 2) fields[pairs[i]] = pairs[i + 1];
+            return fields;
+        }
+
         /// <summary>The name (or postback target, for links) of the control whose name ends with suffix,
         /// in the first table row of the last page that shows text.</summary>
         public string InRow(string text, string suffix)

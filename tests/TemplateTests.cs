@@ -8,6 +8,8 @@ using WelvaVan.CMS.SqlServerTask;
 using WelvaVan.CMS.Template;
 using Xunit;
 
+using static WelvaVan.CMS.Tests.SiteClient;
+
 namespace WelvaVan.CMS.Tests
 {
     /// <summary>
@@ -28,13 +30,6 @@ namespace WelvaVan.CMS.Tests
             var cls = new mt_class { ChannelID = 1, ClassName = "栏目" + dir, ClassDir = dir, ListPageTemplate = "sites/{SiteDir}/templates/list.html", ContentPageTemplate = "sites/{SiteDir}/templates/content.html", ContentPageFormat = "{ID}" };
             new st_class().Insert(cls);
             return cls.ClassID;
-        }
-
-        static SiteClient Admin()
-        {
-            var site = new SiteClient();
-            site.Login("admin", "admin888");
-            return site;
         }
 
         [Fact]
