@@ -99,9 +99,16 @@ namespace WelvaVan.CMS.Tests
             int sid = Special(tag + "S");
             for (int i = 1; i <= 21; i++) Article(tag + "a" + i, 1, sid);
 
-            string special = Get("Special.aspx?specialid=" + sid);
-            Assert.Contains(tag + "S", special);
-            Assert.Contains(tag + "a21<", special);
+            using (var site = new SiteClient())
+            {
+                string special = site.Get("Special.aspx?specialid=" + sid);
+                Assert.Contains(tag + "S", special);
+                Assert.Contains(tag + "a21<", Main(special));
+                Assert.DoesNotContain(tag + "a1<", Main(special));
+                special = site.PostBack(null, null, null, PagerTarget(special), "2");
+                Assert.Contains(tag + "a1<", Main(special));
+                Assert.DoesNotContain(tag + "a2<", Main(special));
+            }
 
             string list = Get("SpecialList2.aspx");
             Assert.Contains(tag + "S", list);

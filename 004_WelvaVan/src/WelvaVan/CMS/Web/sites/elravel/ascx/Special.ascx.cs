@@ -81,6 +81,7 @@ namespace WelvaVan.CMS.Web.Sites.elravel.ascx
 			
 			rep11.DataSource=dt;
 			rep11.DataBind(); 
+			AspNetPager1.RecordCount=RecordCount;
 			
 			
 			// specialname stays empty when no special row matches.
