@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using WelvaVan.CMS.Model;
@@ -96,6 +97,29 @@ namespace WelvaVan.CMS.Tests
             {
                 article.Delete(id);
                 foreach (DataRow row in links.GetList("title='link-" + Tag + "'").Tables[0].Rows) links.Delete(Convert.ToInt32(row["id"]));
+            }
+        }
+
+        [Fact]
+        public void SlideShowHoldsTheFiveNewestFlashArticlesNewestFirst()
+        {
+            var article = new st_article();
+            var ids = new List<int>();
+            for (int i = 0; i < 6; i++) ids.Add(AddArticle(1, "slide-" + i + "-" + Tag, 1));
+            try
+            {
+                using (var site = Admin())
+                {
+                    site.Get("Admin/BuildIndex.aspx");
+                    site.PostBack(null, null, "Button1");
+                    string slides = Regex.Match(site.Get("index.html"), "<div id=\"spmflash0\".*?</script>", RegexOptions.Singleline).Value;
+                    var shown = Regex.Matches(slides, ">slide-(\\d)-" + Tag + "</a>").Cast<Match>().Select(m => m.Groups[1].Value);
+                    Assert.Equal(new[] { "5", "4", "3", "2", "1" }, shown);
+                }
+            }
+            finally
+            {
+                foreach (int id in ids) article.Delete(id);
             }
         }
 

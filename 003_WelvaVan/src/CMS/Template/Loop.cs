@@ -212,7 +212,7 @@ namespace WelvaVan.CMS.Template
 
         #region 幻灯片
         /// <summary>
-        /// {SPM:flash width="300" height="200" classid="N"}：幻灯片文章（flash=1，最多 5 篇）的图片轮播，
+        /// {SPM:flash width="300" height="200" classid="N"}：最新的 5 篇幻灯片文章（flash=1，含子栏目）的图片轮播，最新的在前，
         /// 每 5 秒换一张，图片下显示标题，链接到 showarticle.aspx?id=N；没有幻灯片文章时去掉标签
         /// </summary>
         public static string flash(string content)
@@ -231,18 +231,13 @@ namespace WelvaVan.CMS.Template
                 string text_align = "center";
 
                 st_article art = new st_article();
-                string strwhere = "flash=1 ";
-                if (classid != "")
-                {
-                    strwhere += " and classid= " + Convert.ToInt32(classid);
-                }
-                DataTable dt = art.GetList(strwhere).Tables[0];
+                DataTable dt = art.GetArticle(classid == "" ? 0 : Convert.ToInt32(classid), 0, 0, 1, 0, 0, "new", "5").Tables[0];
                 string texts = "", links = "", pics = "";
-                for (int i = 0; i < dt.Rows.Count && i < 5; i++)
+                for (int i = 0; i < dt.Rows.Count; i++)
                 {
-                    texts = dt.Rows[i]["title"].ToString() + "|" + texts;
-                    links = SysConfig.BasePath + "/showarticle.aspx?id=" + dt.Rows[i]["id"].ToString() + "|" + links;
-                    pics = SysConfig.BasePath + "/" + dt.Rows[i]["imgfile"].ToString() + "|" + pics;
+                    texts += dt.Rows[i]["title"].ToString() + "|";
+                    links += SysConfig.BasePath + "/showarticle.aspx?id=" + dt.Rows[i]["id"].ToString() + "|";
+                    pics += SysConfig.BasePath + "/" + dt.Rows[i]["imgfile"].ToString() + "|";
                 }
                 if (dt.Rows.Count == 0)
                 {
