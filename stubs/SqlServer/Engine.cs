@@ -449,7 +449,6 @@ namespace SqlServerStandIn
                 RefreshSchema();
                 return;
             }
-            if (st[1].Is("database") || st[1].Is("schema") || st[1].Is("login") || st[1].Is("user")) return;
             throw Unsupported("CREATE " + st[1].Text);
         }
 

@@ -33,7 +33,6 @@ namespace SqlServerStandIn
     static class Translator
     {
         public const string GetDate = "strftime('%Y-%m-%d %H:%M:%f','now','localtime')";
-        public const string GetUtcDate = "strftime('%Y-%m-%d %H:%M:%f','now')";
 
         public static List<Node> Tree(List<Tok> toks)
         {
@@ -209,19 +208,12 @@ namespace SqlServerStandIn
                 if (!n.IsIdent) continue;
                 bool call = i + 1 < level.Count && level[i + 1].IsGroup && !(i > 0 && level[i - 1].IsOp("."));
                 string name = n.T.Text.ToLowerInvariant();
-                if (!call)
-                {
-                    if (name == "current_timestamp") level[i] = Node.Raw(GetDate);
-                    continue;
-                }
+                if (!call) continue;
                 switch (name)
                 {
                     case "isnull": n.T = new Tok(TK.Ident, "ifnull"); break;
-                    case "getdate": case "sysdatetime": case "current_timestamp":
+                    case "getdate":
                         level[i] = Node.Raw(GetDate); level.RemoveAt(i + 1); break;
-                    case "getutcdate": case "sysutcdatetime":
-                        level[i] = Node.Raw(GetUtcDate); level.RemoveAt(i + 1); break;
-                    case "count_big": n.T = new Tok(TK.Ident, "count"); break;
                 }
             }
         }
