@@ -56,6 +56,25 @@ namespace WelvaVan.CMS.Tests
         }
 
         [Fact]
+        public void TheRootAdPlacePageDeletesPlacesAndKeepsTheArticlesOfTheirIds()
+        {
+            using (var site = Admin())
+            {
+                var ids = new List<int>();
+                foreach (string s in new[] { "a", "b" })
+                {
+                    ids.Add(Convert.ToInt32(SiteClient.Sql("insert into t_article (title) values (@p0); select @@IDENTITY", tag + s)));
+                    SiteClient.Sql("insert into T_AdPlace (boardid, BoardName, FileName) values (@p0, @p1, @p1)", ids[ids.Count - 1], tag + s);
+                }
+                site.Get("AdPlace.aspx");
+                site.PostBack(null, null, eventTarget: site.InRow(tag + "a", "lkDel"));
+                site.PostBack(null, Fields(site.InRow(tag + "b", "WillBeDeleted"), "on", "ddloperation", "1"), "btOK");
+                Assert.Equal(0, Convert.ToInt32(SiteClient.Sql("select count(*) from T_AdPlace where boardid in (@p0, @p1)", ids[0], ids[1])));
+                Assert.Equal(2, Convert.ToInt32(SiteClient.Sql("select count(*) from t_article where id in (@p0, @p1)", ids[0], ids[1])));
+            }
+        }
+
+        [Fact]
         public void PictureAndFlashAdsWriteTheScriptOfTheirPlace()
         {
             using (var site = Admin())
