@@ -362,6 +362,20 @@ namespace WelvaVan.CMS.Tests
         }
 
         [Fact]
+        public void AnEditedAnnouncementKeepsARealDate()
+        {
+            using (var c = Admin())
+            {
+                string t = "pd" + U();
+                c.Get("manager/placard.aspx");
+                c.PostBack(null, Fields("txtTitle", t, "txtContent", "notice"), "btCommit");
+                c.Get("manager/placard_modify.aspx?id=" + After(c, "", "placard_modify\\.aspx\\?id=(\\d+)'>" + t + "<"));
+                c.PostBack(null, Fields("txtContent", "notice 2"), "btCommit");
+                Assert.Matches(" \\| [^|]*" + DateTime.Now.Year + "[^|]* \\| ", RowOf(c, ">" + t + "<"));
+            }
+        }
+
+        [Fact]
         public void AddEditAndDeleteFriendLinks()
         {
             using (var c = Admin())

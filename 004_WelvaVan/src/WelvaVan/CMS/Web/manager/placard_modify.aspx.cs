@@ -69,6 +69,7 @@ namespace WelvaVan.CMS.Web.manager
             info.ID = Convert.ToInt32(id);
             info.Title =  txtTitle.Text ;
             info.Content =  txtContent.Text;
+            info.AddTime = DateTime.Now.ToString();
             try
             {
                     dal.Update(info);
