@@ -143,6 +143,21 @@ namespace WelvaVan.CMS.Tests
         }
 
         [Fact]
+        public void EachQueuedPhotoKeepsItsOwnTitleAndText()
+        {
+            int album = Convert.ToInt32(SiteClient.Sql("insert into t_photoAlbums (title, classid) values (@p0, 2); select @@IDENTITY", tag));
+            using (var site = Admin())
+            {
+                site.Get("photo_add.aspx?albumsid=" + album + "&title=" + tag);
+                site.PostBack(null, Fields("txtTitle", "日出 Sunrise", "txtContent", "c1"), "btUpload", fileField: "file1", fileName: "p.jpg", file: Jpeg());
+                site.PostBack(null, Fields("txtTitle", "日落 Sunset", "txtContent", "c2"), "btUpload", fileField: "file1", fileName: "p.jpg", file: Jpeg());
+                site.PostBack(null, null, "btOK");
+                Assert.Equal("c1", SiteClient.Sql("select content from t_photo where albumsid=@p0 and title=@p1", album, "日出 Sunrise"));
+                Assert.Equal("c2", SiteClient.Sql("select content from t_photo where albumsid=@p0 and title=@p1", album, "日落 Sunset"));
+            }
+        }
+
+        [Fact]
         public void DeleteAPhotoThenAnAlbumWithItsPhotos()
         {
             int album = Convert.ToInt32(SiteClient.Sql("insert into t_photoAlbums (title, classid) values (@p0, 2); select @@IDENTITY", tag));

@@ -29,7 +29,7 @@ namespace WelvaVan.CMS.Web
             {
                 UserName = HttpContext.Current.User.Identity.Name;
             }
-            if (Request["title"] != null)
+            if (!Page.IsPostBack && Request["title"] != null)
             {
                 txtTitle.Text = Server.HtmlDecode(Request["title"].ToString());
 
@@ -68,8 +68,6 @@ namespace WelvaVan.CMS.Web
         protected void Button1_Click(object sender, EventArgs e)
         {
             mt_photo model = new mt_photo();
-            model.Title = txtTitle.Text;
-            model.Content = txtContent.Text;
 
             model.IpAddress = Request.UserHostAddress;
             model.type = 2;
@@ -78,6 +76,8 @@ namespace WelvaVan.CMS.Web
 
             foreach (DataRow dr in dtTable.Rows)
             {
+                model.Title = dr["title"].ToString();
+                model.Content = dr["content"].ToString();
                 model.fname = dr["pic_name"].ToString();
                 model.filepath = dr["url"].ToString();
                 int img =dal.Add(model);
@@ -86,7 +86,7 @@ namespace WelvaVan.CMS.Web
             labmsg.Attributes["color"] = "red";
             labmsg.Text = "你的照片已经发表成功!";
 
-            Response.Redirect("photo_add.aspx?AlbumsID=" + model.AlbumsID + "&title=" + model.Title + "");
+            Response.Redirect("photo_add.aspx?AlbumsID=" + model.AlbumsID + "&title=" + Request["title"] + "");
         }
        
         private void BindData(string albumsid)
