@@ -219,6 +219,29 @@ namespace WelvaVan.CMS.Tests
         }
 
         [Fact]
+        public void ThePollModifyFormShowsThePollAndDeleteRemovesIt()
+        {
+            using (var site = Admin())
+            {
+                foreach (string s in new[] { "a", "b" })
+                {
+                    site.Get("manager/vote_add.aspx");
+                    site.PostBack(null, Fields("txtTitle", tag + s, "txtContent", s + "1|" + s + "2"), "btAdd");
+                }
+                site.Get("manager/vote_add.aspx?action=modify&id=" + Id("select id from t_vote where votetitle=@p0", tag + "a"));
+                Assert.Equal(tag + "a", SiteClient.FormOf(site.Html)["txtTitle"]);
+                Assert.Equal("a1|a2", SiteClient.FormOf(site.Html)["txtContent"]);
+
+                site.Get("manager/vote_list.aspx");
+                site.PostBack(null, null, eventTarget: site.InRow(tag + "b", "lkDel"));
+                Assert.DoesNotContain(tag + "b", site.Html);
+                Assert.Contains(tag + "a", site.Html);
+                Assert.DoesNotContain(tag + "b", site.Get("index.aspx"));
+                Assert.Contains(tag + "a", site.Html);
+            }
+        }
+
+        [Fact]
         public void BrowseTheTemplateFolders()
         {
             using (var site = Admin())

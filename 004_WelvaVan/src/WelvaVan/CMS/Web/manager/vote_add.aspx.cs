@@ -43,7 +43,9 @@ namespace evlatra.manager
 		/// </summary>
 		private void BindData()
 		{
-           
+            DataSet ds = SqlHelper.ExecuteDataset(WelvaVan.CMS.Config.DBConfig.ConnString, CommandType.Text, "select * from t_vote where id=@id", new SqlParameter("@id", id));
+            txtTitle.Text = ds.Tables[0].Rows[0]["votetitle"].ToString();
+            txtContent.Text = ds.Tables[0].Rows[0]["vote"].ToString();
 		}
 		#region Web 窗体设计器生成的代码
 		override protected void OnInit(EventArgs e)

@@ -9,7 +9,7 @@
 <body>
 <form id="form1" runat="server">
 <h3>投票列表 <asp:HyperLink ID="HyperLink1" runat="server" NavigateUrl="vote_add.aspx" Text="添加投票" /></h3>
-<asp:DataList ID="DataList1" runat="server" OnDeleteCommand="DataList1_DeleteCommand" OnItemCommand="DataList1_ItemCommand" OnItemDataBound="DataList1_ItemDataBound">
+<asp:DataList ID="DataList1" runat="server" DataKeyField="id" OnDeleteCommand="DataList1_DeleteCommand" OnItemCommand="DataList1_ItemCommand" OnItemDataBound="DataList1_ItemDataBound">
   <ItemTemplate>
     <%# Eval("id") %> <b><%# Eval("votetitle") %></b> 选项：<%# Eval("vote") %> 票数：<%# Eval("votenum") %>
     <a href='vote_add.aspx?action=modify&amp;id=<%# Eval("id") %>'>修改</a>

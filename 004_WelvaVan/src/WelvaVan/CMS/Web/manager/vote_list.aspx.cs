@@ -53,6 +53,7 @@ namespace evlatra.manager
 
         protected void DataList1_DeleteCommand(object source, DataListCommandEventArgs e)
         {            
+            SqlHelper.ExecuteNonQuery(st_vote.sqlConnectionString, System.Data.CommandType.Text, "delete from t_vote where id=@id", new System.Data.SqlClient.SqlParameter("@id", (int)DataList1.DataKeys[e.Item.ItemIndex]));
             BindData();
         }
 
