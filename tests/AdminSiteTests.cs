@@ -158,6 +158,21 @@ namespace WelvaVan.CMS.Tests
         }
 
         [Fact]
+        public void AnAlbumAddedInAdminPhotoShowsItsCover()
+        {
+            using (var site = Admin())
+            {
+                site.Get("Admin/Photo/PhotoAlbums_Add.aspx");
+                site.PostBack(null, Fields("txtTitle", tag, "ddlClassID", "2"), "btUpoad", fileField: "file1", fileName: "cover.jpg", file: Jpeg());
+                site.PostBack(null, null, "Button1");
+                string fname = SiteClient.Sql("select fname from t_photoAlbums where title=@p0", tag).ToString();
+                string cover = Regex.Match(site.Html, "<img src='(sites/elravel/upload/[^']+/" + Regex.Escape(fname) + ")'").Groups[1].Value;
+                Assert.Equal(Jpeg().Length, site.GetBytes(cover).Length);
+                Assert.Contains("/" + fname + "'", site.Get("PhotoAlbums.aspx?classid=2"));
+            }
+        }
+
+        [Fact]
         public void DeleteAPhotoThenAnAlbumWithItsPhotos()
         {
             int album = Convert.ToInt32(SiteClient.Sql("insert into t_photoAlbums (title, classid) values (@p0, 2); select @@IDENTITY", tag));

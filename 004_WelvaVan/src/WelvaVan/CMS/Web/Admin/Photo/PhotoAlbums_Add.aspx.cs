@@ -125,6 +125,8 @@ namespace WelvaVan.CMS.Web.Admin.Photo
                 model.FileName = this.ViewState["file"].ToString(); 
                 model.ImgFile = this.ViewState["file"].ToString();
                 model.sImgFile = "";
+                model.filepath = this.ViewState["url"].ToString();
+                model.fname = this.ViewState["pic_name"].ToString();
             }
             int resultid = 0;
             try
