@@ -63,8 +63,11 @@ namespace WelvaVan.CMS.Tests
                 var ids = new List<int>();
                 foreach (string s in new[] { "a", "b" })
                 {
-                    ids.Add(Convert.ToInt32(SiteClient.Sql("insert into t_article (title) values (@p0); select @@IDENTITY", tag + s)));
-                    SiteClient.Sql("insert into T_AdPlace (boardid, BoardName, FileName) values (@p0, @p1, @p1)", ids[ids.Count - 1], tag + s);
+                    int id; // an article whose id no ad place has yet
+                    do id = Convert.ToInt32(SiteClient.Sql("insert into t_article (title) values (@p0); select @@IDENTITY", tag + s));
+                    while (Convert.ToInt32(SiteClient.Sql("select count(*) from T_AdPlace where boardid=@p0", id)) > 0);
+                    ids.Add(id);
+                    SiteClient.Sql("insert into T_AdPlace (boardid, BoardName, FileName) values (@p0, @p1, @p1)", id, tag + s);
                 }
                 site.Get("AdPlace.aspx");
                 site.PostBack(null, null, eventTarget: site.InRow(tag + "a", "lkDel"));
