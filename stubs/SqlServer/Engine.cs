@@ -238,9 +238,6 @@ namespace SqlServerStandIn
                 case "set":
                     if (st.Count > 1 && st[1].Kind == TK.Var) throw Unsupported("variables (SET @x)");
                     return; // SET NOCOUNT, IDENTITY_INSERT, ANSI_NULLS, QUOTED_IDENTIFIER, DATEFORMAT ...: nothing to do here
-                case "use": case "print": case "begin": case "commit": case "rollback": case "save":
-                case "grant": case "revoke": case "deny":
-                    return;
                 case "declare":
                     throw Unsupported("variables (DECLARE)");
                 case "exec": case "execute":

@@ -142,7 +142,6 @@ namespace SqlServerStandIn
         static readonly HashSet<string> StatementWords = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
         {
             "select", "insert", "update", "delete", "set", "exec", "execute", "declare", "create",
-            "begin", "commit", "rollback", "use", "print", "save", "return", "grant", "revoke", "deny",
         };
 
         /// <summary>Splits a batch into statements: at ';' and where a new statement keyword starts at depth 0
