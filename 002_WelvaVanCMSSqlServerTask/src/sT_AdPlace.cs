@@ -123,12 +123,12 @@ namespace WelvaVan.CMS.SqlServerTask
 		/// <summary>
 		/// 删除一条数据
 		/// </summary>
-        public bool Delete()
+        public bool Delete(int boardid)
 		{			
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("delete from T_AdPlace ");
-			strSql.Append(" where ");
-            int rows = SqlHelper.ExecuteNonQuery(sqlConnectionString, CommandType.Text, strSql.ToString());
+			strSql.Append(" where boardid=@boardid");
+            int rows = SqlHelper.ExecuteNonQuery(sqlConnectionString, CommandType.Text, strSql.ToString(), new SqlParameter("@boardid", boardid));
 
             if (rows > 0)
             {

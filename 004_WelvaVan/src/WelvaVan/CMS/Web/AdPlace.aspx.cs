@@ -8,7 +8,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Text;
 using System.IO;
-using System.Data.SqlClient;
 using WelvaVan.CMS.Model;
 using WelvaVan.CMS.SqlServerTask;
 
@@ -182,7 +181,7 @@ namespace WelvaVan.CMS.Web
         protected void DataList1_DeleteCommand(object source, DataListCommandEventArgs e)
         {
             int Id = (int)DataList1.DataKeys[e.Item.ItemIndex];
-            SqlHelper.ExecuteNonQuery(sT_AdPlace.sqlConnectionString, CommandType.Text, "delete from T_AdPlace where boardid=@boardid", new SqlParameter("@boardid", Id));//删除
+            new sT_AdPlace().Delete(Id);//删除
             BindData(QueryStr());
         }
 
@@ -270,7 +269,7 @@ namespace WelvaVan.CMS.Web
                     }
                     for (int i = 0; i < nCount; i++)
                     {
-                        SqlHelper.ExecuteNonQuery(sT_AdPlace.sqlConnectionString, CommandType.Text, "delete from T_AdPlace where boardid=@boardid", new SqlParameter("@boardid", Convert.ToInt32(StrData[i])));//删除
+                        new sT_AdPlace().Delete(Convert.ToInt32(StrData[i]));//删除
                     }
 
                     BindData(QueryStr());

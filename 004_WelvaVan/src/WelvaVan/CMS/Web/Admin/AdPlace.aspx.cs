@@ -157,7 +157,7 @@ namespace WelvaVan.CMS.Web.Admin
                     if (c.Checked)
                     {
                         int id= Convert.ToInt32(h.Value);
-                        SqlHelper.ExecuteNonQuery(sT_AdPlace.sqlConnectionString, CommandType.Text, "delete from T_AdPlace where boardid=@boardid", new SqlParameter("@boardid", id));//删除
+                        new sT_AdPlace().Delete(id);//删除
                     }
                 }
                 BindData(QueryStr());
