@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
@@ -187,33 +188,33 @@ namespace WelvaVan.CMS.Tests
             Assert.Equal(1, Convert.ToInt32(Sql("select count(*) from book where liuyantitle like @p0", tag + "posted%")));
         }
 
-        /// <summary>Reads the captcha image by drawing each candidate character as ValidateCode.aspx draws the code.</summary>
+        /// <summary>Reads the captcha image by drawing candidate codes as ValidateCode.aspx draws the code. It keeps the
+        /// 8 closest beginnings at each step: a character picked alone can be misled by the one after it (a J's hook).</summary>
         internal static string ReadCaptcha(byte[] jpeg)
         {
             const string chars = "23456789ABCDEFGHJKLMNPQRSTUWXYZ";
             using (var image = new Bitmap(new MemoryStream(jpeg)))
             using (var font = new Font("Arial", 10, FontStyle.Bold))
             {
-                string code = "";
+                var codes = new List<string> { "" };
                 for (int k = 0; k < 4; k++)
-                {
-                    char best = ' ';
-                    long bestScore = long.MaxValue;
-                    foreach (char c in chars)
-                        using (var drawn = new Bitmap(image.Width, image.Height))
-                        using (var g = Graphics.FromImage(drawn))
-                        {
-                            g.FillRectangle(Brushes.White, 0, 0, drawn.Width, drawn.Height);
-                            g.DrawString(code + c, font, Brushes.Black, 3, 3);
-                            long score = 0;
-                            for (int x = 0; x < image.Width; x++)
-                                for (int y = 0; y < image.Height; y++)
-                                    score += Math.Abs(image.GetPixel(x, y).G - drawn.GetPixel(x, y).G);
-                            if (score < bestScore) { bestScore = score; best = c; }
-                        }
-                    code += best;
-                }
-                return code;
+                    codes = codes.SelectMany(code => chars.Select(c => code + c)).OrderBy(code => Distance(image, font, code)).Take(8).ToList();
+                return codes[0];
+            }
+        }
+
+        static long Distance(Bitmap image, Font font, string code)
+        {
+            using (var drawn = new Bitmap(image.Width, image.Height))
+            using (var g = Graphics.FromImage(drawn))
+            {
+                g.FillRectangle(Brushes.White, 0, 0, drawn.Width, drawn.Height);
+                g.DrawString(code, font, Brushes.Black, 3, 3);
+                long score = 0;
+                for (int x = 0; x < image.Width; x++)
+                    for (int y = 0; y < image.Height; y++)
+                        score += Math.Abs(image.GetPixel(x, y).G - drawn.GetPixel(x, y).G);
+                return score;
             }
         }
 
