@@ -55,9 +55,10 @@ if [ -f stubs/SqlServer/SqlServer.csproj ]; then
   wait_port "$SQL_PORT" sqlserver
 fi
 
-# a second application at /news shows the same site with sitedir=news (its own Web.config, the rest linked)
-rm -rf "$RUN/news" && mkdir -p "$RUN/news"
-for f in "$WEB"/*; do [ "$(basename "$f")" = Web.config ] || ln -s "$f" "$RUN/news/"; done
+# a second application at /news shows the same site with sitedir=news (its own Web.config and published index.html,
+# the rest linked)
+mkdir -p "$RUN/news" && find "$RUN/news" -mindepth 1 -maxdepth 1 \( ! -name index.html -o -type l \) -exec rm -rf {} +
+for f in "$WEB"/*; do case "$(basename "$f")" in Web.config|index.html) ;; *) ln -s "$f" "$RUN/news/" ;; esac; done
 sed 's/key="sitedir" value="elravel"/key="sitedir" value="news"/' "$WEB/Web.config" > "$RUN/news/Web.config"
 
 nohup fastcgi-mono-server4 --applications=/:"$WEB",/news:"$RUN/news" --socket=tcp:127.0.0.1:$FCGI_PORT \
@@ -82,6 +83,7 @@ http {
     root $WEB;
     # the home page: the published index.html, else index.aspx
     location = / { try_files /index.html /index.aspx; }
+    location = /news/ { root $RUN; try_files /news/index.html /news/index.aspx; }
     location / {
       include /etc/nginx/fastcgi_params;
       fastcgi_param PATH_INFO "";

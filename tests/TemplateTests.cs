@@ -162,6 +162,51 @@ namespace WelvaVan.CMS.Tests
         }
 
         [Fact]
+        public void BuildListHtmlBuildsTheFirstColumnAloneAndRefusesNoChoice()
+        {
+            int id = AddArticle(1, "first-" + Tag);
+            try
+            {
+                using (var site = Admin())
+                {
+                    site.Get("Admin/BuildListHtml.aspx");
+                    site.PostBack(null, Fields("lbClassID", null), "btSel");
+                    Assert.Contains("请选择一个栏目！", site.Html);
+                    site.PostBack(null, null, "btSel"); // the list's first column: 新闻, classid 1
+                    Assert.Contains("栏目页生成成功", site.Html);
+                    Assert.Contains(">first-" + Tag + "</a>", site.Get("/sites/elravel/Article/news/list-1-1.html"));
+                }
+            }
+            finally
+            {
+                new st_article().Delete(id);
+            }
+        }
+
+        [Fact]
+        public void NewsSitePublishesItsOwnHomePageAndLeavesTheMainOne()
+        {
+            int id = AddArticle(1, "newshome-" + Tag);
+            try
+            {
+                using (var site = Admin())
+                {
+                    site.Get("Admin/BuildIndex.aspx");
+                    site.PostBack(null, null, "Button1");
+                    string main = site.Get("index.html");
+                    site.Get("news/Admin/BuildIndex.aspx");
+                    site.PostBack(null, null, "Button1");
+                    Assert.Equal(main, site.Get("index.html"));
+                    Assert.Contains("/news/showarticle.aspx?id=" + id + "\">newshome-" + Tag + "</a>", site.Get("news/"));
+                }
+            }
+            finally
+            {
+                new st_article().Delete(id);
+            }
+        }
+
+        [Fact]
         public void BuildContentHtmlPublishesArticlesSinceDateWithNavAndNeighbours()
         {
             var article = new st_article();

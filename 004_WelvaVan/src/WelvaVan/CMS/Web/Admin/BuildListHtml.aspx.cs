@@ -63,7 +63,7 @@ namespace WelvaVan.CMS.Web.Admin {
 
         //选择栏目后生成
         protected void btSel_Click(object sender, EventArgs e) {
-            if (lbClassID.SelectedIndex <= 0) {
+            if (lbClassID.SelectedIndex < 0) {
                 message.Show(this, "请选择一个栏目！");
                 return;
             }

@@ -2,6 +2,6 @@
 <div id="head">
 <a href="<%= basepath %>/index.html">首页</a> |
 <a href="<%= basepath %>/SpecialList2.aspx">专题</a> |
-<a href="<%= basepath %>/PhotoAlbums.aspx">相册</a> |
+<a href="<%= basepath %>/PhotoAlbums.aspx?classid=2">相册</a> |
 <a href="<%= basepath %>/book.aspx">留言</a>
 </div>
