@@ -224,6 +224,7 @@ namespace WelvaVan.CMS.Tests
                     Assert.Equal("sites/elravel/Article/" + dir + "/" + first + ".html", file1);
                     string page1 = site.Get("/" + file1), page2 = site.Get("/" + file2);
                     Assert.Contains("<p>body-" + Tag + "</p>", page1);
+                    Assert.Contains("<a href='/index.html' title='首页'>首页</a>", page1);
                     Assert.Contains("<a href='/sites/elravel/Article/" + dir + "/list-" + cid + "-1.html' title='栏目" + dir + "'>", page1);
                     Assert.Contains("<a href=/" + file2 + ">second-" + Tag + "</a>", page1);
                     Assert.Contains("<a href=/" + file1 + ">first-" + Tag + "</a>", page2);

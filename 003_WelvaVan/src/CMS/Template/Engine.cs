@@ -443,7 +443,7 @@ namespace WelvaVan.CMS.Template
         {
             StringBuilder s = new StringBuilder();
             s.Append("<a href='");
-            s.Append(SysConfig.BasePath + "\\index.html");
+            s.Append(SysConfig.BasePath + "/index.html");
             s.Append("' title='");
             s.Append("首页");
             s.Append("'>");
