@@ -192,6 +192,7 @@ namespace WelvaVan.CMS.Tests
                 c.Get(file);
                 Assert.Equal(HttpStatusCode.OK, c.Status);
                 Assert.Contains(t, c.Html);
+                Assert.Contains("<a href='/index.html' title='首页'>首页</a>><a href='/list.aspx?classid=1'", c.Html);
             }
         }
 

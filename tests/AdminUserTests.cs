@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using System.Web;
 using Xunit;
 
@@ -186,6 +187,44 @@ namespace WelvaVan.CMS.Tests
                 site.PostBack(null, new Dictionary<string, string> { { "TextBox1", tag } }, "BtnAdd");
                 Assert.Contains(">" + tag + "<", site.Get("manager/RoleAdmin.aspx"));
             }
+        }
+
+        [Fact]
+        public void ARolesRightsMakeTheMenuOfItsAdministratorsAndTheRoleIsRenamedAndDeleted()
+        {
+            string roleid;
+            using (var site = Admin())
+            {
+                site.Get("manager/RoleAdmin.aspx");
+                site.PostBack(null, new Dictionary<string, string> { { "TextBox1", tag } }, "BtnAdd");
+                roleid = Convert.ToString(SiteClient.Sql("select RoleID from blog_Roles where Description=@p0", tag));
+                Assert.Contains(">" + tag + "<", site.Get("manager/ModifyRole.aspx?roleid=" + roleid));
+                site.PostBack(null, new Dictionary<string, string> { { Right(site, "友情链接"), "on" }, { Right(site, "投票列表"), "on" } }, "btSave");
+                Assert.Equal(2, Regex.Matches(site.Get("manager/ModifyRole.aspx?roleid=" + roleid), "checked=\"checked\"").Count);
+                AddAdmin(site, tag, "pw", role: roleid);
+            }
+            using (var editor = Admin(tag, "pw"))
+            {
+                var menu = Regex.Matches(editor.Get("manager/left.aspx"), "target=\"main\">([^<]*)<");
+                Assert.Equal(new[] { "友情链接", "投票列表" }, new[] { menu[0].Groups[1].Value, menu[1].Groups[1].Value });
+                Assert.Equal(2, menu.Count);
+            }
+            using (var site = Admin())
+            {
+                site.Get("manager/ModifyRole.aspx?roleid=" + roleid);
+                site.PostBack(null, new Dictionary<string, string> { { "TxtNewname", tag + "r" } }, "Button1");
+                Assert.Contains(">" + tag + "r<", site.Get("manager/RoleAdmin.aspx"));
+                site.Get("manager/ModifyRole.aspx?roleid=" + roleid);
+                site.PostBack(null, null, "RemoveRoleButton");
+                Assert.Equal("/manager/RoleAdmin.aspx", site.Url.AbsolutePath);
+                Assert.DoesNotContain(tag, site.Html);
+            }
+        }
+
+        /// <summary>The name of ModifyRole's check box for the right labelled so.</summary>
+        static string Right(SiteClient site, string label)
+        {
+            return Regex.Match(site.Html, "name=\"([^\"]+)\" /><label for=\"[^\"]+\">" + label + "<").Groups[1].Value;
         }
 
         [Fact]

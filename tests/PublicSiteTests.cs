@@ -71,6 +71,20 @@ namespace WelvaVan.CMS.Tests
         }
 
         [Fact]
+        public void HomePageBeforePublishingShowsEachSitesHeadAndNewestArticles()
+        {
+            int column = Column(tag + "HC", 0, "0");
+            int first = Article(tag + "one", 1), second = Article(tag + "two", column);
+            foreach (string page in new[] { "index.aspx", "news/index.aspx" })
+            {
+                string home = Get(page);
+                Assert.Equal(page == "index.aspx", home.Contains("SpecialList2.aspx")); // the head of sites/elravel or of sites/news
+                Assert.Contains("showarticle.aspx?id=" + first + "'>" + tag + "one<", home);
+                Assert.Contains("showarticle.aspx?id=" + second + "'>" + tag + "two<", home);
+            }
+        }
+
+        [Fact]
         public void ArticlePageShowsContentAndCountsEachVisit()
         {
             int id = Article(tag, 1, 0, WebUtility.HtmlEncode("<b>" + tag + " bold</b>"));

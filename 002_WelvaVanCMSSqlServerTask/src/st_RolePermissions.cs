@@ -43,5 +43,29 @@ namespace WelvaVan.CMS.SqlServerTask
             };
             return SqlHelper.ExecuteDataset(sqlConnectionString, CommandType.Text, strSql.ToString(), parameters);
         }
+
+        /// <summary>
+        /// 该角色的权限
+        /// </summary>
+        public DataSet GetList(int roleid)
+        {
+            return SqlHelper.ExecuteDataset(sqlConnectionString, CommandType.Text, "select PermissionID from blog_RolePermissions where RoleID=@RoleID", new SqlParameter("@RoleID", roleid));
+        }
+
+        /// <summary>
+        /// 以选中的权限替换该角色的权限
+        /// </summary>
+        public void Update(int roleid, int[] permissionids)
+        {
+            SqlHelper.ExecuteNonQuery(sqlConnectionString, CommandType.Text, "delete from blog_RolePermissions where RoleID=@RoleID", new SqlParameter("@RoleID", roleid));
+            foreach (int permissionid in permissionids)
+            {
+                SqlParameter[] parameters = {
+                    new SqlParameter("@RoleID", roleid),
+                    new SqlParameter("@PermissionID", permissionid)
+                };
+                SqlHelper.ExecuteNonQuery(sqlConnectionString, CommandType.Text, "insert into blog_RolePermissions (RoleID,PermissionID) values (@RoleID,@PermissionID)", parameters);
+            }
+        }
     }
 }

@@ -380,7 +380,7 @@ namespace WelvaVan.CMS.Template
         {
             StringBuilder s = new StringBuilder();
             s.Append("<a href='");
-            s.Append("index.html");
+            s.Append(SysConfig.BasePath + "/index.html");
             s.Append("' title='");
             s.Append("首页");
             s.Append("'>");
@@ -410,7 +410,7 @@ namespace WelvaVan.CMS.Template
                             ds1 = st.GetListByID(mm[i]);
                             dr1 = ds1.Tables[0].Rows[0];
                             s.Append("<a href='");
-                            s.Append("list.aspx?classid=" + dr1["classid"].ToString());
+                            s.Append(SysConfig.BasePath + "/list.aspx?classid=" + dr1["classid"].ToString());
                             s.Append("' title='");
                             s.Append(dr1["classname"].ToString());
                             s.Append("'>");
@@ -422,7 +422,7 @@ namespace WelvaVan.CMS.Template
                     else
                     {
                         s.Append("<a href='");
-                        s.Append("list.aspx?classid=" + dr["classid"].ToString());
+                        s.Append(SysConfig.BasePath + "/list.aspx?classid=" + dr["classid"].ToString());
                         s.Append("' title='");
                         s.Append(dr["classname"].ToString());
                         s.Append("'>");

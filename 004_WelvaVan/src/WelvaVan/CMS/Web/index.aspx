@@ -7,6 +7,7 @@
 <title>首页</title>
 </head>
 <body>
+<asp:PlaceHolder ID="phtemplate" runat="server" />
 <form id="form1" runat="server">
 <uc:vote ID="Myvote1" runat="server" />
 </form>

@@ -16,9 +16,11 @@ using WelvaVan.CMS.Config;
 public class index : System.Web.UI.Page
 {
     protected System.Web.UI.HtmlControls.HtmlForm form1;
+    protected System.Web.UI.WebControls.PlaceHolder phtemplate;
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        
+        string keys = System.Configuration.ConfigurationManager.AppSettings["sitedir"].ToString();
+        phtemplate.Controls.Add(Page.LoadControl("~/sites/" + keys + "/ascx/index.ascx"));
     }
 }
