@@ -81,9 +81,9 @@ http {
   server {
     listen 127.0.0.1:$PORT;
     root $WEB;
-    # the home page: the published index.html, else index.aspx
-    location = / { try_files /index.html /index.aspx; }
-    location = /news/ { root $RUN; try_files /news/index.html /news/index.aspx; }
+    # the home page and its index.html: the published index.html, else index.aspx
+    location ~ ^/(index\\.html)?$ { try_files /index.html /index.aspx; }
+    location ~ ^/news/(index\\.html)?$ { root $RUN; try_files /news/index.html /news/index.aspx; }
     location / {
       include /etc/nginx/fastcgi_params;
       fastcgi_param PATH_INFO "";

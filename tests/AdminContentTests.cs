@@ -193,6 +193,7 @@ namespace WelvaVan.CMS.Tests
                 Assert.Equal(HttpStatusCode.OK, c.Status);
                 Assert.Contains(t, c.Html);
                 Assert.Contains("<a href='/index.html' title='首页'>首页</a>><a href='/list.aspx?classid=1'", c.Html);
+                Assert.Contains("<a href=\"/list.aspx?classid=1\">", c.Html); // the column menu
             }
         }
 

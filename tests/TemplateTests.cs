@@ -86,7 +86,7 @@ namespace WelvaVan.CMS.Tests
                     string html = site.Get("index.html");
                     string name = new st_WebSite().GetList("").Tables[0].Rows[0]["site_name"].ToString();
                     Assert.Contains("/index.html\">" + name + "</a></h1>", html);
-                    Assert.Contains("<a href=\"list.aspx?classid=1\">", html);
+                    Assert.Contains("<a href=\"/list.aspx?classid=1\">", html);
                     Assert.Contains("showarticle.aspx?id=" + id + "\" target=\"_blank\">index-" + Tag + "</a>", html);
                     Assert.Contains("<img src=\"/files/index-" + Tag + ".jpg\"", html);
                     Assert.Contains("<a href=\"http://127.0.0.1/" + Tag + "\" target=\"_blank\">link-" + Tag + "</a>", html);

@@ -154,7 +154,7 @@ namespace WelvaVan.CMS.Template
                     string url;
                     if (listdir == null)
                     {
-                        url = "list.aspx?classid=" + row["classid"].ToString();
+                        url = SysConfig.BasePath + "/list.aspx?classid=" + row["classid"].ToString();
                     }
                     else
                     {
