@@ -25,7 +25,7 @@ namespace WelvaVan.CMS.Tests
 
     /// <summary>
     /// The data layer's own classes against the database the site uses (the SQL Server stand-in started by
-    /// ./start.sh): paging, the column tree, and the article count of a column with its descendants.
+    /// ./start.sh): paging, the column tree, the article count of a column with its descendants and keywords.
     /// </summary>
     public class DataLayerTests : CleanDatabase
     {
@@ -53,6 +53,16 @@ namespace WelvaVan.CMS.Tests
             var second = common.GetListPage("t_keyword", "KeyID", "*", true, "KeyWord like '" + tag + "%'", ref rows, 2, 2);
             Assert.Single(second.Tables);
             Assert.Equal(tag + 0, Assert.Single(second.Tables[0].Rows.Cast<DataRow>())["KeyWord"]);
+        }
+
+        [Fact]
+        public void AnAddedKeywordIsUpdated()
+        {
+            var keywords = new st_keyword();
+            keywords.Add(new mt_keyword { KeyWord = tag });
+            int id = Convert.ToInt32(keywords.GetList("KeyWord='" + tag + "'").Tables[0].Rows[0]["KeyID"]);
+            keywords.Update(new mt_keyword { KeyId = id, KeyWord = tag + "u" });
+            Assert.Equal(tag + "u", keywords.GetList("KeyID=" + id).Tables[0].Rows[0]["KeyWord"]);
         }
 
         [Fact]

@@ -40,7 +40,7 @@ namespace WelvaVan.CMS.SqlServerTask
             }
             catch 
             {
-            
+                throw;
             }
         }
         /// <summary>
@@ -49,7 +49,7 @@ namespace WelvaVan.CMS.SqlServerTask
         public void Update(mt_keyword model)
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("update blog_keyword set ");
+            strSql.Append("update t_keyword set ");
             strSql.Append("keyword='" + SqlText(model.KeyWord) + "'");
             strSql.Append(" where keyID=" + model.KeyId + "");
            try
@@ -57,6 +57,7 @@ namespace WelvaVan.CMS.SqlServerTask
                 SqlHelper.ExecuteNonQuery(sqlConnectionString, CommandType.Text, strSql.ToString());
             }
             catch {
+                throw;
             }
         }
 
@@ -75,6 +76,7 @@ namespace WelvaVan.CMS.SqlServerTask
             }
             catch 
             {
+                throw;
             }
         }
 
@@ -84,7 +86,7 @@ namespace WelvaVan.CMS.SqlServerTask
         public DataSet GetList(string strWhere)
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("select * from blog_keyword ");
+            strSql.Append("select * from t_keyword ");
             if (strWhere.Trim() != "")
             {
                 strSql.Append(" where " + strWhere);
