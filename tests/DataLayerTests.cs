@@ -25,7 +25,7 @@ namespace WelvaVan.CMS.Tests
 
     /// <summary>
     /// The data layer's own classes against the database the site uses (the SQL Server stand-in started by
-    /// ./start.sh): paging, the column tree, the article count of a column with its descendants and keywords.
+    /// ./start.sh): paging, the column tree, the article count of a column with its descendants, keywords and announcements.
     /// </summary>
     public class DataLayerTests : CleanDatabase
     {
@@ -63,6 +63,16 @@ namespace WelvaVan.CMS.Tests
             int id = Convert.ToInt32(keywords.GetList("KeyWord='" + tag + "'").Tables[0].Rows[0]["KeyID"]);
             keywords.Update(new mt_keyword { KeyId = id, KeyWord = tag + "u" });
             Assert.Equal(tag + "u", keywords.GetList("KeyID=" + id).Tables[0].Rows[0]["KeyWord"]);
+        }
+
+        [Fact]
+        public void AnAnnouncementThatCannotBeSavedReportsTheError()
+        {
+            var placards = new st_placard();
+            placards.Add(new mt_placard { Title = tag, Content = "notice", AddTime = DateTime.Now.ToString() });
+            var bad = new mt_placard { ID = Convert.ToInt32(placards.GetList("title='" + tag + "'").Tables[0].Rows[0]["ID"]), Title = tag, AddTime = "soon" };
+            Assert.Throws<System.Data.SqlClient.SqlException>(() => placards.Add(bad));
+            Assert.Throws<System.Data.SqlClient.SqlException>(() => placards.Update(bad));
         }
 
         [Fact]

@@ -43,7 +43,7 @@ namespace WelvaVan.CMS.SqlServerTask
                 SqlHelper.ExecuteNonQuery(sqlConnectionString, CommandType.Text, strSql.ToString(), parameters);
             }
             catch
-            { }
+            { throw; }
           
            
         }
@@ -68,7 +68,7 @@ namespace WelvaVan.CMS.SqlServerTask
                 SqlHelper.ExecuteNonQuery(sqlConnectionString, CommandType.Text, strSql.ToString(), parameters);
             }
             catch
-            { }
+            { throw; }
         }
         /// <summary>
         /// 删除一条数据
@@ -83,7 +83,7 @@ namespace WelvaVan.CMS.SqlServerTask
                 SqlHelper.ExecuteNonQuery(sqlConnectionString, CommandType.Text, strSql.ToString());
             }
             catch
-            { }
+            { throw; }
            
         }
         /// <summary>
@@ -99,8 +99,8 @@ namespace WelvaVan.CMS.SqlServerTask
             model.ID = placardID;
             if (ds.Tables[0].Rows.Count > 0)
             {               
-                model.Title = ds.Tables[0].Rows[0]["placard_Title"].ToString();
-                model.Content = ds.Tables[0].Rows[0]["placard_Content"].ToString();
+                model.Title = ds.Tables[0].Rows[0]["Title"].ToString();
+                model.Content = ds.Tables[0].Rows[0]["Content"].ToString();
 
                 if (ds.Tables[0].Rows[0]["AddTime"].ToString() != "")
                 {
@@ -140,7 +140,7 @@ namespace WelvaVan.CMS.SqlServerTask
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select top " + v.ToString() + " * from T_Placard ");            
-            strSql.Append(" order by placardID desc ");
+            strSql.Append(" order by ID desc ");
             return SqlHelper.ExecuteDataset(sqlConnectionString, CommandType.Text, strSql.ToString());
         }
 
