@@ -45,7 +45,7 @@ namespace WelvaVan.CMS.SqlServerTask
 			}
 			catch
 			{
-				
+				throw;
 			}	
 		}
 
@@ -75,7 +75,7 @@ namespace WelvaVan.CMS.SqlServerTask
 			}
 			catch
 			{
-				
+				throw;
 			}
 		}
 
@@ -94,7 +94,7 @@ namespace WelvaVan.CMS.SqlServerTask
 			}
 			catch
 			{
-				
+				throw;
 			}
 		}
 
