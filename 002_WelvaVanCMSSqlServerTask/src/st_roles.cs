@@ -37,6 +37,7 @@ namespace WelvaVan.CMS.SqlServerTask
             }
             catch
             {
+                throw;
             }
 		}
 		/// <summary>
@@ -46,9 +47,8 @@ namespace WelvaVan.CMS.SqlServerTask
 		{
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("update blog_Roles set ");
-			strSql.Append("RoleID="+model.RoleID+",");
 			strSql.Append("Description=@Description");
-			strSql.Append(" where ID="+model.RoleID+"");
+			strSql.Append(" where RoleID="+model.RoleID+"");
 			SqlParameter[] parameters = { new SqlParameter("@Description", (object)model.Description ?? string.Empty) };
 			try
             {
@@ -56,6 +56,7 @@ namespace WelvaVan.CMS.SqlServerTask
             }
             catch
             {
+                throw;
             }
             
 		}
@@ -67,13 +68,14 @@ namespace WelvaVan.CMS.SqlServerTask
 			
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("delete blog_Roles ");
-			strSql.Append(" where ID="+ID+"" );
+			strSql.Append(" where RoleID="+ID+"" );
 			try
             {
                 SqlHelper.ExecuteNonQuery(sqlConnectionString, CommandType.Text, strSql.ToString());
             }
             catch
             {
+                throw;
             }
 		}
 		
