@@ -94,6 +94,17 @@ namespace WelvaVan.CMS.Tests
         }
 
         [Fact]
+        public void TemplatePagesShowTheirTemplateOnAPostBack()
+        {
+            foreach (string page in new[] { "showarticle.aspx?id=" + Article(tag, 1), "ShowNewsletter.aspx?title=" + tag, "showboard.aspx" })
+                using (var site = new SiteClient())
+                {
+                    site.Get(page);
+                    Assert.Contains("index.html", site.PostBack(null, null, null, ""));
+                }
+        }
+
+        [Fact]
         public void SearchFindsATitleWordAndSaysWhenNothingIsFound()
         {
             Article("news " + tag + " today", 1);

@@ -17,17 +17,14 @@ namespace WelvaVan.CMS.Web
 
 		protected void Page_Load(object sender, System.EventArgs e)
 		{
-			if(!this.Page.IsPostBack)
-			{
-				basepath = WelvaVan.CMS.Config.SysConfig.BasePath;
+			basepath = WelvaVan.CMS.Config.SysConfig.BasePath;
 
-				string keys = System.Configuration.ConfigurationManager.AppSettings["sitedir"].ToString();
+			string keys = System.Configuration.ConfigurationManager.AppSettings["sitedir"].ToString();
 
-				string templatename = "~/sites/"+keys+"/ascx/showarticle.ascx";
+			string templatename = "~/sites/"+keys+"/ascx/showarticle.ascx";
 		
-				Control myUserControl = Page.LoadControl(templatename);
-				phtemplate.Controls.Add(myUserControl);	
-			}
+			Control myUserControl = Page.LoadControl(templatename);
+			phtemplate.Controls.Add(myUserControl);	
 		}
 	}
 }

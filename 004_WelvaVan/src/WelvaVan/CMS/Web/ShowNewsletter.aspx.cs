@@ -18,18 +18,13 @@ namespace WelvaVan.CMS.Web
         public string basepath = "";
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (!Page.IsPostBack)
-            {
-                basepath = SysConfig.BasePath;
-                // The "sitedir" app setting selects the site folder whose template is loaded; if
-                // the key is absent, the ToString call throws.
-                string files = System.Configuration.ConfigurationManager.AppSettings["sitedir"].ToString();
-                string path = "~/sites/" + files + "/ascx/shownewsletter.ascx";
-                // The control is added only on the first request, so a postback renders the
-                // placeholder without the template.
-                System.Web.UI.Control myuc = Page.LoadControl(path);
-                phtemplate.Controls.Add(myuc);
-            }
+            basepath = SysConfig.BasePath;
+            // The "sitedir" app setting selects the site folder whose template is loaded; if
+            // the key is absent, the ToString call throws.
+            string files = System.Configuration.ConfigurationManager.AppSettings["sitedir"].ToString();
+            string path = "~/sites/" + files + "/ascx/shownewsletter.ascx";
+            System.Web.UI.Control myuc = Page.LoadControl(path);
+            phtemplate.Controls.Add(myuc);
         }
     }
 }

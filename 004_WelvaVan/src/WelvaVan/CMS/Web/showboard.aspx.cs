@@ -15,14 +15,10 @@ namespace WelvaVan.CMS.Web
         public string basepath = "";
         protected void Page_Load(object sender, System.EventArgs e)
         {
-            if (!Page.IsPostBack)
-            {
-                basepath = SysConfig.BasePath;
-                string ascxfile = "~/themes/velberia/ascx/showboard.ascx";
-                Control ctl = this.Page.LoadControl(ascxfile);
-                phtemplate.Controls.Add(ctl);
-
-            }
+            basepath = SysConfig.BasePath;
+            string ascxfile = "~/themes/velberia/ascx/showboard.ascx";
+            Control ctl = this.Page.LoadControl(ascxfile);
+            phtemplate.Controls.Add(ctl);
         }
     }
 }
