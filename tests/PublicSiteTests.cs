@@ -94,6 +94,13 @@ namespace WelvaVan.CMS.Tests
         }
 
         [Fact]
+        public void ArticlePagesOfAMissingArticleShowTheSiteWithoutIt()
+        {
+            foreach (string page in new[] { "showarticle.aspx?id=0", "showarticle.aspx", "news/showarticle.aspx?id=0", "news/showarticle.aspx" })
+                Assert.Contains("最新文章", Get(page));
+        }
+
+        [Fact]
         public void TemplatePagesShowTheirTemplateOnAPostBack()
         {
             foreach (string page in new[] { "showarticle.aspx?id=" + Article(tag, 1), "ShowNewsletter.aspx?title=" + tag, "showboard.aspx" })
@@ -291,7 +298,7 @@ namespace WelvaVan.CMS.Tests
         [Fact]
         public void GlobalAnswersAThrowingPageWithItsErrorPage()
         {
-            Assert.Contains("抱歉！在访问以下页面时可能发生了错误", Get("showarticle.aspx"));
+            Assert.Contains("抱歉！在访问以下页面时可能发生了错误", Get("ShowPhoto.aspx"));
         }
     }
 }

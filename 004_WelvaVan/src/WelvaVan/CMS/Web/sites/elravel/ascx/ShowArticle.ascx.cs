@@ -30,8 +30,7 @@ namespace WelvaVan.CMS.Web.Sites.elravel.ascx
 			{
 				basepath = WelvaVan.CMS.Config.SysConfig.BasePath;
 				
-				// A request without id throws here, because ToString is called on null.
-				id=Request["id"].ToString();
+				id=Convert.ToString(Request["id"]);
 				
 				BindData(id);
 			}
@@ -61,8 +60,10 @@ namespace WelvaVan.CMS.Web.Sites.elravel.ascx
 			rep1.DataBind();
 			
 			 
-				
-			// Reads row 0 without checking, so an id with no article throws here.
+			if(dt.Tables[0].Rows.Count==0)
+			{
+				return;
+			}
 			classid=dt.Tables[0].Rows[0]["classid"].ToString();
 			
 			

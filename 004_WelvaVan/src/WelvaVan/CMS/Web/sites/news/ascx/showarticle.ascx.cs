@@ -26,7 +26,7 @@ namespace WelvaVan.CMS.Web.Sites.news.ascx
             if (!Page.IsPostBack)
             {
                 basepath = WelvaVan.CMS.Config.SysConfig.BasePath;
-                id = Request["id"].ToString();
+                id = Convert.ToString(Request["id"]);
                 int articleId;
                 int.TryParse(id, out articleId);
                 id = articleId.ToString();
@@ -45,7 +45,10 @@ namespace WelvaVan.CMS.Web.Sites.news.ascx
             }
             rep1.DataSource = ds;
             rep1.DataBind();
-
+            if (ds.Tables[0].Rows.Count == 0)
+            {
+                return;
+            }
             classid = ds.Tables[0].Rows[0]["classid"].ToString();
 
             Literal1.Text = Engine.GetClass(classid);

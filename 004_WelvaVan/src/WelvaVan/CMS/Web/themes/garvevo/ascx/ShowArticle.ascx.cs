@@ -23,7 +23,7 @@ namespace WelvaVan.CMS.Web.themes.garvevo.ascx
 		protected void Page_Load(object sender, System.EventArgs e)
 		{
 			basepath=SysConfig.BasePath;
-			string id=Request["id"].ToString();
+			string id=Convert.ToString(Request["id"]);
 			BindData(id);
 		}
 
@@ -38,6 +38,10 @@ namespace WelvaVan.CMS.Web.themes.garvevo.ascx
 			DataSet ds=bll.GetList("id="+articleid);
 			rep1.DataSource=ds;
 			rep1.DataBind();
+			if(ds.Tables[0].Rows.Count==0)
+			{
+				return;
+			}
 			string classid=ds.Tables[0].Rows[0]["classid"].ToString();
 			st_class class_bll = new st_class();
 			DataSet ds2 = class_bll.GetList("classid="+classid);

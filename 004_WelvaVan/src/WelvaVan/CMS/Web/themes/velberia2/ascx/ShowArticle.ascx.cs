@@ -28,7 +28,7 @@ namespace WelvaVan.CMS.Web.themes.velberia2.ascx
         protected void Page_Load(object sender, EventArgs e)
         {
             basepath = SysConfig.BasePath;
-            string id = Request["id"].ToString();
+            string id = Convert.ToString(Request["id"]);
             BindData(id);
 
             //这样写不管Page_Load在什么情况下加载都没问题了。
