@@ -196,6 +196,17 @@ namespace WelvaVan.CMS.Tests
         }
 
         [Fact]
+        public void AlbumListShowsTwelveAlbumsAPageAndPagesToTheRest()
+        {
+            for (int i = 0; i <= 12; i++) SiteClient.Sql("insert into t_photoAlbums (title) values (@p0)", tag + i);
+            using (var site = Admin())
+            {
+                Assert.DoesNotContain(tag + "0<", site.Get("photo_list.aspx"));
+                Assert.Contains(tag + "0<", site.PostBack(null, null, null, "AspNetPager1", "2"));
+            }
+        }
+
+        [Fact]
         public void AddListAndDeleteASlide()
         {
             using (var site = Admin())

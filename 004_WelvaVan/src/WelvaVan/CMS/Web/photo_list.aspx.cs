@@ -58,7 +58,7 @@ namespace WelvaVan.CMS.Web
             DataSet ds = Common.GetListPage("t_photoAlbums", "id", "*", true, strWhere, ref RecordCount, PageSize, AspNetPager1.CurrentPageIndex);
             DataList1.DataSource = ds;
             DataList1.DataBind();
-            AspNetPager1.RecordCount = ds.Tables[0].Rows.Count;
+            AspNetPager1.RecordCount = RecordCount;
         }
         protected void DataList1_ItemDataBound(object sender, DataListItemEventArgs e)
         {

@@ -75,6 +75,7 @@ namespace WelvaVan.CMS.Web.themes.cj.ascx
             rep11.DataSource = ds1;
             //绑定到表格
             rep11.DataBind();
+            AspNetPager1.RecordCount = RecordCount;
 
             #region 获得专题名称
 

@@ -15,6 +15,7 @@ namespace WelvaVan.CMS.Web.themes.garvevo.ascx
 
         public string basepath = "";
         private int RecordCount = 0;
+        private int PageCount = 0;
         private int PageSize = 20;
         private string classid = "";
         public string classname = "";
@@ -58,13 +59,12 @@ namespace WelvaVan.CMS.Web.themes.garvevo.ascx
             int.TryParse(classid, out classidValue);
             if (Request["classid"] != null)
             {
-                ds = bll.GetList(" classid=" + classidValue);
+                ds = new sCommon().GetListPage("id", "*", "t_article where classid=" + classidValue, " order by id desc", PageSize, AspNetPager1.CurrentPageIndex, ref RecordCount, ref PageCount);
             }
             else
             {
-                ds = bll.GetList(" 1=1 ");
+                ds = new sCommon().GetListPage("id", "*", "t_article where 1=1 ", " order by id desc", PageSize, AspNetPager1.CurrentPageIndex, ref RecordCount, ref PageCount);
             }
-            RecordCount = ds.Tables[0].Rows.Count;
             rep1.DataSource = ds;
             rep1.DataBind();
             AspNetPager1.RecordCount = RecordCount;

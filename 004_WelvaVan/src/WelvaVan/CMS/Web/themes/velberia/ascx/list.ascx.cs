@@ -14,6 +14,7 @@ namespace WelvaVan.CMS.Web.themes.velberia.ascx
     {
         public string basepath = "";
         private int RecordCount = 0;
+        private int PageCount = 0;
         private int PageSize = 20;
         private string classid="";
         public string classname = "";
@@ -55,8 +56,7 @@ namespace WelvaVan.CMS.Web.themes.velberia.ascx
 
             int id;
             int.TryParse(classid, out id);
-           DataSet tmpDS = dal.GetList(" classid=" + id);
-            RecordCount = tmpDS.Tables[0].Rows.Count;
+           DataSet tmpDS = new sCommon().GetListPage("id", "*", "t_article where classid=" + id, " order by id desc", PageSize, AspNetPager1.CurrentPageIndex, ref RecordCount, ref PageCount);
             rep1.DataSource = tmpDS;
             //绑定到表格
             rep1.DataBind();
