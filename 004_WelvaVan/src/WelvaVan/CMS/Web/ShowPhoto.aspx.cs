@@ -19,7 +19,7 @@ namespace WelvaVan.CMS.Web
         protected void Page_Load(object sender, EventArgs e)
         {
             basepath = SysConfig.BasePath;
-            // Unlike the newsletter page, the template is loaded on every request, postbacks
+            // As on the other template pages, the template is loaded on every request, postbacks
             // included, so its controls exist when postback events fire.
             string files = System.Configuration.ConfigurationManager.AppSettings["sitedir"].ToString();
             string path = "~/sites/" + files + "/ascx/showphoto.ascx";

@@ -31,7 +31,7 @@ namespace WelvaVan.CMS.Web.themes.cj.ascx
                 basepath = SysConfig.BasePath;
 
                 //获取参数
-                id = Request["id"].ToString();
+                id = Convert.ToString(Request["id"]);
                 BindData(id);
             }
 

@@ -13,7 +13,7 @@ namespace WelvaVan.CMS.Web.themes.velberia.ascx
         protected void Page_Load(object sender, EventArgs e)
         {
             basepath = WelvaVan.CMS.Config.SysConfig.BasePath;
-             String id=Request["id"].ToString();
+             String id=Convert.ToString(Request["id"]);
              int articleId;
              if (!int.TryParse(id, out articleId))
              {
