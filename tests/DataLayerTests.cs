@@ -94,6 +94,23 @@ namespace WelvaVan.CMS.Tests
         }
 
         [Fact]
+        public void ASubColumnComesAfterTheSubColumnsOfItsElderSibling()
+        {
+            int parent = AddColumn(0), elder = AddColumn(parent), nephew = AddColumn(elder), younger = AddColumn(parent);
+            var classes = new st_class();
+            Assert.True(classes.GetModel(younger).OrderID > classes.GetModel(nephew).OrderID);
+        }
+
+        [Fact]
+        public void ColumnFlagsAreStoredAsSet()
+        {
+            var c = new mt_class { ChannelID = 1, ClassName = tag, ClassDir = tag, ShowOnTop = 1, IsElite = 1, EnableComment = 1 };
+            new st_class().Insert(c);
+            var m = new st_class().GetModel(c.ClassID);
+            Assert.Equal(new[] { 1, 0, 1, 1, 0 }, new[] { m.ShowOnTop, m.ShowOnIndex, m.IsElite, m.EnableComment, m.CheckComment });
+        }
+
+        [Fact]
         public void ArticlesOfAColumnAreCountedWithThoseOfItsDescendants()
         {
             int parent = AddColumn(0), sub = AddColumn(parent);

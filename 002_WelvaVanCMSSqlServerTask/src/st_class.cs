@@ -46,7 +46,7 @@ namespace WelvaVan.CMS.SqlServerTask
       //取得所有子类的最大排序值
       private int GetClassLastOrderID(int ParentID)
       {
-          string strSql = "select Max(OrderID) From ArticleClass where ParentID=" + ParentID;
+          string strSql = "select Max(OrderID) From t_Class where ParentID=" + ParentID;
           int OrderID = 0;
           try
           {
@@ -71,7 +71,7 @@ namespace WelvaVan.CMS.SqlServerTask
       //用parentpath查找
       private int GetClassLargeOrderID(string ParentPath, int OrderID)
       {
-          string strSql = "select Max(OrderID) From t_Class where ParentPath like @ParentPath";
+          string strSql = "select Max(OrderID) as OrderID From t_Class where ParentPath like @ParentPath";
           try
           {
               SqlDataReader Reader = SqlHelper.ExecuteReader(sqlConnectionString, CommandType.Text, strSql, new SqlParameter("@ParentPath", ParentPath + ",%"));
@@ -124,6 +124,7 @@ namespace WelvaVan.CMS.SqlServerTask
                       ModelClass.PrevID = 0;
                   }
               }
+              Reader.Close();
           }
           catch { }
           return ModelClass;
@@ -214,11 +215,11 @@ namespace WelvaVan.CMS.SqlServerTask
           strSql.Append("@ParentDir,");
           strSql.Append("" + model.SkinID + ",");
           strSql.Append("" + model.TemplateID + ",");
-          strSql.Append(("" + model.ShowOnTop + "") == "true" ? "1" : "0,");
-          strSql.Append(("" + model.ShowOnIndex + "") == "true" ? "1" : "0,");
-          strSql.Append(("" + model.IsElite + "") == "true" ? "1" : "0,");
-          strSql.Append(("" + model.EnableAdd + "") == "true" ? "1" : "0,");
-          strSql.Append(("" + model.EnableProtect + "") == "true" ? "1" : "0,");
+          strSql.Append(("" + model.ShowOnTop + "") == "1" ? "1," : "0,");
+          strSql.Append(("" + model.ShowOnIndex + "") == "1" ? "1," : "0,");
+          strSql.Append(("" + model.IsElite + "") == "1" ? "1," : "0,");
+          strSql.Append(("" + model.EnableAdd + "") == "1" ? "1," : "0,");
+          strSql.Append(("" + model.EnableProtect + "") == "1" ? "1," : "0,");
           strSql.Append("" + model.MaxPerPage + ",");
           strSql.Append("" + model.DefaultItemTemplate + ",");
           strSql.Append("" + model.DefaultItemSkin + ",");
@@ -226,8 +227,8 @@ namespace WelvaVan.CMS.SqlServerTask
           strSql.Append("" + model.ItemOpenType + ",");
           strSql.Append("" + model.ItemCount + ",");
           strSql.Append("" + model.ClassPurview + ",");
-          strSql.Append(("" + model.EnableComment + "") == "true" ? "1" : "0,");
-          strSql.Append(("" + model.CheckComment + "") == "true" ? "1" : "0,");
+          strSql.Append(("" + model.EnableComment + "") == "1" ? "1," : "0,");
+          strSql.Append(("" + model.CheckComment + "") == "1" ? "1," : "0,");
           strSql.Append("" + model.PresentExp + ",");
           strSql.Append("@ListPageTemplate,");
           strSql.Append("@ContentPageTemplate,");
