@@ -25,7 +25,8 @@ namespace WelvaVan.CMS.Tests
 
     /// <summary>
     /// The data layer's own classes against the database the site uses (the SQL Server stand-in started by
-    /// ./start.sh): paging, the column tree, the article count of a column with its descendants, keywords and announcements.
+    /// ./start.sh): paging, the column tree, the article count of a column with its descendants, keywords, announcements,
+    /// ad places, specials, channels, comments and photos.
     /// </summary>
     public class DataLayerTests : CleanDatabase
     {
@@ -108,6 +109,16 @@ namespace WelvaVan.CMS.Tests
             new st_class().Insert(c);
             var m = new st_class().GetModel(c.ClassID);
             Assert.Equal(new[] { 1, 0, 1, 1, 0 }, new[] { m.ShowOnTop, m.ShowOnIndex, m.IsElite, m.EnableComment, m.CheckComment });
+        }
+
+        [Fact]
+        public void AnAdPlaceIsReadByItsId()
+        {
+            var places = new sT_AdPlace();
+            places.Add(new mT_AdPlace { BoardName = tag, FileName = tag + ".js" });
+            int id = Convert.ToInt32(SiteClient.Sql("select boardid from T_AdPlace where BoardName=@p0", tag));
+            Assert.Equal(tag + ".js", places.GetModel(id).FileName);
+            places.Delete(id);
         }
 
         [Fact]

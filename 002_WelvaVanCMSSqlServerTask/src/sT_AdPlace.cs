@@ -142,15 +142,15 @@ namespace WelvaVan.CMS.SqlServerTask
 		/// <summary>
 		/// 得到一个对象实体
 		/// </summary>
-		public WelvaVan.CMS.Model.mT_AdPlace GetModel()
+		public WelvaVan.CMS.Model.mT_AdPlace GetModel(int boardid)
 		{			
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("select  top 1  ");
 			strSql.Append(" boardid,BoardName,Readme,AdRate,FileName,Maxads,useup ");
 			strSql.Append(" from T_AdPlace ");
-			strSql.Append(" where ");
+			strSql.Append(" where boardid=@boardid");
 			WelvaVan.CMS.Model.mT_AdPlace model=new WelvaVan.CMS.Model.mT_AdPlace();
-            DataSet ds = SqlHelper.ExecuteDataset(sqlConnectionString, CommandType.Text, strSql.ToString());
+            DataSet ds = SqlHelper.ExecuteDataset(sqlConnectionString, CommandType.Text, strSql.ToString(), new SqlParameter("@boardid", boardid));
 
 			if(ds.Tables[0].Rows.Count>0)
 			{				
