@@ -277,11 +277,14 @@ namespace WelvaVan.CMS.Tests
             {
                 string u = U(), id = AddSpecial(c, "s" + u);
                 AddSpecial(c, "t" + u);
+                c.Get("Admin/Special_Add.aspx?action=modify&id=" + id);
+                c.PostBack(null, Fields("txtSpecialTemplate", "s" + u + ".html"), "Button1");
                 c.Get("manager/Special_Add.aspx?action=modify&id=" + id);
                 Assert.Contains("value=\"s" + u + "\"", c.Html);
                 c.PostBack(null, Fields("txtSpecialName", "s" + u + "x"), "Button1");
                 Assert.EndsWith("Admin/SpecialList.aspx", c.Url.AbsolutePath);
                 Assert.Contains("id=" + id + "'>s" + u + "x<", c.Html);
+                Assert.Equal("s" + u + ".html", SiteClient.Sql("select specialtemplate from T_Special where SpecialID=@p0", id));
                 c.PostBack(null, Fields("txtKeyWord", "s" + u), "btnQuery");
                 Assert.Contains(">s" + u + "x<", c.Html);
                 Assert.DoesNotContain(">t" + u + "<", c.Html);

@@ -122,6 +122,14 @@ namespace WelvaVan.CMS.Tests
         }
 
         [Fact]
+        public void AddingASpecialReturnsItsId()
+        {
+            int id = new sT_Special().Add(new mT_Special { SpecialName = tag });
+            Assert.Equal(tag, SiteClient.Sql("select SpecialName from T_Special where SpecialID=@p0", id));
+            new sT_Special().Delete(id);
+        }
+
+        [Fact]
         public void ArticlesOfAColumnAreCountedWithThoseOfItsDescendants()
         {
             int parent = AddColumn(0), sub = AddColumn(parent);

@@ -96,7 +96,7 @@ namespace WelvaVan.CMS.SqlServerTask
             strSql.Append(strSql2.ToString().Remove(strSql2.Length - 1));
             strSql.Append(")");
             strSql.Append(";select @@IDENTITY");
-            object obj = SqlHelper.ExecuteNonQuery(sqlConnectionString, CommandType.Text, strSql.ToString());
+            object obj = SqlHelper.ExecuteScalar(sqlConnectionString, CommandType.Text, strSql.ToString());
             if (obj == null)
             {
                 return 0;
@@ -188,6 +188,10 @@ namespace WelvaVan.CMS.SqlServerTask
 			else
 			{
 				strSql.Append("PicUrl= null ,");
+			}
+			if (model.SpecialTemplate!=null)
+			{
+				strSql.Append("specialtemplate='"+SqlText(model.SpecialTemplate)+"',");
 			}
 			int n = strSql.ToString().LastIndexOf(",");
 			strSql.Remove(n, 1);
