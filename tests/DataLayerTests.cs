@@ -130,6 +130,15 @@ namespace WelvaVan.CMS.Tests
         }
 
         [Fact]
+        public void TheTopChannelsHaveTheColumnsOfTheChannelList()
+        {
+            var channels = new st_Channel();
+            int id = channels.Add(new mt_Channel { ChannelName = tag, ListPageNames = tag + ".html" });
+            Assert.Equal(tag + ".html", channels.GetList(1, "ChannelID=" + id, "ChannelID").Tables[0].Rows[0]["listpagenames"]);
+            channels.Delete(id);
+        }
+
+        [Fact]
         public void ArticlesOfAColumnAreCountedWithThoseOfItsDescendants()
         {
             int parent = AddColumn(0), sub = AddColumn(parent);

@@ -395,7 +395,7 @@ namespace WelvaVan.CMS.SqlServerTask
             {
                 strSql.Append(" top " + Top.ToString());
             }
-            strSql.Append(" ChannelID,orders,ColorModes,FontModes,ChannelName,Caption,ChannelDir,StopChannel,IsHidden,LinkTarget,ChannelType,ChannelUrl,modules,ModuleName,BindDomain,DomainName,ChannelSkin,IsCreateHtml,HtmlExtName,StopUpload,MaxFileSize,UpFileType,IsAuditing,AppearGrade,PostGrade,LeastString,MaxString,PaginalNum,LeastHotHist,Channel_Setting,SortDestination,InfoDestination,MoreDestination,setEditor,NamedPath ");
+            strSql.Append(" ChannelID,orders,ColorModes,FontModes,ChannelName,Caption,ChannelDir,StopChannel,IsHidden,LinkTarget,ChannelType,ChannelUrl,modules,ModuleName,BindDomain,DomainName,ChannelSkin,IsCreateHtml,HtmlExtName,StopUpload,MaxFileSize,UpFileType,IsAuditing,AppearGrade,PostGrade,LeastString,MaxString,PaginalNum,LeastHotHist,Channel_Setting,listpagenames,contentpagenames,specialpagenames,setEditor,domainPath ");
             strSql.Append(" FROM T_Channel ");
             if (strWhere.Trim() != "")
             {
