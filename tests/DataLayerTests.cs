@@ -139,6 +139,14 @@ namespace WelvaVan.CMS.Tests
         }
 
         [Fact]
+        public void ACommentIsReadWithItsGrade()
+        {
+            int id = Convert.ToInt32(SiteClient.Sql("insert into T_COMMENT (UserName, commentgrade) values (@p0, 4); select @@IDENTITY", tag));
+            Assert.Equal("4", new st_Comment().GetModel(id).commentgrade);
+            new st_Comment().Delete(id.ToString());
+        }
+
+        [Fact]
         public void ArticlesOfAColumnAreCountedWithThoseOfItsDescendants()
         {
             int parent = AddColumn(0), sub = AddColumn(parent);

@@ -179,7 +179,7 @@ namespace WelvaVan.CMS.SqlServerTask
 		{
 			
 			StringBuilder strSql=new StringBuilder();
-			strSql.Append("select  top 1 id,GoodsId,UserName,commenttime, Content, AuditState, AuditTime, AuditId,IpAddress from T_COMMENT ");
+			strSql.Append("select  top 1 id,GoodsId,UserName,commenttime,commentgrade, Content, AuditState, AuditTime, AuditId,IpAddress from T_COMMENT ");
 			strSql.Append(" where id="+id+" ");
             WelvaVan.CMS.Model.mt_comment model = new WelvaVan.CMS.Model.mt_comment();
 			DataSet ds=SqlHelper.ExecuteDataset(sqlConnectionString,CommandType.Text,strSql.ToString());
