@@ -1,5 +1,8 @@
 using System;
 using System.Data;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
@@ -144,6 +147,28 @@ namespace WelvaVan.CMS.Tests
             int id = Convert.ToInt32(SiteClient.Sql("insert into T_COMMENT (UserName, commentgrade) values (@p0, 4); select @@IDENTITY", tag));
             Assert.Equal("4", new st_Comment().GetModel(id).commentgrade);
             new st_Comment().Delete(id.ToString());
+        }
+
+        [Fact]
+        public void APhotoSavedAfterLoadingKeepsItsCategoryName()
+        {
+            int id = Convert.ToInt32(SiteClient.Sql("insert into t_photoAlbums (title, classid, catagoryname) values (@p0, 2, @p0); select @@IDENTITY", tag));
+            var albums = new st_photoAlbums();
+            albums.Update(albums.GetModel(id));
+            Assert.Equal(tag, SiteClient.Sql("select catagoryname from t_photoAlbums where id=@p0", id));
+            albums.Delete(id);
+        }
+
+        [Fact]
+        public void TheWatermarkIsDrawnOnThePhoto()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), tag), photo = Path.Combine(dir, "p.png"), mark = Path.Combine(dir, "m.png");
+            Directory.CreateDirectory(dir);
+            using (var b = new Bitmap(200, 200)) { using (var g = Graphics.FromImage(b)) g.Clear(Color.Black); b.Save(photo, ImageFormat.Png); }
+            using (var b = new Bitmap(40, 40)) { using (var g = Graphics.FromImage(b)) g.Clear(Color.White); b.Save(mark, ImageFormat.Png); }
+            Assert.True(new st_photoAlbums().makewaterimage(photo, mark, Path.Combine(dir, "s.png")));
+            using (var b = new Bitmap(photo)) Assert.NotEqual(0, b.GetPixel(190, 190).R);
+            Directory.Delete(dir, true);
         }
 
         [Fact]

@@ -252,6 +252,7 @@ namespace WelvaVan.CMS.SqlServerTask
                 model.filesize =Convert.ToInt32( ds.Tables[0].Rows[0]["filesize"].ToString());
                 model.photo_width= ds.Tables[0].Rows[0]["photo_width"].ToString();
                 model.photo_height = ds.Tables[0].Rows[0]["photo_height"].ToString();
+                model.catagoryname = ds.Tables[0].Rows[0]["catagoryname"].ToString();
                 model.Flash = Convert.ToInt32(ds.Tables[0].Rows[0]["Flash"].ToString());
                 model.Commend = Convert.ToInt32(ds.Tables[0].Rows[0]["Commend"].ToString());
 				return model;
@@ -481,8 +482,10 @@ namespace WelvaVan.CMS.SqlServerTask
 							pixelsgreen   +=   25; 
 						if(pixelsblue+   25   <   255)   
 							pixelsblue   +=   25; 
+						watermarkimage.SetPixel(i, j, Color.FromArgb(pixelsalpha, pixelsred, pixelsgreen, pixelsblue));
 					} 
 				} 
+				graph.DrawImage(watermarkimage, new Rectangle(drawx + 1, drawy + 1, drawwidth - 1, drawheight - 1), 1, 1, drawwidth - 1, drawheight - 1, GraphicsUnit.Pixel);
 				graph.Save(); 
 				image.Save(savefile); 
 				image.Dispose();
