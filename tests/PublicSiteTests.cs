@@ -299,6 +299,7 @@ namespace WelvaVan.CMS.Tests
         public void GlobalAnswersAThrowingPageWithItsErrorPage()
         {
             Assert.Contains("抱歉！在访问以下页面时可能发生了错误", Get("ShowPhoto.aspx"));
+            Assert.Contains("/1&lt;2.aspx", Get("1%3C2.aspx")); // the message names the missing page as text
         }
     }
 }

@@ -39,7 +39,7 @@ namespace WelvaVan.CMS.Web
         {
             // Fires when the application is started
             XmlConfigurator.Configure();
-            string Path = HttpContext.Current.Request.ApplicationPath;
+            string Path = HttpRuntime.AppDomainAppVirtualPath;
             if (Path == "/")
             {
                 Path = "";
@@ -148,10 +148,10 @@ namespace WelvaVan.CMS.Web
                 string errMessage = "";
                 if (exc != null)
                 {
-                    errMessage += "错误的信息:" + exc.Message + "<br>";
-                    errMessage += "错误的堆栈:" + exc.StackTrace.ToString() + "<br>";
-                    errMessage += "出错的方法名:" + exc.TargetSite.Name + "<br>";
-                    errMessage += "出错的类名:" + exc.TargetSite.DeclaringType.FullName + "<br>";
+                    errMessage += "错误的信息:" + HttpUtility.HtmlEncode(exc.Message) + "<br>";
+                    errMessage += "错误的堆栈:" + HttpUtility.HtmlEncode(exc.StackTrace.ToString()) + "<br>";
+                    errMessage += "出错的方法名:" + HttpUtility.HtmlEncode(exc.TargetSite.Name) + "<br>";
+                    errMessage += "出错的类名:" + HttpUtility.HtmlEncode(exc.TargetSite.DeclaringType.FullName) + "<br>";
                     string strR = "<style type='text/css'>\r\n        body {background:#FF9900;}\r\n        a:link, a:visited {color:#fff;}\r\n        #doc {padding:8em 0 2em;line-height:100%;}\r\n        th {padding:0 50px 0 100px;width:80px;border-right:3px solid #7dc3f6;}\r\n        td {padding:10px 30px;}\r\n        ul, p {margin-top:10px;}\r\n        ul {padding-left:2em;}\r\n        ul li {list-style-type:disc;}\r\n        p#btm {padding:50px 100px;text-align:right;}\r\n    </style>\r\n\r\n        <div id='doc'>\r\n            <table>\r\n                <tr>\r\n                    <td>\r\n                        <h2>\r\n                            抱歉！在访问以下页面时可能发生了错误 </h2>\r\n                        <p>\r\n                            [message]\r\n                        </p>\r\n                        <p>\r\n                        </p>\r\n                    </td>\r\n                </tr>\r\n            </table>\r\n        </div>";
 
                     strR = strR.Replace("[message]", errMessage);
