@@ -358,6 +358,9 @@ namespace WelvaVan.CMS.Tests
             {
                 site.Get("Admin/Admin_Help.aspx?url=" + Uri.EscapeDataString("../manager/CopyRight.aspx"));
                 Assert.Equal("/manager/CopyRight.aspx", site.Url.AbsolutePath);
+                string other = Root.Host == "localhost" ? "127.0.0.1" : "localhost"; // the same pages under another site's address
+                site.Get("Admin/Admin_Help.aspx?url=" + Uri.EscapeDataString("http://" + other + ":" + Root.Port + "/manager/CopyRight.aspx"));
+                Assert.Equal(Root.Host + "/Admin/Admin_Help.aspx", site.Url.Host + site.Url.AbsolutePath);
                 Assert.Matches("ADODB.RecordSet）</td><td>(不)?支持</td>", site.Get("Admin/Admin_Help.aspx"));
             }
         }

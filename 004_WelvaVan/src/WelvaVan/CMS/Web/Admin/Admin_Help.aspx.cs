@@ -22,7 +22,7 @@ namespace Admin
 			}
 			else
 			{
-				if(Request.QueryString["url"].ToString()!="")
+				if(Request.QueryString["url"].ToString()!="" && new Uri(Request.Url, Request.QueryString["url"].ToString()).Host==Request.Url.Host)
 				{
 					this.Response.Redirect(Request.QueryString["url"].ToString());
 				}
