@@ -282,6 +282,17 @@ namespace WelvaVan.CMS.Tests
                 for (int i = 0; i < 3; i++)
                     site.Get("Admin/" + HttpUtility.HtmlDecode(Regex.Match(site.Html, "<a href=\"(template_list.aspx\\?path=[^\"]+)\"><img[^>]*返回上级").Groups[1].Value));
                 Assert.Contains(">Web</a>", site.Html);
+
+                // the current place links each of its folders, one whose name holds an & too
+                string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), tag + "&x")).FullName;
+                File.WriteAllText(Path.Combine(folder, tag + ".txt"), "");
+                try
+                {
+                    site.Get("Admin/template_list.aspx?path=" + Uri.EscapeDataString(folder));
+                    site.Get("Admin/" + HttpUtility.HtmlDecode(Regex.Match(site.Html, "<a href=\"(template_list.aspx\\?path=[^\"]+)\">" + tag).Groups[1].Value));
+                    Assert.Contains(tag + ".txt", site.Html);
+                }
+                finally { Directory.Delete(folder, true); }
             }
         }
 

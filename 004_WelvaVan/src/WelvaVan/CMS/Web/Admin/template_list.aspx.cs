@@ -50,7 +50,7 @@ namespace WelvaVan.CMS.Web.Admin
                 string pathitem = path[i];
                 tempPath += pathitem;
 
-                currPath.AppendFormat("<a href=\"template_list.aspx?path={1}\">{0}</a>", pathitem + "\\", tempPath);
+                currPath.AppendFormat("<a href=\"template_list.aspx?path={1}\">{0}</a>", HttpUtility.HtmlEncode(pathitem + "\\"), Server.UrlEncode(tempPath));
                 tempPath += "\\";
             }
 
