@@ -100,7 +100,7 @@ namespace WelvaVan.CMS.Web.manager
             }
             catch (Exception ex)
             {
-                Response.Write("<script language='javascript'>alert('" + ex.Message + "');</script>");
+                Response.Write("<script language='javascript'>alert('" + HttpUtility.JavaScriptStringEncode(ex.Message) + "');</script>");
             }
         }
     }
