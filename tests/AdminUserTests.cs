@@ -84,6 +84,12 @@ namespace WelvaVan.CMS.Tests
                 site.Get("manager/default.aspx");
                 Assert.Equal("/manager/login.aspx", site.Url.AbsolutePath);
             }
+            using (var site = new SiteClient())
+            {
+                site.Get("manager/login.aspx"); // no captcha drawn for this session yet
+                site.PostBack(null, new Dictionary<string, string> { { "txtusername", "admin" }, { "txtpwd", "admin888" }, { "code", "1111" } }, "Button1");
+                Assert.Contains("验证码不正确", site.Html);
+            }
         }
 
         [Fact]

@@ -43,7 +43,7 @@ namespace WelvaVan.CMS.Web.manager
         private void Action()
         {
 
-            if (Session["CheckCode"].ToString().ToLower() != Request["code"].ToString().ToLower())
+            if (Session["CheckCode"] == null || Request["code"] == null || Session["CheckCode"].ToString().ToLower() != Request["code"].ToString().ToLower())
             {
                 Response.Write("<script language='javascript'>alert('验证码不正确,请重新输入');</script>");
                 Response.Write("<script language='javascript'>history.go(-1);</script>");
