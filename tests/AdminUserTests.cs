@@ -142,9 +142,12 @@ namespace WelvaVan.CMS.Tests
                 Search(site, tag);
                 site.PostBack(null, null, site.InRow(">" + tag + "<", "BtnEdit"));
                 Assert.Equal("/manager/userupdate.aspx", site.Url.AbsolutePath);
+                SiteClient.Sql("update t_admin set lastloginip='10.0.0.7', logintimes=7 where username=@p0", tag);
                 site.PostBack(null, new Dictionary<string, string> { { "ddldepart", "市场部" }, { "ddlRoles", "3" } }, "btnAdd");
                 Assert.Equal("/manager/UserAdmin.aspx", site.Url.AbsolutePath);
                 Assert.Matches(">" + tag + "</td>\\s*<td>市场部</td>\\s*<td>3</td>", Search(site, tag));
+                // the user's own login record stays
+                Assert.Equal("10.0.0.7|7", SiteClient.Sql("select lastloginip + '|' + cast(logintimes as nvarchar(10)) from t_admin where username=@p0", tag));
             }
         }
 

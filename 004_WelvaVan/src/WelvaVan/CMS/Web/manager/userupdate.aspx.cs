@@ -107,8 +107,7 @@ namespace TorsaVan.Web.Accounts {
 
         #region btnAdd_Click Action
         /// <summary>
-        /// This saves the role and department, and also resets the login fields to this request's
-        /// address, the current time and a count of 1.
+        /// This saves the role and department; the login fields keep the user's stored values.
         /// </summary>
         protected void btnAdd_Click(object sender, System.EventArgs e)
         {
@@ -119,12 +118,13 @@ namespace TorsaVan.Web.Accounts {
 .id = Convert.ToInt32(this.ViewState["id"]);
             blog_
 .username = this.lblName.Text;
+            DataRow dr = dal.GetList(" id=" + blog_.id).Tables[0].Rows[0];
             blog_
-.lastloginip = Request.UserHostAddress;
+.lastloginip = dr["lastloginip"].ToString();
             blog_
-.lastlogintime = DateTime.Now;
+.lastlogintime = Convert.ToDateTime(dr["lastlogintime"]);
             blog_
-.logintimes=1;
+.logintimes = Convert.ToInt32(dr["logintimes"]);
             blog_ 
 .depart = this.ddldepart.SelectedValue;
             blog_ 
