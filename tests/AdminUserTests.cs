@@ -188,6 +188,22 @@ namespace WelvaVan.CMS.Tests
         }
 
         [Fact]
+        public void ThePasswordPagesOfASessionThatEndedLeadToTheLogin()
+        {
+            using (var site = Admin())
+            {
+                site.Get("manager/userPass.aspx");
+                site.Cookies.Add(Root, new System.Net.Cookie("ASP.NET_SessionId", tag + "a")); // a new, empty session
+                site.PostBack(null, new Dictionary<string, string> { { "txtOldPassword", "wrong" }, { "txtPassword", "pw" }, { "txtPassword1", "pw" } }, "btnAdd");
+                Assert.Equal("/manager/login.aspx", site.Url.AbsolutePath);
+                site.Login("admin", "admin888");
+                site.Cookies.Add(Root, new System.Net.Cookie("ASP.NET_SessionId", tag + "b"));
+                site.Get("manager/SetPass.aspx");
+                Assert.Equal("/manager/login.aspx", site.Url.AbsolutePath);
+            }
+        }
+
+        [Fact]
         public void ListTheRolesAndAddOne()
         {
             using (var site = Admin())

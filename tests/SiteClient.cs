@@ -14,10 +14,13 @@ namespace WelvaVan.CMS.Tests
     public class SiteClient : IDisposable
     {
         public static readonly Uri Root = new Uri(Environment.GetEnvironmentVariable("CMS_URL") ?? "http://127.0.0.1:8080/");
-        readonly HttpClient http = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { BaseAddress = Root };
+        public readonly CookieContainer Cookies = new CookieContainer();
+        readonly HttpClient http;
         public string Html = "";
         public Uri Url;
         public HttpStatusCode Status;
+
+        public SiteClient() { http = new HttpClient(new HttpClientHandler { CookieContainer = Cookies }) { BaseAddress = Root }; }
 
         public string Get(string page)
         {

@@ -19,6 +19,7 @@ namespace obvirio.manager
 		{
 			// 在此处放置用户代码以初始化页面
 			model=(mt_admin )Session["mUserInfo"];
+			if (model == null) Response.Redirect("login.aspx");
 
             labusername.Text = model.username;
 		}

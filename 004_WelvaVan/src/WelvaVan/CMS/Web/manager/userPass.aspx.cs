@@ -50,6 +50,7 @@ namespace obvirio.manager
         {
             if (!Page.IsValid) return;
             mt_admin oS = (mt_admin)Session["mUserInfo"];
+            if (oS == null) Response.Redirect("login.aspx");
             WelvaVan.CMS.SqlServerTask.st_admin Task = new WelvaVan.CMS.SqlServerTask.st_admin();
 
             if (Task.TestPwd(oS.username, Tools.md5(txtOldPassword.Text.Trim())))
