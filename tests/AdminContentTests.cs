@@ -194,6 +194,15 @@ namespace WelvaVan.CMS.Tests
                 Assert.Contains(t, c.Html);
                 Assert.Contains("<a href='/index.html' title='首页'>首页</a>><a href='/list.aspx?classid=1'", c.Html);
                 Assert.Contains("<a href=\"/list.aspx?classid=1\">", c.Html); // the column menu
+
+                // an article left in no column (请选择分类) is published by its row and by the batch too
+                string n = "n" + U();
+                c.Get("Admin/Airticle_Add.aspx");
+                c.PostBack(null, Fields("txtTitle", n, "ddlClassID", "0", "content5", "<p>" + n + "</p>"), "Button1");
+                c.PostBack(null, null, eventTarget: c.InRow(">" + n + "<", "lkBuild"));
+                Assert.Matches("<td>html/[^<]+\\.htm</td>", RowOf(c, ">" + n + "<"));
+                Operate(c, "4", n);
+                Assert.Contains(">" + n + "<", c.Html);
             }
         }
 

@@ -108,7 +108,7 @@ namespace WelvaVan.CMS.Web.Admin
 
                 DataSet ds = dd.GetList("classid=" + aa);//获取当前项记录
 
-                string classdir = ds.Tables[0].Rows[0]["classdir"].ToString();
+                string classdir = ds.Tables[0].Rows.Count > 0 ? ds.Tables[0].Rows[0]["classdir"].ToString() : "";
                 //模板内容页
 
                 string mbnr = Server.MapPath("../themes/test/html/content.htm");
@@ -304,7 +304,7 @@ namespace WelvaVan.CMS.Web.Admin
 
 
 
-                        string classdir = ds.Tables[0].Rows[0]["classdir"].ToString();
+                        string classdir = ds.Tables[0].Rows.Count > 0 ? ds.Tables[0].Rows[0]["classdir"].ToString() : "";
                         //模板内容页
 
                         string mbnr = Server.MapPath("../themes/test/html/content.htm");
