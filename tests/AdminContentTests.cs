@@ -160,6 +160,8 @@ namespace WelvaVan.CMS.Tests
                 Assert.Contains("未审核", RowOf(c, ">b" + u + "<"));
                 Operate(c, "3", "a" + u);
                 Assert.Contains("未审核", RowOf(c, ">a" + u + "<"));
+                c.PostBack(null, null, eventTarget: c.InRow(">a" + u + "<", "lkDown")); // 下移 reads the row's key on the postback
+                Assert.Contains("未审核", RowOf(c, ">a" + u + "<"));
             }
         }
 
@@ -317,6 +319,8 @@ namespace WelvaVan.CMS.Tests
                 Assert.DoesNotContain(">a" + u + "<", c.Html);
                 c.PostBack(null, null, eventTarget: c.InRow(">b" + u + "<", "lkDel"));
                 Assert.DoesNotContain(">b" + u + "<", c.Html);
+                c.PostBack(null, null, eventTarget: c.InRow(">c" + u + "<", "lkUp")); // 上移 reads the row's key on the postback
+                Assert.Contains(">c" + u + "<", c.Html);
                 c.Get("SpecialList.aspx");
                 c.PostBack(null, null, eventTarget: c.InRow(">c" + u + "<", "lkDel"));
                 Assert.DoesNotContain(">c" + u + "<", c.Html);
