@@ -36,7 +36,7 @@ namespace WelvaVan.CMS.Tests
             return null;
         }
 
-        static string WebRoot()
+        internal static string WebRoot()
         {
             var d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
             while (!Directory.Exists(Path.Combine(d.FullName, "004_WelvaVan"))) d = d.Parent;

@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Web;
 using WelvaVan.CMS.Model;
 using WelvaVan.CMS.SqlServerTask;
 using WelvaVan.CMS.Template;
@@ -203,6 +205,31 @@ namespace WelvaVan.CMS.Tests
             finally
             {
                 new st_article().Delete(id);
+            }
+        }
+
+        [Fact]
+        public void BuildContentHtmlGoesOnPastAnArticleItCannotPublish()
+        {
+            string dir = "g" + Tag, template = "broken-" + Tag + ".html";
+            string templatePath = Path.Combine(AdminContentTests.WebRoot(), "sites", "elravel", "templates", template);
+            File.WriteAllText(templatePath, "{SPM:article ClassID=news}{/SPM:article}");
+            int good = AddColumn(dir), broken = AddColumn("b" + Tag);
+            SiteClient.Sql("update t_class set ContentPageTemplate=@p0 where ClassID=@p1", "sites/{SiteDir}/templates/" + template, broken);
+            int id = AddArticle(good, "good-" + Tag);
+            AddArticle(broken, "broken-" + Tag); // the newer article is published first
+            try
+            {
+                using (var site = Admin())
+                {
+                    site.Get("Admin/BuildContentHtml.aspx");
+                    site.PostBack(null, null, "btbuildDate");
+                    Assert.Contains(">good-" + Tag + "</h1>", site.Get("/sites/elravel/Article/" + dir + "/" + id + ".html"));
+                }
+            }
+            finally
+            {
+                File.Delete(templatePath);
             }
         }
 

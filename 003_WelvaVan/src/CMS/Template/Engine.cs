@@ -19,6 +19,7 @@ namespace WelvaVan.CMS.Template
         {
             ILog log = LogManager.GetLogger("loginfo");
             bool r = false;
+            bool failed = false;
             //计算生成了多少文章，防止生成过程中数据库增加了新的
             st_article article = new st_article();
             string where = " addtime>='" + sj + "'";
@@ -44,34 +45,45 @@ namespace WelvaVan.CMS.Template
                 }
                 foreach (DataRow item in ds.Tables[0].Rows)
                 {
-                    log.Info("classid " + item["classid"].ToString());
-                    log.Info("id " + item["id"].ToString());
-                    cls1 = cls.GetListByID(item["classid"].ToString());
-                    if (cls1.Tables[0].Rows.Count > 0)
+                    try
                     {
-                        //根据ID得到文章所属的栏目，读取栏目的模版 
-                        string pagename = cls1.Tables[0].Rows[0]["contentpagetemplate"].ToString();
-                        pagename = pagename.Replace("{SiteDir}", sitedir);
-                        string piurl = HttpContext.Current.Request.PhysicalApplicationPath + "/" + pagename;
-                        string html = MyFile.ReadFile(piurl);
-                        string pagerule = "{id}.html";
-                        string filename = ContentFileName(item, cls1, sitedir);
-                        string path = filename;
-                        string cp = SysConfig.BasePath + "/sites/" + sitedir + "/Article/";
-                        string aa = path.Substring(0, path.LastIndexOf("/"));
-                        //生成路径不存在，则创建文件
-                        string cre_pth = System.Web.HttpContext.Current.Server.MapPath("../" + aa);
-                        MyFile.CreateDirectory(cre_pth);
-                        html = Global.Analysis(html);
-                        html = html.Replace("{SPM.Nav}", GetClass(cp, item["classid"].ToString()));
-                        html = Loop.Analysis_Article(html, "", 1, 1);
-                        html = Loop.Analysis_FriendLink(html, "");
-                        html = Loop.Analysis_Column(html, item["classid"].ToString(), cp);
-                        string htmltxt = ContentPage.Analysis(item, html, aa, pagerule);
-                        MyFile.WriteFile(HttpContext.Current.Server.MapPath("../" + filename), htmltxt);
-                        r = true;
+                        log.Info("classid " + item["classid"].ToString());
+                        log.Info("id " + item["id"].ToString());
+                        cls1 = cls.GetListByID(item["classid"].ToString());
+                        if (cls1.Tables[0].Rows.Count > 0)
+                        {
+                            //根据ID得到文章所属的栏目，读取栏目的模版 
+                            string pagename = cls1.Tables[0].Rows[0]["contentpagetemplate"].ToString();
+                            pagename = pagename.Replace("{SiteDir}", sitedir);
+                            string piurl = HttpContext.Current.Request.PhysicalApplicationPath + "/" + pagename;
+                            string html = MyFile.ReadFile(piurl);
+                            string pagerule = "{id}.html";
+                            string filename = ContentFileName(item, cls1, sitedir);
+                            string path = filename;
+                            string cp = SysConfig.BasePath + "/sites/" + sitedir + "/Article/";
+                            string aa = path.Substring(0, path.LastIndexOf("/"));
+                            //生成路径不存在，则创建文件
+                            string cre_pth = System.Web.HttpContext.Current.Server.MapPath("../" + aa);
+                            MyFile.CreateDirectory(cre_pth);
+                            html = Global.Analysis(html);
+                            html = html.Replace("{SPM.Nav}", GetClass(cp, item["classid"].ToString()));
+                            html = Loop.Analysis_Article(html, "", 1, 1);
+                            html = Loop.Analysis_FriendLink(html, "");
+                            html = Loop.Analysis_Column(html, item["classid"].ToString(), cp);
+                            string htmltxt = ContentPage.Analysis(item, html, aa, pagerule);
+                            if (!MyFile.WriteFile(HttpContext.Current.Server.MapPath("../" + filename), htmltxt))
+                            {
+                                failed = true;
+                            }
+                            r = true;
+                        }
                     }
-
+                    catch (Exception ex)
+                    {
+                        //一篇生成失败时记下，接着生成其余各篇
+                        log.Info("BuildContentHtml " + ex.Message);
+                        failed = true;
+                    }
                 }
             }
             catch (Exception ex)
@@ -79,7 +91,7 @@ namespace WelvaVan.CMS.Template
                 log.Info("BuildContentHtml " + ex.Message);
             }
 
-            return r;
+            return r && !failed;
         }
 
         /// <summary>
