@@ -73,6 +73,44 @@ namespace WelvaVan.CMS.Tests
         }
 
         [Fact]
+        public void Content2QuotesAndEncodesEachTitle()
+        {
+            int cid = 900000 + new Random().Next(90000);
+            string title = "a<b \"c\" " + Tag;
+            int id = AddArticle(cid, title);
+            HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(TextWriter.Null));
+            try
+            {
+                string html = Content2.GetArticle(cid, 0, 0, 0, 0, 0, "new", "5", 1, false);
+                Assert.Contains("title=\"" + HttpUtility.HtmlAttributeEncode(title) + "\"", html);
+                Assert.Contains(">" + HttpUtility.HtmlEncode(title.Substring(0, 15)) + "</span>", html);
+            }
+            finally
+            {
+                HttpContext.Current = null;
+                new st_article().Delete(id);
+            }
+        }
+
+        [Fact]
+        public void IndexPageLeavesTheTemplateForAMissingArticleAndEncodesTheNeighboursTitle()
+        {
+            string template = "<h1>{#flycms:content.Title#}</h1>{#flycms:content.next#}";
+            Assert.Equal(template, IndexPage.Analysis("none", template));
+            int cid = 900000 + new Random().Next(90000);
+            int first = AddArticle(cid, "first-" + Tag), second = AddArticle(cid, "a<b-" + Tag);
+            try
+            {
+                Assert.Equal("<h1>first-" + Tag + "</h1><a href=ShowArticle.aspx?id=" + second + ">a&lt;b-" + Tag + "</a>", IndexPage.Analysis(first.ToString(), template));
+            }
+            finally
+            {
+                new st_article().Delete(first);
+                new st_article().Delete(second);
+            }
+        }
+
+        [Fact]
         public void BuildIndexPublishesSiteNameColumnsArticlesSlideShowAndLinks()
         {
             var article = new st_article();

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Text;
+using System.Web;
 using FrameWork.Common;
 using WelvaVan.CMS.Config;
 using WelvaVan.CMS.SqlServerTask;
@@ -74,8 +75,8 @@ namespace WelvaVan.CMS.Template
 							{
 							    fh.Append("<td valign=top width=1><img src="+SysConfig.BasePath+"/themes/cj/images/3.jpg border=0>&nbsp;</td>");
 								fh.Append("<td valign=top>");
-								fh.Append("<a class=listrow1 title="+dtfh.Rows[hang]["title"].ToString()+" href=showarticle.aspx?id="+dtfh.Rows[hang]["id"].ToString()+" target=_blank>");
-								fh.Append("<span id=CicroHV0460_5571_7733_wwj_25__dTitle_87044>"+Tools.ShowWord(dtfh.Rows[hang]["title"].ToString(), 15)+"</span></a>");
+								fh.Append("<a class=listrow1 title=\""+HttpUtility.HtmlAttributeEncode(dtfh.Rows[hang]["title"].ToString())+"\" href=showarticle.aspx?id="+dtfh.Rows[hang]["id"].ToString()+" target=_blank>");
+								fh.Append("<span id=CicroHV0460_5571_7733_wwj_25__dTitle_87044>"+HttpUtility.HtmlEncode(Tools.ShowWord(dtfh.Rows[hang]["title"].ToString(), 15))+"</span></a>");
 								fh.Append("</td>");
 							}
 							hang = hang + 1;

@@ -3,6 +3,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Web;
 using WelvaVan.CMS.Config;
 using WelvaVan.CMS.SqlServerTask;
 
@@ -25,6 +26,10 @@ namespace WelvaVan.CMS.Template
             int articleId;
             int.TryParse(id, out articleId);
             DataSet ds = obj.GetList(" id=" + articleId);
+            if (ds.Tables[0].Rows.Count == 0)
+            {
+                return content;
+            }
             DataRow dr = ds.Tables[0].Rows[0];
 
             content = content.Replace("{#flycms:content.Id#}", dr["id"].ToString());
@@ -52,7 +57,7 @@ namespace WelvaVan.CMS.Template
                 {
                     link = "ShowArticle.aspx?id=" + dr1["id"].ToString();//没有生成的，用原本的地址
                 }
-                content = content.Replace("{#flycms:content.front#}", "<a href=" + link + ">"+ dr1["title"].ToString() + "</a>");
+                content = content.Replace("{#flycms:content.front#}", "<a href=" + link + ">"+ HttpUtility.HtmlEncode(dr1["title"].ToString()) + "</a>");
             }
             else
             {
@@ -72,7 +77,7 @@ namespace WelvaVan.CMS.Template
                     link = "ShowArticle.aspx?id=" + dr1["id"].ToString();//没有生成的，用原本的地址
                 }
 
-                content = content.Replace("{#flycms:content.next#}", "<a href=" + link + ">"+ dr1["title"].ToString()+"</a>");
+                content = content.Replace("{#flycms:content.next#}", "<a href=" + link + ">"+ HttpUtility.HtmlEncode(dr1["title"].ToString())+"</a>");
             }
             else
             {
