@@ -349,6 +349,20 @@ namespace WelvaVan.CMS.Tests
         }
 
         [Fact]
+        public void SiteSettingsOpenedWithoutASiteIdSaveNothingAndSaySo()
+        {
+            using (var c = Admin())
+            {
+                object name = SiteClient.Sql("select site_name from t_website where id=1");
+                c.Get("Admin/website.aspx");
+                c.PostBack(null, Fields("txtSiteName", "site" + U()), "btSave");
+                Assert.Equal(HttpStatusCode.OK, c.Status);
+                Assert.Contains("网站不存在，未保存！", c.Html);
+                Assert.Equal(name, SiteClient.Sql("select site_name from t_website where id=1"));
+            }
+        }
+
+        [Fact]
         public void AddAndDeleteKeywords()
         {
             using (var c = Admin())

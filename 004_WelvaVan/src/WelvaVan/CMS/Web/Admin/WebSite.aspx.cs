@@ -93,9 +93,14 @@ namespace WelvaVan.CMS.Web.Admin
             blog_website.site_copyright = txtSiteCopyright.Text;
             blog_website.site_email = txtSiteEmail.Text;
             blog_website.ischeck = 0;
-            // Convert.ToInt32 throws on a non-numeric siteid; an empty one becomes 0. This runs
-            // outside the try block.
-            blog_website.id = Convert.ToInt32(siteid);
+            // A siteid that is missing or not numeric, or names no site, saves nothing and says so.
+            int siteidValue;
+            blog_website.id = int.TryParse(siteid, out siteidValue) ? siteidValue : 0;
+            if (dal.GetList(" id=" + blog_website.id).Tables[0].Rows.Count == 0)
+            {
+                labinfo.Text = "网站不存在，未保存！";
+                return;
+            }
             try
             {
                 dal.Update(blog_website);
