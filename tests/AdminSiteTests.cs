@@ -104,6 +104,19 @@ namespace WelvaVan.CMS.Tests
         }
 
         [Fact]
+        public void AnAdSavedWithoutItsSizeIsAdded()
+        {
+            using (var site = Admin())
+            {
+                string place = AddPlace(site).ToString();
+                site.Get("Admin/AdList_Add.aspx?action=add");
+                site.PostBack(null, Fields("ddlAdPlace", place, "txtTitle", tag, "txtWidth", "", "txtHeight", ""), "Button1");
+                Assert.Equal("/Admin/Adlist.aspx", site.Url.AbsolutePath);
+                Assert.Contains(tag, site.Html);
+            }
+        }
+
+        [Fact]
         public void ListSearchAndDeleteAds()
         {
             SiteClient.Sql("insert into T_Adlist (boardid, title) values (0, @p0)", tag + "a");

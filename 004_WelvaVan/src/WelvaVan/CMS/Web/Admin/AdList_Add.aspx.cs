@@ -110,8 +110,9 @@ namespace WelvaVan.CMS.Web.Admin
             model.isFlash = 0;
             model.title = txtTitle.Text;
             model.url = txturl.Text;
-            model.width = Convert.ToInt32(txtWidth.Text);
-            model.height = Convert.ToInt32(txtHeight.Text);
+            int width, height;
+            model.width = int.TryParse(txtWidth.Text, out width) ? width : (int?)null;
+            model.height = int.TryParse(txtHeight.Text, out height) ? height : (int?)null;
 
             if (ViewState["file"] != null)
             {
