@@ -239,6 +239,22 @@ namespace WelvaVan.CMS.Tests
         }
 
         [Fact]
+        public void TheSecondSlideFormTakesABlankOrderAndKeepsEachPictureInItsOwnFile()
+        {
+            using (var site = Admin())
+            {
+                foreach (string order in new[] { "", "2" })
+                {
+                    site.Get("manager/m_slide_modify.aspx");
+                    site.PostBack(null, Fields("txtTitle", tag + order, "txtOrderid", order), "btAdd", fileField: "file1", fileName: "slide.jpg", file: Jpeg());
+                    Assert.Equal("/manager/m_slide_t.aspx", site.Url.AbsolutePath);
+                }
+                Assert.NotEqual(SiteClient.Sql("select picurl from blog_slide where title=@p0", tag), SiteClient.Sql("select picurl from blog_slide where title=@p0", tag + "2"));
+                SiteClient.Sql("delete from blog_slide where title like @p0", tag + "%");
+            }
+        }
+
+        [Fact]
         public void AddAPollRenameItAndSeeItInThePublicPoll()
         {
             using (var site = Admin())

@@ -59,7 +59,9 @@ namespace evlatra.manager
 			
 			post.title=txtTitle.Text.Trim();
 			post.linkurl=txtLinkurl.Text.Trim();
-			post.orderid=Convert.ToInt32(txtOrderid.Text);
+			int orderid;
+			int.TryParse(txtOrderid.Text, out orderid);
+			post.orderid=orderid;
             //图片上传
 
             HttpFileCollection myfiles = System.Web.HttpContext.Current.Request.Files;
@@ -78,7 +80,7 @@ namespace evlatra.manager
                 {
                     HttpPostedFile myfile = myfiles[i];
                     string fileExtension= System.IO.Path.GetExtension(myfile.FileName);
-                    myfilename = System.DateTime.Now.ToString("yyyy-M-d H:mm:ss").Replace("-","").Replace(":","").Replace(" ","")+fileExtension;
+                    myfilename = System.DateTime.Now.ToString("yyyyMMddHHmmssfff")+fileExtension;
 
                     if (myfile.ContentLength > 0)
                     {
