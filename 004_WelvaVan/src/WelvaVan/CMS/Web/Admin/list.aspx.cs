@@ -83,8 +83,7 @@ namespace WelvaVan.CMS.Web.Admin
             else if (e.Item.ItemIndex != -1 && e.CommandName == "up")
             {
 
-                System.Data.DataRowView drv = (System.Data.DataRowView)e.Item.DataItem;
-                string id = drv["ID"].ToString();
+                int id = Convert.ToInt32(((HiddenField)e.Item.FindControl("hfid")).Value);
                 DataSet ds = dal.GetList("id="+id);
                 int ss = Convert.ToInt32(ds.Tables[0].Rows[0]["orderid"].ToString());
                  BindData(QueryStr());
@@ -92,8 +91,7 @@ namespace WelvaVan.CMS.Web.Admin
             else if (e.Item.ItemIndex != -1 && e.CommandName == "down")
             {
 
-                System.Data.DataRowView drv = (System.Data.DataRowView)e.Item.DataItem;
-                string id = drv["ID"].ToString();
+                int id = Convert.ToInt32(((HiddenField)e.Item.FindControl("hfid")).Value);
                 DataSet ds = dal.GetList("id=" + id);
                 int ss = Convert.ToInt32(ds.Tables[0].Rows[0]["orderid"].ToString());
                  BindData(QueryStr());
