@@ -20,7 +20,7 @@ namespace WelvaVan.CMS.Config
             try
             {
                 _ftpaddress = System.Configuration.ConfigurationManager.AppSettings["ftpaddress"];
-                _port = Convert.ToInt32(System.Configuration.ConfigurationManager.AppSettings["smsport"]);
+                _port = Convert.ToInt32(System.Configuration.ConfigurationManager.AppSettings["ftpport"]);
                 _ftpremotehtmlpath = System.Configuration.ConfigurationManager.AppSettings["ftpremotehtmlpath"];
                 _ftpremotetifpath = System.Configuration.ConfigurationManager.AppSettings["ftpremotetifpath"];
                 _ftpuid = System.Configuration.ConfigurationManager.AppSettings["ftpuid"];
