@@ -369,6 +369,14 @@ namespace WelvaVan.CMS.Tests
         }
 
         [Fact]
+        public void TheTagTemplateAndColumnEditPagesOpenWithAnEmptyChannelID()
+        {
+            using (var site = Admin())
+                foreach (string page in new[] { "Label2_list", "Label_list", "template_add", "class_modify" })
+                    Assert.DoesNotContain("抱歉！在访问以下页面时可能发生了错误", site.Get("manager/" + page + ".aspx?ChannelID="));
+        }
+
+        [Fact]
         public void TheArticleTagsAreGeneratedAndTheirPreviewsListTheArticlesOfTheColumn()
         {
             int column = Convert.ToInt32(SiteClient.Sql("select max(ClassID)+1 from t_class"));

@@ -53,8 +53,8 @@ namespace WelvaVan.CMS.Web.manager
 				column12.DisplayItemCount = DisplayItemCount;
 			}
 			
-			ChannelID=Convert.ToInt32(Request.QueryString["ChannelID"]);
 			if(Request.QueryString["ChannelID"]=="") return;
+			ChannelID=Convert.ToInt32(Request.QueryString["ChannelID"]);
 
 			ChannelID=Convert.ToInt32(Request.QueryString["ChannelID"]);		//频道ID
 			if (!Page.IsPostBack)

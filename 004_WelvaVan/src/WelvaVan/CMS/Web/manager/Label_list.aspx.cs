@@ -19,10 +19,10 @@ namespace WelvaVan.CMS.Web.manager
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Request.QueryString["ChannelID"] == "") return;
             ChannelID = Convert.ToInt32(Request.QueryString["ChannelID"]);
 
 
-            if (Request.QueryString["ChannelID"] == "") return;
             ChannelID = Convert.ToInt32(Request.QueryString["ChannelID"]);
 
 

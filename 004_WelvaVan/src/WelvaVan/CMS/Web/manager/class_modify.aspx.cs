@@ -36,12 +36,12 @@ namespace WelvaVan.CMS.Web.manager
         {
 
 
-            ChannelID = Convert.ToInt32(Request.QueryString["ChannelID"]);
             if (Request.QueryString["ChannelID"] == "")
             {
             }
             else
             {
+                ChannelID = Convert.ToInt32(Request.QueryString["ChannelID"]);
                 ChannelID = Convert.ToInt32(Request.QueryString["ChannelID"]);
                 ParentID = Convert.ToInt32(Request["ParentID"].ToString());
                 ClassID = Convert.ToInt32(Request["ClassID"].ToString());

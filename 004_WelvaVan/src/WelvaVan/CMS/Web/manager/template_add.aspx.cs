@@ -20,9 +20,9 @@ namespace WelvaVan.CMS.Web.manager
             new WelvaVan.CMS.SqlServerTask.st_class(); 
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Request.QueryString["ChannelID"] == "") return;
             this.ChannelID = Convert.ToInt32(Request.QueryString["ChannelID"]);
 
-            if (Request.QueryString["ChannelID"] == "") return;
             
             this.ChannelID = Convert.ToInt32(Request.QueryString["ChannelID"]);
 
