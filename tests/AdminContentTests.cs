@@ -235,6 +235,8 @@ namespace WelvaVan.CMS.Tests
                 c.PostBack(null, Fields("txtClassName", "x" + u, "txtReadme", "r"), "Button1");
                 Assert.EndsWith("manager/class_list.aspx", c.Url.AbsolutePath);
                 Assert.Contains(">x" + u + "<", c.Html);
+                c.Get("manager/" + WebUtility.HtmlDecode(After(c, "", "'(class_modify\\.aspx\\?[^']*ClassID=" + id + "&[^']*)'")));
+                Assert.Equal("r", FormOf(c.Html)["txtReadme"]);
                 DeleteColumn(c, "x" + u);
             }
         }

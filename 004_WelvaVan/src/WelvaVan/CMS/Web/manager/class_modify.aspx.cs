@@ -52,6 +52,7 @@ namespace WelvaVan.CMS.Web.manager
                     txtClassName.Text = ClassName;
                     txtClassDir.Text = Request["classdir"].ToString();
                     txtLinkUrl.Text = Request["linkurl"].ToString();
+                    txtReadme.Text = new st_class().GetModel(ClassID).Readme;
                    
                     ViewState["ClassType"] = (int)WelvaVan.CMS.SqlServerTask.st_class.LinkType.LocalLink;
                 }
