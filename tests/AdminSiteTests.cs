@@ -168,6 +168,8 @@ namespace WelvaVan.CMS.Tests
                 site.PostBack(null, Fields("txtTitle", "日出 Sunrise", "txtContent", "c1"), "btUpload", fileField: "file1", fileName: "p.jpg", file: Jpeg());
                 site.PostBack(null, Fields("txtTitle", "日落 Sunset", "txtContent", "c2"), "btUpload", fileField: "file1", fileName: "p.jpg", file: Jpeg());
                 site.PostBack(null, null, "btOK");
+                // nothing is queued any more
+                Assert.DoesNotContain("抱歉！在访问以下页面时可能发生了错误", site.PostBack(null, null, "btOK"));
                 Assert.Equal("c1", SiteClient.Sql("select content from t_photo where albumsid=@p0 and title=@p1", album, "日出 Sunrise"));
                 Assert.Equal("c2", SiteClient.Sql("select content from t_photo where albumsid=@p0 and title=@p1", album, "日落 Sunset"));
             }

@@ -74,6 +74,7 @@ namespace WelvaVan.CMS.Web
             model.AlbumsID = Convert.ToInt32(Request["albumsid"].ToString());
             DataTable dtTable = (DataTable)Session["dt"];
 
+            if (dtTable != null)
             foreach (DataRow dr in dtTable.Rows)
             {
                 model.Title = dr["title"].ToString();
