@@ -262,6 +262,7 @@ namespace WelvaVan.CMS.Tests
                 {
                     Assert.Contains(title, site.Get("index.aspx"));
                     site.PostBack(null, new Dictionary<string, string> { { type.Field, type.Value } }, "Myvote1$ImageButton1");
+                    site.PostBack(null, new Dictionary<string, string> { { type.Field, type.Value } }, "Myvote1$ImageButton1"); // counted once
                 }
                 Assert.StartsWith("0|5|0", Convert.ToString(Sql("select votenum from t_vote where votetitle=@p0", title)));
                 string view = Get("voteview.aspx");

@@ -41,6 +41,7 @@ namespace evlatra
 				Labtitle.Text=ds.Tables[0].Rows[0]["votetitle"].ToString();
 				//获取投票信息的Id号
 				voteid=ds.Tables[0].Rows[0]["voteid"].ToString();
+				flag=Convert.ToString(Session["voteflag"+voteid] ?? flag);
 				string vote=ds.Tables[0].Rows[0]["vote"].ToString();
 				string votenum=ds.Tables[0].Rows[0]["votenum"].ToString();
 				votes=vote.Split('|');
@@ -116,7 +117,7 @@ namespace evlatra
 				{
 					//执行投票更新
 					myvote.Update(voteid,voteTotal);
-					flag="1";
+					Session["voteflag"+voteid]=flag="1";
 					ImageButton2.Attributes.Add("onclick","return openwin()");
 				}
 			}
