@@ -117,8 +117,14 @@ namespace WelvaVan.CMS.Tests
                 string id = ArticleId(c, t);
                 c.Get("manager/article_modify.aspx?ID=" + id);
                 Assert.Contains("body of " + t, WebUtility.HtmlDecode(c.Html));
-                c.PostBack(null, Fields("txtTitle", t + "x"), "Button1");
+                c.PostBack(null, Fields("txtTitle", t + "x", "txtAuthor", "au" + t, "html", "rbHtml"), "Button1");
                 Assert.Equal(id, ArticleId(c, t + "x"));
+                Assert.Equal("au" + t, Sql("select author from t_article where id=@p0", int.Parse(id)));
+                Assert.StartsWith("html/", Sql("select filename from t_article where id=@p0", int.Parse(id)).ToString());
+                // with no column chosen the static page can't be made, and the page says why
+                c.Get("manager/article_modify.aspx?ID=" + id);
+                c.PostBack(null, Fields("ddlClassID", "0", "html", "rbHtml"), "Button1");
+                Assert.Matches("id=\"labMsg1\"[^>]*>[^<]+<", c.Html);
             }
         }
 

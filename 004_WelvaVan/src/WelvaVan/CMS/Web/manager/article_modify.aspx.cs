@@ -167,7 +167,7 @@ namespace WelvaVan.CMS.Web.manager
             model.Type = 1;
             model.TotalViews = 0;
             model.CommentHits = 0;
-            model.Author = UserName;
+            model.Author = txtAuthor.Text;
             model.Source = txtSource.Text;
             model.Link = txtLink.Text;
             model.ForeColor = ddlforecolor.SelectedValue;
@@ -175,6 +175,7 @@ namespace WelvaVan.CMS.Web.manager
             model.Content = Server.HtmlEncode(content5.Text).Replace("'","");
             model.ShowWord = 0;
             model.SpecialID = Convert.ToInt32(ddlSpecial.SelectedValue);
+            model.Html = rbHtml.Checked ? 1 : 0;
             
             st_article fileDal = new st_article();
 
@@ -217,7 +218,8 @@ namespace WelvaVan.CMS.Web.manager
             }
             catch (Exception ex)
             {
-
+                labMsg1.Attributes["color"] = "red";
+                labMsg1.Text = ex.Message;
             }
         }
         #endregion
