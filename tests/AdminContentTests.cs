@@ -226,6 +226,9 @@ namespace WelvaVan.CMS.Tests
                 Assert.Matches(">a" + u + "<.*>\u3000\\|--c" + u + "<.*>\u3000\\|--b" + u + "<.*>\u3000\u3000\\|--d" + u + "<", c.Html.Replace("\n", ""));
                 Assert.True(Directory.Exists(Path.Combine(WebRoot(), "sites", "elravel", "Article", "b" + u)));
                 Assert.True(Directory.Exists(Path.Combine(WebRoot(), "html", "d" + u + DateTime.Now.Year + DateTime.Now.Month)));
+                c.Get("Admin/class_list.aspx?ChannelID=4");
+                c.PostBack(null, null, eventTarget: c.InRow("b" + u + "<", "Link_build"));
+                Assert.True(File.Exists(Path.Combine(WebRoot(), "html", "b" + u, "list.htm")));
                 DeleteColumn(c, "a" + u);
             }
         }

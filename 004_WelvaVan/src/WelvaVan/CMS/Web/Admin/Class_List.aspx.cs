@@ -149,7 +149,7 @@ namespace WelvaVan.CMS.Web.Admin
                     return;
                 }
                 MyFile.CreateDirectory(newFile);
-                string newFilepath=newFile+"list.htm";
+                string newFilepath=newFile+"/list.htm";
                 string info=MyFile.ReadFile(tempfile);
                 MyFile.WriteFile(newFilepath,info);
 
