@@ -204,6 +204,10 @@ namespace WelvaVan.CMS.Tests
                 string page = http.GetStringAsync("book.aspx").Result;
                 Assert.Contains(tag + "approved", page);
                 Assert.DoesNotContain(tag + "waiting", page);
+                // before the captcha image is asked for, the session holds no code
+                var early = SiteClient.FormOf(page);
+                early["TextBox1"] = tag + "early"; early["TextBox2"] = "hello"; early["Button1"] = "x";
+                Assert.Contains("您输入的验证码不正确", http.PostAsync("book.aspx", new FormUrlEncodedContent(early)).Result.Content.ReadAsStringAsync().Result);
                 code = ReadCaptcha(http.GetByteArrayAsync("ValidateCode.aspx").Result);
                 foreach (string answer in new[] { "2222", code })
                 {

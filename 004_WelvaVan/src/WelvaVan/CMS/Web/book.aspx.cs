@@ -68,7 +68,7 @@ namespace WelvaVan.CMS.Web
             }
 
             string yzm = TextBox3.Text.ToLower();
-            if (yzm.CompareTo(Session["CheckCode"].ToString().ToLower()) != 0)
+            if (Session["CheckCode"] == null || yzm.CompareTo(Session["CheckCode"].ToString().ToLower()) != 0)
             {
                 FrameWork.Common.message.Show(this, "您输入的验证码不正确，请重新输入！");
                 return;
