@@ -227,6 +227,7 @@ namespace WelvaVan.CMS.Tests
             using (var site = Admin())
             {
                 site.Get("manager/m_slide_add.aspx");
+                Assert.DoesNotContain("抱歉！在访问以下页面时可能发生了错误", site.PostBack(null, Fields("txtTitle", tag, "txtOrderid", ""), "btAdd"));
                 site.PostBack(null, Fields("txtTitle", tag, "txtLinkurl", "http://127.0.0.1/", "txtOrderid", "1"), "btAdd",
                     fileField: "file1", fileName: "slide.jpg", file: Jpeg());
                 Assert.Equal("/manager/m_slide_t.aspx", site.Url.AbsolutePath);

@@ -59,9 +59,6 @@ namespace evlatra.manager
             WelvaVan.CMS.Model.mblog_slide blog_slide = new WelvaVan.CMS.Model.mblog_slide();
             blog_slide.title = txtTitle.Text.Trim();
             blog_slide.linkurl = txtLinkurl.Text.Trim();
-            // Convert.ToInt32 throws on empty or non-numeric input, and it runs outside the try
-            // block.
-            blog_slide.orderid = Convert.ToInt32(txtOrderid.Text);
             //upload  image
 
             // 获得上传的文件
@@ -78,7 +75,8 @@ namespace evlatra.manager
 
             try
             {
-
+                // Convert.ToInt32 throws on empty or non-numeric input; the catch below shows it.
+                blog_slide.orderid = Convert.ToInt32(txtOrderid.Text);
                 for (int i = 0; i < files.Count; i++)
                 {
 
