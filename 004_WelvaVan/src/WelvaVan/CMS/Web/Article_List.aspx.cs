@@ -181,7 +181,7 @@ namespace WelvaVan.CMS.Web
         /// <returns>返回显示字符串</returns>
         public string GetPassed(string Passed)
         {
-            return (Passed == "0" ? "已审核" : "未审核");
+            return (Passed == "1" ? "已审核" : "未审核");
         }
 
 

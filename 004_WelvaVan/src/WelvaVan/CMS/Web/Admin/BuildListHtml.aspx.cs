@@ -81,7 +81,7 @@ namespace WelvaVan.CMS.Web.Admin {
 
         //按文章ID选择
         protected void btArticle_Click(object sender, EventArgs e) {
-            if (lbClassID.SelectedIndex <= 0) {
+            if (lbClassID.SelectedIndex < 0) {
                 message.Show(this, "请选择一个栏目！");
                 return;
             }
