@@ -229,6 +229,9 @@ namespace WelvaVan.CMS.Tests
                 c.Get("Admin/class_list.aspx?ChannelID=4");
                 c.PostBack(null, null, eventTarget: c.InRow("b" + u + "<", "Link_build"));
                 Assert.True(File.Exists(Path.Combine(WebRoot(), "html", "b" + u, "list.htm")));
+                c.Get("manager/class_list.aspx?ChannelID=4");
+                c.PostBack(null, null, eventTarget: c.InRow("a" + u + "<", "Link_build"));
+                Assert.True(File.Exists(Path.Combine(WebRoot(), "html", "a" + u, "list.htm")));
                 DeleteColumn(c, "a" + u);
             }
         }

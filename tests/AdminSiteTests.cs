@@ -109,10 +109,13 @@ namespace WelvaVan.CMS.Tests
             using (var site = Admin())
             {
                 string place = AddPlace(site).ToString();
-                site.Get("Admin/AdList_Add.aspx?action=add");
-                site.PostBack(null, Fields("ddlAdPlace", place, "txtTitle", tag, "txtWidth", "", "txtHeight", ""), "Button1");
-                Assert.Equal("/Admin/Adlist.aspx", site.Url.AbsolutePath);
-                Assert.Contains(tag, site.Html);
+                foreach (string folder in new[] { "Admin", "manager" })
+                {
+                    site.Get(folder + "/AdList_Add.aspx?action=add");
+                    site.PostBack(null, Fields("ddlAdPlace", place, "txtTitle", tag + folder, "txtWidth", "", "txtHeight", ""), "Button1");
+                    Assert.Equal("/" + folder + "/Adlist.aspx", site.Url.AbsolutePath);
+                    Assert.Contains(tag + folder, site.Html);
+                }
             }
         }
 
@@ -375,8 +378,8 @@ namespace WelvaVan.CMS.Tests
         public void TheTagTemplateAndColumnEditPagesOpenWithAnEmptyChannelID()
         {
             using (var site = Admin())
-                foreach (string page in new[] { "Label2_list", "Label_list", "template_add", "class_modify" })
-                    Assert.DoesNotContain("抱歉！在访问以下页面时可能发生了错误", site.Get("manager/" + page + ".aspx?ChannelID="));
+                foreach (string page in new[] { "manager/Label2_list", "manager/Label_list", "manager/template_add", "manager/class_modify", "manager/class_add", "Admin/class_add" })
+                    Assert.DoesNotContain("抱歉！在访问以下页面时可能发生了错误", site.Get(page + ".aspx?ChannelID="));
         }
 
         [Fact]

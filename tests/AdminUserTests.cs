@@ -188,7 +188,7 @@ namespace WelvaVan.CMS.Tests
         }
 
         [Fact]
-        public void ThePasswordPagesOfASessionThatEndedLeadToTheLogin()
+        public void ThePasswordPagesAndTheMenuOfASessionThatEndedLeadToTheLogin()
         {
             using (var site = Admin())
             {
@@ -199,6 +199,10 @@ namespace WelvaVan.CMS.Tests
                 site.Login("admin", "admin888");
                 site.Cookies.Add(Root, new System.Net.Cookie("ASP.NET_SessionId", tag + "b"));
                 site.Get("manager/SetPass.aspx");
+                Assert.Equal("/manager/login.aspx", site.Url.AbsolutePath);
+                site.Login("admin", "admin888");
+                site.Cookies.Add(Root, new System.Net.Cookie("ASP.NET_SessionId", tag + "c"));
+                site.Get("manager/left.aspx"); // the menu
                 Assert.Equal("/manager/login.aspx", site.Url.AbsolutePath);
             }
         }

@@ -34,8 +34,8 @@ namespace WelvaVan.CMS.Web.Admin
 
 		protected void Page_Load(object sender, System.EventArgs e)
 		{
-			ChannelID = Convert.ToInt32(Request.QueryString["ChannelID"]);
 			if (Request.QueryString["ChannelID"] == "") return;
+			ChannelID = Convert.ToInt32(Request.QueryString["ChannelID"]);
 
 			ChannelID = Convert.ToInt32(Request.QueryString["ChannelID"]);		//频道ID
 			ParentID = Convert.ToInt32(Request["ParentID"].ToString());

@@ -118,8 +118,9 @@ namespace WelvaVan.CMS.Web.manager
         }
         info.title = txtTitle.Text;
         info.url = txturl.Text;
-        info.width = Convert.ToInt32(txtWidth.Text);
-        info.height = Convert.ToInt32(txtHeight.Text);
+        int width, height;
+        info.width = int.TryParse(txtWidth.Text, out width) ? width : (int?)null;
+        info.height = int.TryParse(txtHeight.Text, out height) ? height : (int?)null;
         if (ViewState["file"] != null)
         {
             info.picurl =ViewState["file"].ToString();

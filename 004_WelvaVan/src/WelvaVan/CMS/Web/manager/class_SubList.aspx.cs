@@ -18,11 +18,11 @@ namespace WelvaVan.CMS.Web.manager
         int ParentID;
         protected void Page_Load(object sender, EventArgs e)
         {
-            ChannelID = Convert.ToInt32(Request.QueryString["ChannelID"]);
             if (Request.QueryString["ChannelID"] == "")
             {
                 return;
             }
+            ChannelID = Convert.ToInt32(Request.QueryString["ChannelID"]);
 
             ChannelID = Convert.ToInt32(Request.QueryString["ChannelID"]);
             ParentID = Convert.ToInt32(Request["ParentID"].ToString());

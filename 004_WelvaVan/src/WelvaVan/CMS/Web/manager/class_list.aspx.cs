@@ -111,7 +111,7 @@ namespace obvirio.manager
                 string oldpath = Server.MapPath("../themes/test/html/list.htm");
                 string newpath = Server.MapPath("../html/" + ClassDir);
                 MyFile.CreateDirectory(newpath);
-                string newfilepath = newpath + "list.htm";
+                string newfilepath = newpath + "/list.htm";
                 string fileContent = MyFile.ReadFile(oldpath);
                 MyFile.WriteFile(newfilepath, fileContent);
                 this.BindData();

@@ -83,9 +83,8 @@ namespace evlatra.manager
 
                     HttpPostedFile file = files[i];
                     string kzm = Path.GetExtension(file.FileName);
-                    // The file name is built from the current time with "-", ":" and spaces
-                    // stripped, so two uploads within the same second get the same name.
-                    fileName = System.DateTime.Now.ToString("yyyy-M-d H:mm:ss").Replace("-", "").Replace(":", "").Replace(" ", "") + kzm;
+                    // The file name is built from the current time, to the millisecond.
+                    fileName = System.DateTime.Now.ToString("yyyyMMddHHmmssfff") + kzm;
                     // Every posted file input must hold a file; an empty input stops the whole
                     // save and shows the size hint.
                     if (file.ContentLength > 0)

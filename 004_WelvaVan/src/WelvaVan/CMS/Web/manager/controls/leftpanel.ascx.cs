@@ -20,12 +20,13 @@ namespace WelvaVan.CMS.Web.manager.controls
 
         /// <summary>
         /// The field initialiser reads the session when the control is constructed; if there is no
-        /// "mUserInfo" entry, model is null and Page_Load throws.
+        /// "mUserInfo" entry, model is null and Page_Load sends the visitor to the login page.
         /// </summary>
         mt_admin model = (mt_admin)System.Web.HttpContext.Current.Session["mUserInfo"];
         st_RolePermissions br = new st_RolePermissions();
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (model == null) Response.Redirect("login.aspx");
             BindData(model.roleid);
         }
         protected void DataList1_SelectedIndexChanged(object sender, EventArgs e)
