@@ -93,7 +93,7 @@ namespace WelvaVan.CMS.Tests
         }
 
         [Fact]
-        public void IndexPageLeavesTheTemplateForAMissingArticleAndEncodesTheNeighboursTitle()
+        public void IndexPageLeavesTheTemplateForAMissingArticleAndTheArticlePagesEncodeTheNeighboursTitle()
         {
             string template = "<h1>{#flycms:content.Title#}</h1>{#flycms:content.next#}";
             Assert.Equal(template, IndexPage.Analysis("none", template));
@@ -102,9 +102,12 @@ namespace WelvaVan.CMS.Tests
             try
             {
                 Assert.Equal("<h1>first-" + Tag + "</h1><a href=ShowArticle.aspx?id=" + second + ">a&lt;b-" + Tag + "</a>", IndexPage.Analysis(first.ToString(), template));
+                HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(TextWriter.Null));
+                Assert.EndsWith(">a&lt;b-" + Tag + "</a>", ContentPage.Analysis(first.ToString(), "{next}", "", ""));
             }
             finally
             {
+                HttpContext.Current = null;
                 new st_article().Delete(first);
                 new st_article().Delete(second);
             }

@@ -58,7 +58,7 @@ namespace WelvaVan.CMS.Template
                 DataRow NextOrFrontRow = NextOrFront.Tables[0].Rows[0];
                 urlstr = SysConfig.BasePath + "/" + NextOrFrontRow["filename"].ToString();
                 // The href is not quoted, so a filename containing a space breaks the link.
-                content = content.Replace("{front}", "<a href=" + urlstr + ">" + NextOrFrontRow["title"].ToString() +"</a>");
+                content = content.Replace("{front}", "<a href=" + urlstr + ">" + HttpUtility.HtmlEncode(NextOrFrontRow["title"].ToString()) +"</a>");
             }
             else
             {
@@ -71,7 +71,7 @@ namespace WelvaVan.CMS.Template
             {
                 DataRow NextOrFrontRow = NextOrFront.Tables[0].Rows[0];
                 urlstr = SysConfig.BasePath + "/" + NextOrFrontRow["filename"].ToString();
-                content = content.Replace("{next}", "<a href=" + urlstr + ">" + NextOrFrontRow["title"].ToString() + "</a>");
+                content = content.Replace("{next}", "<a href=" + urlstr + ">" + HttpUtility.HtmlEncode(NextOrFrontRow["title"].ToString()) + "</a>");
             }
             else
             {
@@ -108,7 +108,7 @@ namespace WelvaVan.CMS.Template
             {
                 DataRow NextOrFrontRow = NextOrFront.Tables[0].Rows[0];
                 urlstr = SysConfig.BasePath + "/" + NextOrFrontRow["filename"].ToString();
-                content = content.Replace("{front}", "<a href=" + urlstr + ">" + NextOrFrontRow["title"].ToString() + "</a>");
+                content = content.Replace("{front}", "<a href=" + urlstr + ">" + HttpUtility.HtmlEncode(NextOrFrontRow["title"].ToString()) + "</a>");
             }
             else
             {
@@ -121,7 +121,7 @@ namespace WelvaVan.CMS.Template
             {
                 DataRow NextOrFrontRow = NextOrFront.Tables[0].Rows[0];
                 urlstr = SysConfig.BasePath + "/" + NextOrFrontRow["filename"].ToString();
-                content = content.Replace("{next}", "<a href=" + urlstr + ">" + NextOrFrontRow["title"].ToString() + "</a>");
+                content = content.Replace("{next}", "<a href=" + urlstr + ">" + HttpUtility.HtmlEncode(NextOrFrontRow["title"].ToString()) + "</a>");
             }
             else
             {
