@@ -84,10 +84,6 @@ create table t_class (
 );
 GO
 
--- st_class reads the sibling order of a new column from ArticleClass
-create view ArticleClass as select * from t_class;
-GO
-
 create table t_post (
     PostID int identity(1,1) primary key,
     filename nvarchar(255) default ''
@@ -130,11 +126,7 @@ create table T_Channel (
     contentpagenames nvarchar(255) default '',
     specialpagenames nvarchar(255) default '',
     setEditor nvarchar(50) default '',
-    DomainPath nvarchar(255) default '',
-    SortDestination nvarchar(255) default '',
-    InfoDestination nvarchar(255) default '',
-    MoreDestination nvarchar(255) default '',
-    NamedPath nvarchar(255) default ''
+    DomainPath nvarchar(255) default ''
 );
 GO
 
@@ -234,8 +226,7 @@ GO
 
 create table blog_Roles (
     RoleID int identity(1,1) primary key,
-    Description nvarchar(50) default '',
-    ID as (RoleID)
+    Description nvarchar(50) default ''
 );
 GO
 
@@ -276,10 +267,7 @@ create table T_Placard (
     ID int identity(1,1) primary key,
     title nvarchar(255) default '',
     Content nvarchar(4000) default '',
-    AddTime datetime default getdate(),
-    placard_Title as (title),
-    placard_Content as (Content),
-    placardID as (ID)
+    AddTime datetime default getdate()
 );
 GO
 
@@ -362,14 +350,11 @@ create table blog_config (
 );
 GO
 
--- Search keywords (st_keyword reads blog_keyword and writes t_keyword)
+-- Search keywords
 create table t_keyword (
     KeyID int identity(1,1) primary key,
     KeyWord nvarchar(50) default ''
 );
-GO
-
-create view blog_keyword as select KeyID, KeyWord from t_keyword;
 GO
 
 -- Photo albums and photos
