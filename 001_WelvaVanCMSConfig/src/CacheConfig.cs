@@ -43,22 +43,20 @@ namespace WelvaVan.CMS.Config
             xd.Load(path);
 
             XmlNode node = xd.SelectSingleNode("cache/cacheitem_" + contycode);
-            XmlNode ND, Child;//ND为缓存项节点,Child为其参数节点
+            //ND为缓存项节点,Child为其参数节点
             if (node == null)
             {
 
 
                 node = xd.SelectSingleNode("cache/all");
-                foreach (XmlNode ND_tmp in node.ChildNodes)
+                foreach (XmlNode ND in node.ChildNodes)
                 {
-                    ND = ND_tmp;
                     if (ND.NodeType != XmlNodeType.Comment && ND.Name.ToLower() == "cacheitem")
                     {
                         if (ND.Attributes["key"].Value == name)
                         {
-                            foreach (XmlNode Child_tmp in ND.ChildNodes)
+                            foreach (XmlNode Child in ND.ChildNodes)
                             {
-                                Child = Child_tmp;
                                 if (Child.NodeType != XmlNodeType.Comment && Child.Name.ToLower() == "parameter")
                                 {
                                     _IsUseCache = Convert.ToBoolean(Child.Attributes["IsUseCache"].Value);
@@ -75,16 +73,14 @@ namespace WelvaVan.CMS.Config
             {
                 node = xd.SelectSingleNode("cache/cacheitem_" + contycode);
 
-                foreach (XmlNode ND_tmp in node.ChildNodes)
+                foreach (XmlNode ND in node.ChildNodes)
                 {
-                    ND = ND_tmp;
                     if (ND.NodeType != XmlNodeType.Comment && ND.Name.ToLower() == "cacheitem")
                     {
                         if (ND.Attributes["key"].Value == name)
                         {
-                            foreach (XmlNode Child_tmp in ND.ChildNodes)
+                            foreach (XmlNode Child in ND.ChildNodes)
                             {
-                                Child = Child_tmp;
                                 if (Child.NodeType != XmlNodeType.Comment && Child.Name.ToLower() == "parameter")
                                 {
                                     _IsUseCache = Convert.ToBoolean(Child.Attributes["IsUseCache"].Value);
