@@ -47,9 +47,9 @@ namespace WelvaVan.CMS.Tests
         }
 
         [Fact]
-        public void FuncCutsTitleWithLenAndLeavesPlainTitle()
+        public void ReplaceTitleLenCutsTitleWithLenAndLeavesPlainTitle()
         {
-            Assert.Equal("abcd|{title}|abcdefgh", Loop.func(new StringBuilder("{title len=4}|{title}|{title len=\"20\"}"), "abcdefgh").ToString());
+            Assert.Equal("abcd|{title}|abcdefgh", Loop.ReplaceTitleLen(new StringBuilder("{title len=4}|{title}|{title len=\"20\"}"), "abcdefgh").ToString());
         }
 
         [Fact]

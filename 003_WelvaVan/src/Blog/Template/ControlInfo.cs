@@ -28,13 +28,13 @@ namespace WelvaVan.Blog.Template
             string baseUrlPage = HttpContext.Current.Application["Path"] + "/u/" + myname + "/home";
             if (catagoryid != 0)
             {
-                baseUrlPage = HttpContext.Current.Application["Path"] + "/u/" + myname + "/catagory/" + catagoryid + "";
+                baseUrlPage = HttpContext.Current.Application["Path"] + "/u/" + myname + "/catagory/" + catagoryid;
             }
 
 
 			string urlQuerystring=HttpContext.Current.Request.QueryString.ToString();
 
-    		string[] petsquery=urlQuerystring.Split('&');
+    		string[] queryPairs=urlQuerystring.Split('&');
 			string urlQuerystring2="";
 			int Page = 1;
 
@@ -42,20 +42,20 @@ namespace WelvaVan.Blog.Template
 			{
 				// Convert.ToInt16 throws on a page value that is not numeric or falls outside the
 				// Int16 range.
-				Page = Convert.ToInt16(HttpContext.Current.Request["page"].ToString());
+				Page = Convert.ToInt16(HttpContext.Current.Request["page"]);
 			}
 
 			//首先截取除打开页数以外的地址
-			for (int i = 0; i < petsquery.Length; i++)
+			for (int i = 0; i < queryPairs.Length; i++)
 			{
-				string[] petqueryvalue = petsquery[i].ToString().Split('=');
-				if (petqueryvalue[0].ToString() != "")
+				string[] pairParts = queryPairs[i].Split('=');
+				if (pairParts[0] != "")
 				{
-					if (petqueryvalue[0].ToLower() != "page")
+					if (pairParts[0].ToLower() != "page")
 					{
-						// A key with no "=" has no petqueryvalue[1] and throws
+						// A key with no "=" has no pairParts[1] and throws
 						// IndexOutOfRangeException.
-						urlQuerystring2 = urlQuerystring2 + petqueryvalue[0] + "=" + petqueryvalue[1] + "&";
+						urlQuerystring2 = urlQuerystring2 + pairParts[0] + "=" + pairParts[1] + "&";
 					}
 				}
 			}
@@ -128,24 +128,24 @@ namespace WelvaVan.Blog.Template
 
             string urlQuerystring=HttpContext.Current.Request.QueryString.ToString();
 
-    		string[] petsquery=urlQuerystring.Split('&');
+    		string[] queryPairs=urlQuerystring.Split('&');
 			string urlQuerystring2="";
 			int Page = 1;
 
 			if (HttpContext.Current.Request["page"] != null)
 			{
-				Page = Convert.ToInt16(HttpContext.Current.Request["page"].ToString());
+				Page = Convert.ToInt16(HttpContext.Current.Request["page"]);
 			}
 
 			//首先截取除打开页数以外的地址
-			for (int i = 0; i < petsquery.Length; i++)
+			for (int i = 0; i < queryPairs.Length; i++)
 			{
-				string[] petqueryvalue = petsquery[i].ToString().Split('=');
-				if (petqueryvalue[0].ToString() != "")
+				string[] pairParts = queryPairs[i].Split('=');
+				if (pairParts[0] != "")
 				{
-					if (petqueryvalue[0].ToLower() != "page")
+					if (pairParts[0].ToLower() != "page")
 					{
-						urlQuerystring2 = urlQuerystring2 + petqueryvalue[0] + "=" + petqueryvalue[1] + "&";
+						urlQuerystring2 = urlQuerystring2 + pairParts[0] + "=" + pairParts[1] + "&";
 					}
 				}
 			}

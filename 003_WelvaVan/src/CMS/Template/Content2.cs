@@ -21,7 +21,7 @@ namespace WelvaVan.CMS.Template
 		{
 			st_article obj = new st_article();
 
-			string noimgurl ="images/noimages.jpeg";
+			string imgUrl ="images/noimages.jpeg";
 			StringBuilder fh = new StringBuilder();
 			DataTable dtfh = obj.GetArticle(classid, specialid, istop, flash, commend, head, orders, count).Tables[0];
 			
@@ -47,7 +47,7 @@ namespace WelvaVan.CMS.Template
 					
 						if(dtfh.Rows[xs]["imgfile"].ToString()!="")
 						{
-							noimgurl =dtfh.Rows[xs]["imgfile"].ToString();
+							imgUrl =dtfh.Rows[xs]["imgfile"].ToString();
 							break;
 						}
 					}
@@ -56,7 +56,7 @@ namespace WelvaVan.CMS.Template
 					{
 						fh.Append("<td align=left  valign=middle width=40%>");
 						fh.Append("<table><tr><td width=10px></td><td>");
-						fh.Append("<img src='"+SysConfig.BasePath+"/"+noimgurl+"' width=120 height=140>");
+						fh.Append("<img src='"+SysConfig.BasePath+"/"+imgUrl+"' width=120 height=140>");
 						fh.Append("</td></tr></table>");
 						fh.Append("</td>");
 					}

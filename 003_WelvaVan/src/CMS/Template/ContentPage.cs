@@ -31,22 +31,22 @@ namespace WelvaVan.CMS.Template
         public static string Analysis(string id, string content, string dir, string filename)
         {
             st_article article = new st_article();
-            DataSet readrstc = article.GetList(" id=" + Convert.ToInt32(id));
+            DataSet articleDs = article.GetList(" id=" + Convert.ToInt32(id));
             // Rows[0] throws when no article has this id. A non-numeric id throws in
             // Convert.ToInt32.
-            DataRow getrstc = readrstc.Tables[0].Rows[0];
+            DataRow articleRow = articleDs.Tables[0].Rows[0];
 
-            content = content.Replace("{SOLLAZA.Nav}", GetClass(getrstc["classid"].ToString()));
-            content = content.Replace("{id}", getrstc["id"].ToString());
-            content = content.Replace("{title}", getrstc["Title"].ToString());
-            content = content.Replace("{forecolor}", getrstc["forecolor"].ToString());
-            content = content.Replace("{imgfile}", getrstc["Imgfile"].ToString());
-            content = content.Replace("{addtime}", getrstc["AddTime"].ToString());
-            content = content.Replace("{author}", getrstc["Author"].ToString());
-            content = content.Replace("{source}", getrstc["Source"].ToString());
-            content = content.Replace("{totalviews}", getrstc["totalviews"].ToString());
+            content = content.Replace("{SOLLAZA.Nav}", GetClass(articleRow["classid"].ToString()));
+            content = content.Replace("{id}", articleRow["id"].ToString());
+            content = content.Replace("{title}", articleRow["Title"].ToString());
+            content = content.Replace("{forecolor}", articleRow["forecolor"].ToString());
+            content = content.Replace("{imgfile}", articleRow["Imgfile"].ToString());
+            content = content.Replace("{addtime}", articleRow["AddTime"].ToString());
+            content = content.Replace("{author}", articleRow["Author"].ToString());
+            content = content.Replace("{source}", articleRow["Source"].ToString());
+            content = content.Replace("{totalviews}", articleRow["totalviews"].ToString());
             // The stored body is HTML-decoded so it renders as markup, not as escaped text.
-            content = content.Replace("{content}", HttpContext.Current.Server.HtmlDecode(getrstc["content"].ToString()));
+            content = content.Replace("{content}", HttpContext.Current.Server.HtmlDecode(articleRow["content"].ToString()));
             string urlstr = "";
             DataSet NextOrFront = null;
             #region 显示上一篇
@@ -83,27 +83,27 @@ namespace WelvaVan.CMS.Template
         /// <summary>
         /// 输出DataRow
         /// </summary>
-        /// <param name="rows"></param>
+        /// <param name="row"></param>
         /// <param name="content"></param>
         /// <param name="dir"></param>
         /// <param name="filename"></param>
         /// <returns></returns>
-        public static string Analysis(DataRow rows,  string content, string dir, string filename)
+        public static string Analysis(DataRow row,  string content, string dir, string filename)
         {
             st_article article = new st_article();
-            content = content.Replace("{id}", rows["id"].ToString());
-            content = content.Replace("{title}", rows["Title"].ToString());
-            content = content.Replace("{forecolor}", rows["forecolor"].ToString());
-            content = content.Replace("{imgfile}", rows["Imgfile"].ToString());
-            content = content.Replace("{addtime}", rows["AddTime"].ToString());
-            content = content.Replace("{author}", rows["Author"].ToString());
-            content = content.Replace("{source}", rows["Source"].ToString());
-            content = content.Replace("{totalviews}", rows["totalviews"].ToString());
-            content = content.Replace("{content}", HttpContext.Current.Server.HtmlDecode(rows["content"].ToString()));
+            content = content.Replace("{id}", row["id"].ToString());
+            content = content.Replace("{title}", row["Title"].ToString());
+            content = content.Replace("{forecolor}", row["forecolor"].ToString());
+            content = content.Replace("{imgfile}", row["Imgfile"].ToString());
+            content = content.Replace("{addtime}", row["AddTime"].ToString());
+            content = content.Replace("{author}", row["Author"].ToString());
+            content = content.Replace("{source}", row["Source"].ToString());
+            content = content.Replace("{totalviews}", row["totalviews"].ToString());
+            content = content.Replace("{content}", HttpContext.Current.Server.HtmlDecode(row["content"].ToString()));
             string urlstr = "";
             DataSet NextOrFront = null;
             #region 显示上一篇
-            NextOrFront = article.GetNextOrFront(rows["id"].ToString(), "front");
+            NextOrFront = article.GetNextOrFront(row["id"].ToString(), "front");
             if (NextOrFront.Tables[0].Rows.Count > 0)
             {
                 DataRow NextOrFrontRow = NextOrFront.Tables[0].Rows[0];
@@ -116,7 +116,7 @@ namespace WelvaVan.CMS.Template
             }
             #endregion
             #region 显示下一篇
-            NextOrFront = article.GetNextOrFront(rows["id"].ToString(), "next");
+            NextOrFront = article.GetNextOrFront(row["id"].ToString(), "next");
             if (NextOrFront.Tables[0].Rows.Count > 0)
             {
                 DataRow NextOrFrontRow = NextOrFront.Tables[0].Rows[0];
@@ -156,29 +156,29 @@ namespace WelvaVan.CMS.Template
 
                 DataSet scls = sclass.GetListByID(id);
                 string parentpath = "";
-                int rowcont = scls.Tables[0].Rows.Count;
-                if (rowcont > 0)
+                int rowCount = scls.Tables[0].Rows.Count;
+                if (rowCount > 0)
                 {
-                    DataRow rows = scls.Tables[0].Rows[0];
-                    parentpath = rows["parentpath"].ToString();
+                    DataRow row = scls.Tables[0].Rows[0];
+                    parentpath = row["parentpath"].ToString();
                     // parentpath is comma-separated and the loop skips its first and last entries.
                     // For example, ",3,7," splits into "", "3", "7", "" and adds 3 then 7. A path
                     // without commas adds the class itself instead.
-                    string[] parenth = parentpath.Split(char.Parse(","));
-                    if (parenth.Length > 1)
+                    string[] parentIds = parentpath.Split(',');
+                    if (parentIds.Length > 1)
                     {
-                        for (int i = 1; i < parenth.Length-1; i++)
+                        for (int i = 1; i < parentIds.Length-1; i++)
                         {
-                            scls = sclass.GetListByID(parenth[i]);
+                            scls = sclass.GetListByID(parentIds[i]);
 
                             // Throws if any id in parentpath no longer has a class row.
-                            rows = scls.Tables[0].Rows[0];
+                            row = scls.Tables[0].Rows[0];
                             sb1.Append("<a href='");
                             sb1.Append("url");
                             sb1.Append("' title='");
-                            sb1.Append(@""+rows["classname"].ToString()+"");
+                            sb1.Append(row["classname"].ToString());
                             sb1.Append("'>");
-                            sb1.Append(@""+rows["classname"].ToString()+"");
+                            sb1.Append(row["classname"].ToString());
                             sb1.Append("</a>");
                             sb1.Append(">");
                         }
@@ -188,9 +188,9 @@ namespace WelvaVan.CMS.Template
                         sb1.Append("<a href='");
                         sb1.Append("url");
                         sb1.Append("' title='");
-                        sb1.Append(@""+rows["classname"].ToString()+"");
+                        sb1.Append(row["classname"].ToString());
                         sb1.Append("'>");
-                        sb1.Append(@""+rows["classname"].ToString()+"");
+                        sb1.Append(row["classname"].ToString());
                         sb1.Append("</a>");
                         sb1.Append(">");
                     }
@@ -212,14 +212,14 @@ namespace WelvaVan.CMS.Template
             string val = "";
             string rep = "";
            
-            st_article star = new st_article();
+            st_article article = new st_article();
 
             Regex regex = new Regex(@"(\{flycms:article\s+(?<attributes>[^\]]*?)\}(?<text>[\s\S]*?)\{/flycms:article\})", RegexOptions.Compiled | RegexOptions.IgnoreCase);
             foreach (Match match in regex.Matches(content))
             {
                 attr = match.Groups["attributes"].ToString();
                 val = match.Groups["text"].ToString();
-                rep = match.Groups[0].Value.ToString();
+                rep = match.Groups[0].Value;
 
                 //类型
                 string type = null;
@@ -249,7 +249,7 @@ namespace WelvaVan.CMS.Template
                 {
                     col = "0";
                 }
-                DataView dv = star.GetArticle(cid, type, count).Tables[0].DefaultView;
+                DataView dv = article.GetArticle(cid, type, count).Tables[0].DefaultView;
                 if (dv.Count > 0)
                 {
                     int i = 1;

@@ -15,32 +15,32 @@ namespace WelvaVan.CMS.Template
 {
     public class Engine
     {
-        public static bool BuildContentHtml(DateTime sj, int count)
+        public static bool BuildContentHtml(DateTime since, int count)
         {
             ILog log = LogManager.GetLogger("loginfo");
             bool r = false;
             bool failed = false;
             //计算生成了多少文章，防止生成过程中数据库增加了新的
             st_article article = new st_article();
-            string where = " addtime>='" + sj + "'";
+            string where = " addtime>='" + since + "'";
             DataSet ds = article.GetList(where);
-            int ads = ds.Tables[0].Rows.Count;
-            if (ads > count)
+            int articleCount = ds.Tables[0].Rows.Count;
+            if (articleCount > count)
             {
-               ads = count;
+               articleCount = count;
             }
             st_class cls = new st_class();
-            DataSet cls1 = null;
+            DataSet classDs = null;
             string sitedir = ConfigurationSettings.AppSettings["sitedir"].ToString();
             try
             {
                 //先写入各篇的文件名，生成时上一篇/下一篇才能链接到
                 foreach (DataRow item in ds.Tables[0].Rows)
                 {
-                    cls1 = cls.GetListByID(item["classid"].ToString());
-                    if (cls1.Tables[0].Rows.Count > 0)
+                    classDs = cls.GetListByID(item["classid"].ToString());
+                    if (classDs.Tables[0].Rows.Count > 0)
                     {
-                        article.UpdateFileName(item["id"].ToString(), ContentFileName(item, cls1, sitedir));
+                        article.UpdateFileName(item["id"].ToString(), ContentFileName(item, classDs, sitedir));
                     }
                 }
                 foreach (DataRow item in ds.Tables[0].Rows)
@@ -49,28 +49,27 @@ namespace WelvaVan.CMS.Template
                     {
                         log.Info("classid " + item["classid"].ToString());
                         log.Info("id " + item["id"].ToString());
-                        cls1 = cls.GetListByID(item["classid"].ToString());
-                        if (cls1.Tables[0].Rows.Count > 0)
+                        classDs = cls.GetListByID(item["classid"].ToString());
+                        if (classDs.Tables[0].Rows.Count > 0)
                         {
                             //根据ID得到文章所属的栏目，读取栏目的模版 
-                            string pagename = cls1.Tables[0].Rows[0]["contentpagetemplate"].ToString();
+                            string pagename = classDs.Tables[0].Rows[0]["contentpagetemplate"].ToString();
                             pagename = pagename.Replace("{SiteDir}", sitedir);
-                            string piurl = HttpContext.Current.Request.PhysicalApplicationPath + "/" + pagename;
-                            string html = MyFile.ReadFile(piurl);
+                            string templatePath = HttpContext.Current.Request.PhysicalApplicationPath + "/" + pagename;
+                            string html = MyFile.ReadFile(templatePath);
                             string pagerule = "{id}.html";
-                            string filename = ContentFileName(item, cls1, sitedir);
-                            string path = filename;
-                            string cp = SysConfig.BasePath + "/sites/" + sitedir + "/Article/";
-                            string aa = path.Substring(0, path.LastIndexOf("/"));
+                            string filename = ContentFileName(item, classDs, sitedir);
+                            string articleDir = SysConfig.BasePath + "/sites/" + sitedir + "/Article/";
+                            string fileDir = filename.Substring(0, filename.LastIndexOf("/"));
                             //生成路径不存在，则创建文件
-                            string cre_pth = System.Web.HttpContext.Current.Server.MapPath("../" + aa);
-                            MyFile.CreateDirectory(cre_pth);
+                            string physicalDir = System.Web.HttpContext.Current.Server.MapPath("../" + fileDir);
+                            MyFile.CreateDirectory(physicalDir);
                             html = Global.Analysis(html);
-                            html = html.Replace("{SPM.Nav}", GetClass(cp, item["classid"].ToString()));
+                            html = html.Replace("{SPM.Nav}", GetClass(articleDir, item["classid"].ToString()));
                             html = Loop.Analysis_Article(html, "", 1, 1);
                             html = Loop.Analysis_FriendLink(html, "");
-                            html = Loop.Analysis_Column(html, item["classid"].ToString(), cp);
-                            string htmltxt = ContentPage.Analysis(item, html, aa, pagerule);
+                            html = Loop.Analysis_Column(html, item["classid"].ToString(), articleDir);
+                            string htmltxt = ContentPage.Analysis(item, html, fileDir, pagerule);
                             if (!MyFile.WriteFile(HttpContext.Current.Server.MapPath("../" + filename), htmltxt))
                             {
                                 failed = true;
@@ -97,16 +96,16 @@ namespace WelvaVan.CMS.Template
         /// <summary>
         /// 按栏目的内容页生成规则得到文章的文件名
         /// </summary>
-        private static string ContentFileName(DataRow item, DataSet cls1, string sitedir)
+        private static string ContentFileName(DataRow item, DataSet classDs, string sitedir)
         {
             //模版生成规则
-            string rule = cls1.Tables[0].Rows[0]["contentpageformat"].ToString();
+            string rule = classDs.Tables[0].Rows[0]["contentpageformat"].ToString();
             //替换规则中的{yyyy}等内容；
             rule = rule.Replace("{yyyy}", Convert.ToDateTime(item["addtime"].ToString()).Year.ToString());
             rule = rule.Replace("{MM}", Convert.ToDateTime(item["addtime"].ToString()).Month.ToString());
             rule = rule.Replace("{dd}", Convert.ToDateTime(item["addtime"].ToString()).Day.ToString());
             rule = rule.Replace("{ID}", item["id"].ToString());
-            return "sites/" + sitedir + "/Article/" + cls1.Tables[0].Rows[0]["classdir"].ToString() + "/" + rule + ".html";
+            return "sites/" + sitedir + "/Article/" + classDs.Tables[0].Rows[0]["classdir"].ToString() + "/" + rule + ".html";
         }
 
         public static bool BuildContentHtml(string classid)
@@ -134,14 +133,14 @@ namespace WelvaVan.CMS.Template
             }
             string sitedir = ConfigurationSettings.AppSettings["sitedir"].ToString();
             string pagename = dr["listpagetemplate"].ToString().Replace("{SiteDir}", sitedir);
-            string piurl = HttpContext.Current.Server.MapPath("../" + pagename);
+            string templatePath = HttpContext.Current.Server.MapPath("../" + pagename);
             string classdir = dr["classdir"].ToString();
             string listpath = "list-{classid}-{page}.html";
-            string cpa = SysConfig.BasePath + "/sites/" + sitedir + "/Article/" + classdir + "/";
-            string html = MyFile.ReadFile(piurl);
+            string listdir = SysConfig.BasePath + "/sites/" + sitedir + "/Article/" + classdir + "/";
+            string html = MyFile.ReadFile(templatePath);
             html = Global.Analysis(html);
-            html = html.Replace("{SPM.Nav}", GetClass(cpa, classid));
-            html = Loop.Analysis_Column(html, classid, cpa);
+            html = html.Replace("{SPM.Nav}", GetClass(listdir, classid));
+            html = Loop.Analysis_Column(html, classid, listdir);
             html = Loop.Analysis_Article(html, "", 1, 1);
             html = Loop.Analysis_FriendLink(html, "");
 
@@ -153,25 +152,25 @@ namespace WelvaVan.CMS.Template
             int count = article.GetCount(classid);
             //获取每一页调用的文章数目
 
-            int page = GetPage(html);
+            int pageSize = GetPageSize(html);
 
             try
             {
                 //计算总页数
-                string listpath1 = "../sites/" + sitedir + "/Article/" + classdir + "/";
-                string lph_pathsss = HttpContext.Current.Server.MapPath(listpath1);
+                string listRelativeDir = "../sites/" + sitedir + "/Article/" + classdir + "/";
+                string listPhysicalDir = HttpContext.Current.Server.MapPath(listRelativeDir);
                 //判断生成路径，若不存在，则创建；
-                MyFile.CreateDirectory(lph_pathsss);
+                MyFile.CreateDirectory(listPhysicalDir);
 
                 
                 int allpage = 0;
-                if (count % page == 0)
+                if (count % pageSize == 0)
                 {
-                    allpage = (int)count / page;
+                    allpage = count / pageSize;
                 }
                 else
                 {
-                    allpage = (int)count / page + 1;
+                    allpage = count / pageSize + 1;
                 }
                 if (allpage == 0)
                 {
@@ -183,16 +182,16 @@ namespace WelvaVan.CMS.Template
                     //生成静态页
                     if (i <= htmlcount)
                     {
-                        listhtmlbody = replaceList(html, classid, page, i, htmlcount, cpa);
+                        listhtmlbody = replaceList(html, classid, pageSize, i, htmlcount, listdir);
                         if (i == 1)
                         {
-                            MyFile.WriteFile(lph_pathsss + listpath.Replace("{classid}", classid).Replace("{page}",
+                            MyFile.WriteFile(listPhysicalDir + listpath.Replace("{classid}", classid).Replace("{page}",
                                 i.ToString()), listhtmlbody);
                         }
                         else
                         {
                             string filename = listpath.Replace("{classid}", classid).Replace("{page}", i.ToString());
-                            MyFile.WriteFile(lph_pathsss + filename, listhtmlbody);
+                            MyFile.WriteFile(listPhysicalDir + filename, listhtmlbody);
                         }
                     }
                     
@@ -228,18 +227,18 @@ namespace WelvaVan.CMS.Template
                 {
                     log.Info(dr["classid"].ToString());
                 }
-                string piurl = HttpContext.Current.Server.MapPath("../" + pagename);
+                string templatePath = HttpContext.Current.Server.MapPath("../" + pagename);
                 string classdir = dr["classdir"].ToString();
                 string listpath = "list-{classid}-{page}.html";
-                string cpa = SysConfig.BasePath + "/sites/" + sitedir + "/Article/" + classdir + "/";
-                string html = MyFile.ReadFile(piurl);
+                string listdir = SysConfig.BasePath + "/sites/" + sitedir + "/Article/" + classdir + "/";
+                string html = MyFile.ReadFile(templatePath);
 
                 #region 时间记录
                 DateTime t1 = System.DateTime.Now;
                 #endregion
                 html = Global.Analysis(html);
-                html = html.Replace("{SPM.Nav}", GetClass(cpa, classid));
-                html = Loop.Analysis_Column(html, classid, cpa);
+                html = html.Replace("{SPM.Nav}", GetClass(listdir, classid));
+                html = Loop.Analysis_Column(html, classid, listdir);
                 html = Loop.Analysis_Article(html, "", 1, 1);
                 html = Loop.Analysis_FriendLink(html, "");
                 #region 时间记录
@@ -253,25 +252,25 @@ namespace WelvaVan.CMS.Template
                 int count = article.GetCount(classid);
                 //获取每一页调用的文章数目
 
-                int page = GetPage(html);
+                int pageSize = GetPageSize(html);
 
                 try
                 {
                     //计算总页数
-                    string listpath1 = "../sites/" + sitedir + "/Article/" + classdir + "/";
-                    string lph_pathsss = HttpContext.Current.Server.MapPath(listpath1);
+                    string listRelativeDir = "../sites/" + sitedir + "/Article/" + classdir + "/";
+                    string listPhysicalDir = HttpContext.Current.Server.MapPath(listRelativeDir);
                     //判断生成路径，若不存在，则创建；
-                    MyFile.CreateDirectory(lph_pathsss);
+                    MyFile.CreateDirectory(listPhysicalDir);
 
 
                     int allpage = 0;
-                    if (count % page == 0)
+                    if (count % pageSize == 0)
                     {
-                        allpage = (int)count / page;
+                        allpage = count / pageSize;
                     }
                     else
                     {
-                        allpage = (int)count / page + 1;
+                        allpage = count / pageSize + 1;
                     }
                     if (allpage == 0)
                     {
@@ -286,19 +285,19 @@ namespace WelvaVan.CMS.Template
                             #region 时间记录
                             DateTime t3 = System.DateTime.Now;
                             #endregion
-                            listhtmlbody = List.ListPage(html, classid, page, i, htmlcount, cpa);
+                            listhtmlbody = List.ListPage(html, classid, pageSize, i, htmlcount, listdir);
                             #region 时间记录
                             DateTime t4 = System.DateTime.Now;
                             log.Info("置换分页标签的时间" + System.Convert.ToString(t4 - t3));
                             #endregion
                             if (i == 1)
                             {
-                                MyFile.WriteFile(lph_pathsss + listpath.Replace("{classid}", classid).Replace("{page}", i.ToString()), listhtmlbody);
+                                MyFile.WriteFile(listPhysicalDir + listpath.Replace("{classid}", classid).Replace("{page}", i.ToString()), listhtmlbody);
                             }
                             else
                             {
                                 string filename = listpath.Replace("{classid}", classid).Replace("{page}", i.ToString());
-                                MyFile.WriteFile(lph_pathsss + filename, listhtmlbody);
+                                MyFile.WriteFile(listPhysicalDir + filename, listhtmlbody);
                             }
                         }
                     }
@@ -325,25 +324,25 @@ namespace WelvaVan.CMS.Template
         /// </summary>
         /// <param name="content"></param>
         /// <returns></returns>
-        private static int GetPage(string content)
+        private static int GetPageSize(string content)
         {
             //匹配出是否含有fm:page标签
             Regex r = new Regex(@"(\{fm:page\s+(?<attributes>[^\]]*?)\}(?<text>[\s\S]*?)\{/fm:page\})", RegexOptions.IgnoreCase | RegexOptions.Compiled);
             string s = "";
-            string s2 = "20";
-            foreach (Match m_Match in r.Matches(content))
+            string countText = "20";
+            foreach (Match match in r.Matches(content))
             {
                 //获取属性
-                s = m_Match.Groups["attributes"].ToString();
+                s = match.Groups["attributes"].ToString();
 
                 //获取count显示条数
-                s2 = Loop.TagVal(s, "count");
-                if (s2 == null)
+                countText = Loop.TagVal(s, "count");
+                if (countText == null)
                 {
-                    s2 = "20";
+                    countText = "20";
                 }
             }
-            return int.Parse(s2);
+            return int.Parse(countText);
         }
         /// <summary>
         /// 首页静态处理
@@ -404,29 +403,29 @@ namespace WelvaVan.CMS.Template
                 st_class st = new st_class();
                 DataSet ds = st.GetListByID(id);
                 string parentpath = "";
-                int ii = ds.Tables[0].Rows.Count;
-                DataSet ds1 = null;
+                int rowCount = ds.Tables[0].Rows.Count;
+                DataSet parentDs = null;
                 DataRow dr = null;
-                DataRow dr1 = null;
-                if (ii > 0)
+                DataRow parentRow = null;
+                if (rowCount > 0)
                 {
                     dr = ds.Tables[0].Rows[0];
                     parentpath = dr["parentpath"].ToString();
 
-                    string[] mm = parentpath.Split(',');
+                    string[] parentIds = parentpath.Split(',');
 
-                    if (mm.Length > 1)
+                    if (parentIds.Length > 1)
                     {
-                        for (int i = 1; i < mm.Length - 1; i++)
+                        for (int i = 1; i < parentIds.Length - 1; i++)
                         {
-                            ds1 = st.GetListByID(mm[i]);
-                            dr1 = ds1.Tables[0].Rows[0];
+                            parentDs = st.GetListByID(parentIds[i]);
+                            parentRow = parentDs.Tables[0].Rows[0];
                             s.Append("<a href='");
-                            s.Append(SysConfig.BasePath + "/list.aspx?classid=" + dr1["classid"].ToString());
+                            s.Append(SysConfig.BasePath + "/list.aspx?classid=" + parentRow["classid"].ToString());
                             s.Append("' title='");
-                            s.Append(dr1["classname"].ToString());
+                            s.Append(parentRow["classname"].ToString());
                             s.Append("'>");
-                            s.Append(dr1["classname"].ToString());
+                            s.Append(parentRow["classname"].ToString());
                             s.Append("</a>");
                             s.Append(">");
                         }
@@ -467,29 +466,29 @@ namespace WelvaVan.CMS.Template
                 st_class st = new st_class();
                 DataSet ds = st.GetListByID(id);
                 string parentpath = "";
-                int ii = ds.Tables[0].Rows.Count;
-                DataSet ds1 = null;
+                int rowCount = ds.Tables[0].Rows.Count;
+                DataSet parentDs = null;
                 DataRow dr = null;
-                DataRow dr1 = null;
-                if (ii > 0)
+                DataRow parentRow = null;
+                if (rowCount > 0)
                 {
                     dr = ds.Tables[0].Rows[0];
                     parentpath = dr["parentpath"].ToString();
 
-                    string[] mm = parentpath.Split(',');
+                    string[] parentIds = parentpath.Split(',');
 
-                    if (mm.Length > 1)
+                    if (parentIds.Length > 1)
                     {
-                        for (int i = 1; i < mm.Length - 1; i++)
+                        for (int i = 1; i < parentIds.Length - 1; i++)
                         {
-                            ds1 = st.GetListByID(mm[i]);
-                            dr1 = ds1.Tables[0].Rows[0];
+                            parentDs = st.GetListByID(parentIds[i]);
+                            parentRow = parentDs.Tables[0].Rows[0];
                             s.Append("<a href='");
-                            s.Append(listdir.Substring(0, listdir.IndexOf("/Article/") + 9) + dr1["classdir"].ToString() + "/" + "list-{classid}-{page}.html".Replace("{classid}", dr1["classid"].ToString()).Replace("{page}", "1"));
+                            s.Append(listdir.Substring(0, listdir.IndexOf("/Article/") + 9) + parentRow["classdir"].ToString() + "/" + "list-{classid}-{page}.html".Replace("{classid}", parentRow["classid"].ToString()).Replace("{page}", "1"));
                             s.Append("' title='");
-                            s.Append(dr1["classname"].ToString());
+                            s.Append(parentRow["classname"].ToString());
                             s.Append("'>");
-                            s.Append(dr1["classname"].ToString());
+                            s.Append(parentRow["classname"].ToString());
                             s.Append("</a>");
                             s.Append(">");
                         }

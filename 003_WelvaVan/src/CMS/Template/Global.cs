@@ -41,19 +41,19 @@ namespace WelvaVan.CMS.Template
 		#region 获得并替换模板中的包含内容
 		private static string GetInclude(string content)
 		{
-			Regex reg_For = new Regex(@"(\{SPM:include\s+(?<attributes>[^\]]*?)\}(?<text>[\s\S]*?)\{/SPM:include\})",RegexOptions.IgnoreCase | RegexOptions.Compiled);
-			string spacename =System.Configuration.ConfigurationSettings.AppSettings["sitedir"].ToString();
-			string TemplatePath =HttpContext.Current.Request.PhysicalApplicationPath+ "/sites/"+spacename+"/templates/";
-			String attributes = "",orgiTag="";
+			Regex includeRegex = new Regex(@"(\{SPM:include\s+(?<attributes>[^\]]*?)\}(?<text>[\s\S]*?)\{/SPM:include\})",RegexOptions.IgnoreCase | RegexOptions.Compiled);
+			string sitedir =System.Configuration.ConfigurationSettings.AppSettings["sitedir"].ToString();
+			string TemplatePath =HttpContext.Current.Request.PhysicalApplicationPath+ "/sites/"+sitedir+"/templates/";
+			String attributes = "",originalTag="";
 			string file_name=null;			
 			string html="";
 			string text="";
 
-			foreach (Match match in reg_For.Matches(content))
+			foreach (Match match in includeRegex.Matches(content))
 			{
 				attributes = match.Groups["attributes"].ToString();
 				text = match.Groups["text"].ToString();
-				orgiTag = match.Groups[0].Value.ToString();
+				originalTag = match.Groups[0].Value;
 				file_name= Loop.TagVal(attributes, "file");
 				if (file_name==null)
 				{
@@ -61,7 +61,7 @@ namespace WelvaVan.CMS.Template
 				}
 				
 				html=MyFile.ReadFile(TemplatePath+file_name);
-				content=content.Replace(orgiTag,html);
+				content=content.Replace(originalTag,html);
 			}
 
 			return content;

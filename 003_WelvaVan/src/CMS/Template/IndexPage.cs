@@ -96,14 +96,14 @@ namespace WelvaVan.CMS.Template
         /// <param name="colid">栏目ID</param>
         public static string Analysis_Article(string content, string colid)
         {
-            string attributes = "", text = "", orgiTag = "";
+            string attributes = "", text = "", originalTag = "";
             st_article obj = new st_article();
-            Regex reg_For = new Regex(@"(\{flycms:article\s+(?<attributes>[^\]]*?)\}(?<text>[\s\S]*?)\{/flycms:article\})", RegexOptions.IgnoreCase | RegexOptions.Compiled);
-            foreach (Match match in reg_For.Matches(content))
+            Regex articleRegex = new Regex(@"(\{flycms:article\s+(?<attributes>[^\]]*?)\}(?<text>[\s\S]*?)\{/flycms:article\})", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+            foreach (Match match in articleRegex.Matches(content))
             {
                 attributes = match.Groups["attributes"].ToString();
                 text = match.Groups["text"].ToString();
-                orgiTag = match.Groups[0].Value.ToString();
+                originalTag = match.Groups[0].Value;
                 //属性值
                 string typename = null;
                 typename = TagVal(attributes, "type");
@@ -193,7 +193,7 @@ namespace WelvaVan.CMS.Template
                             resultStr.Append(trstr);
                         }
                         resultStr.Append("</table>");
-                        content = content.Replace(orgiTag, resultStr.ToString());
+                        content = content.Replace(originalTag, resultStr.ToString());
                     }
                     else
                     {
@@ -206,12 +206,12 @@ namespace WelvaVan.CMS.Template
                             tempStr = tempStr.Replace("{#filename#}", dr["filename"].ToString());
                             resultStr.Append(tempStr);                            
                         }
-                        content = content.Replace(orgiTag, resultStr.ToString());
+                        content = content.Replace(originalTag, resultStr.ToString());
                     }
                 }
                 else
                 {
-                    content = content.Replace(orgiTag, "");
+                    content = content.Replace(originalTag, "");
                 }
             }
             return content;

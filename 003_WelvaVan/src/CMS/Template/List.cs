@@ -25,12 +25,10 @@ namespace WelvaVan.CMS.Template
             string attr = "";
             string val = "";
             string rep = "";
-            string content1 = content;
             int allcount = 0;
             int pagecount = 0;
             string where;
 
-            st_article star = new st_article();
             // Each {SOLLAZA:loop ...}...{/SOLLAZA:loop} block is replaced by one copy of its
             // inner text per article row, in the order the rows come back. The attributes group is
             // read but never used below.
@@ -39,7 +37,7 @@ namespace WelvaVan.CMS.Template
             {
                 attr = match.Groups["attributes"].ToString();
                 val = match.Groups["text"].ToString();
-                rep = match.Groups[0].Value.ToString();
+                rep = match.Groups[0].Value;
                  int cid = Convert.ToInt32(classid);
                  where = "where classid=" +cid+ " or classid in (SELECT classid FROM t_class WHERE ',' + parentpath + ',' LIKE '%," +cid + ",%')";
                  sCommon scommon = new sCommon();
@@ -61,10 +59,10 @@ namespace WelvaVan.CMS.Template
                          i++;
                          sbTest = sbTest.Replace("{id}", row["id"].ToString());
                       
-                         // Loop.func gets a chance to handle the title before the plain {title}
+                         // Loop.ReplaceTitleLen gets a chance to handle the title before the plain {title}
                          // replacement, so any title-based tag it expands must still be present in
                          // sbTest at this point.
-                         sbTest = Loop.func(sbTest,row["title"].ToString());
+                         sbTest = Loop.ReplaceTitleLen(sbTest,row["title"].ToString());
                        
                     
                          
@@ -100,12 +98,12 @@ namespace WelvaVan.CMS.Template
         {
 
             /********Class读取栏目数据******/
-            st_article star = new st_article();
+            st_article article = new st_article();
 
             st_class sclass = new st_class();
-            // getrstc is read only when indextype is "0", and then Rows[0] must exist or it
+            // classTable is read only when indextype is "0", and then Rows[0] must exist or it
             // throws.
-            DataTable getrstc = sclass.GetList("classid=" + cid + "").Tables[0];
+            DataTable classTable = sclass.GetList("classid=" + cid).Tables[0];
 
             // Hard-coded to "2", so the "0" and "1" branches below never run. As set, "1" and the
             // default branch build the same link.
@@ -118,10 +116,10 @@ namespace WelvaVan.CMS.Template
             {
                 attr = match.Groups["attributes"].ToString();
                 val = match.Groups["text"].ToString();
-                rep = match.Groups[0].Value.ToString();
+                rep = match.Groups[0].Value;
                 // Ceiling division with a floor of one page. For example, total 25 and pagesize 10
                 // give 3 pages, and total 0 gives 1. A pagesize of 0 throws DivideByZeroException.
-                int total = star.GetCount(cid.ToString());
+                int total = article.GetCount(cid.ToString());
                 int pagesize = count;
                 int PageCount = 0;
                 if (total% pagesize==0)
@@ -148,24 +146,24 @@ namespace WelvaVan.CMS.Template
                 CountpageContent = CountpageContent.Replace("{field.current}", pid.ToString());
                 CountpageContent = CountpageContent.Replace("{field.amount}", PageCount.ToString());
                 StringBuilder strb2 = new StringBuilder();
-                // Only {classid} is filled in here. {page} is left in gostr so each link below can
+                // Only {classid} is filled in here. {page} is left in linkPattern so each link below can
                 // substitute its own page number.
                 strb2.Append(listdir + "list-{classid}-{page}.html".Replace("{classid}", cid.ToString()));
-                string gostr = null;
-                gostr = strb2.ToString();
+                string linkPattern = null;
+                linkPattern = strb2.ToString();
                 if (indextype == "0")
                 {
-                    CountpageContent = CountpageContent.Replace("{field.index}",  "/"+getrstc.Rows[0]["classdir"].ToString()+"index.html");
+                    CountpageContent = CountpageContent.Replace("{field.index}",  "/"+classTable.Rows[0]["classdir"].ToString()+"index.html");
                 }
                 else if (indextype == "1")
                 {
-                    CountpageContent = CountpageContent.Replace("{field.index}", gostr.Replace("{page}", "1"));
+                    CountpageContent = CountpageContent.Replace("{field.index}", linkPattern.Replace("{page}", "1"));
                 }
                 else
                 {
-                    CountpageContent = CountpageContent.Replace("{field.index}", gostr.Replace("{page}", "1"));
+                    CountpageContent = CountpageContent.Replace("{field.index}", linkPattern.Replace("{page}", "1"));
                 }
-                CountpageContent = CountpageContent.Replace("{field.last}", gostr.Replace("{page}", PageCount.ToString()));
+                CountpageContent = CountpageContent.Replace("{field.last}", linkPattern.Replace("{page}", PageCount.ToString()));
                 // front and next are clamped so page 1 links back to itself and the last page
                 // links forward to itself. A pid above PageCount still gets pid + 1.
                 int front = 1; int next = 1;
@@ -179,37 +177,37 @@ namespace WelvaVan.CMS.Template
                 {
                     next = pid + 1;
                 }
-                CountpageContent = CountpageContent.Replace("{field.front}", gostr.Replace("{page}", front.ToString()));
-                CountpageContent = CountpageContent.Replace("{field.next}", gostr.Replace("{page}", next.ToString()));
+                CountpageContent = CountpageContent.Replace("{field.front}", linkPattern.Replace("{page}", front.ToString()));
+                CountpageContent = CountpageContent.Replace("{field.next}", linkPattern.Replace("{page}", next.ToString()));
                 // The {fm:number} inner text is repeated once per page link, with {field.url} and
                 // {field.count} filled in for each.
                 Regex PageRegex = new Regex(@"(\{fm:number\}(?<text>[\s\S]*?)\{/fm:number\})", RegexOptions.Compiled | RegexOptions.IgnoreCase);
                 StringBuilder pagenum = new StringBuilder();
                 pagenum.Append(" ");
-                string row = "";
+                string numberText = "";
                 string rep2 = "";
                 foreach (Match match2 in PageRegex.Matches(CountpageContent))
                 {
                     StringBuilder sb = new StringBuilder();
-                    row = match2.Groups["text"].ToString();
-                    rep2 = match2.Groups[0].Value.ToString();
+                    numberText = match2.Groups["text"].ToString();
+                    rep2 = match2.Groups[0].Value;
 
                     if (indextype == "0")
                     {
                         sb.Append("/");
-                        sb.Append(@""+getrstc.Rows[0]["classdir"].ToString()+"");
+                        sb.Append(classTable.Rows[0]["classdir"].ToString());
                         sb.Append("index.html");
                     }
                     else if (indextype == "1")
                     {
-                        sb.Append(gostr);
+                        sb.Append(linkPattern);
                     }
                     else
                     {
-                        sb.Append(gostr);
+                        sb.Append(linkPattern);
                     }
                     //指向首页
-                    pagenum.Append(row.Replace("{field.url}", sb.ToString().Replace("{page}", "1")));
+                    pagenum.Append(numberText.Replace("{field.url}", sb.ToString().Replace("{page}", "1")));
                     // This replaces every {field.count} already in pagenum. It only hits the
                     // first-page copy because the middle and last entries are appended already
                     // filled in.
@@ -220,17 +218,17 @@ namespace WelvaVan.CMS.Template
                     // appears twice.
                     for (int i = 2; i < PageCount; i++)
                     {
-                        string pagnums = row;
+                        string pageLink = numberText;
                         if (pid > 9)
                         {
                             if (i < pid - 4 & i > 1)
                                 continue;
                         }
-                        pagnums = pagnums.Replace("{field.url}", gostr.Replace("{page}", i.ToString()));
-                        pagnums = pagnums.Replace("{field.count}", i.ToString());
-                        pagenum.Append(pagnums);
+                        pageLink = pageLink.Replace("{field.url}", linkPattern.Replace("{page}", i.ToString()));
+                        pageLink = pageLink.Replace("{field.count}", i.ToString());
+                        pagenum.Append(pageLink);
                     }
-                    pagenum.Append(row.Replace("{field.url}", gostr.Replace("{page}", PageCount.ToString()).ToString()).Replace("{field.count}", PageCount.ToString()));
+                    pagenum.Append(numberText.Replace("{field.url}", linkPattern.Replace("{page}", PageCount.ToString())).Replace("{field.count}", PageCount.ToString()));
                 }
                 // rep2 stays empty when the template has no fm:number block, and then the number
                 // list is not inserted.

@@ -80,7 +80,7 @@ namespace WelvaVan.CMS.Template
                     item.Replace("{index}", i.ToString());
                     i++;
                     item.Replace("{id}", Field(row, "id"));
-                    item = func(item, Field(row, "title"));
+                    item = ReplaceTitleLen(item, Field(row, "title"));
                     item.Replace("{title}", Field(row, "title"));
                     item.Replace("{imgfile}", Field(row, "imgfile"));
                     item.Replace("{addtime}", Field(row, "addtime"));
@@ -97,20 +97,20 @@ namespace WelvaVan.CMS.Template
         /// <summary>
         /// 把 {title len=N} 换成截取 N 个字的标题，{title} 不动
         /// </summary>
-        public static StringBuilder func(StringBuilder row, string title)
+        public static StringBuilder ReplaceTitleLen(StringBuilder item, string title)
         {
             Regex r = new Regex(@"\{title\s+(?<attributes>[^\}]*)\}", RegexOptions.IgnoreCase);
-            string s = row.ToString();
+            string s = item.ToString();
             foreach (Match m in r.Matches(s))
             {
                 string len = TagVal(m.Groups["attributes"].Value, "len");
                 int n;
                 if (len != null && int.TryParse(len, out n))
                 {
-                    row.Replace(m.Value, Tools.ShowWord(title, n));
+                    item.Replace(m.Value, Tools.ShowWord(title, n));
                 }
             }
-            return row;
+            return item;
         }
         #endregion
 
