@@ -49,9 +49,7 @@ namespace WelvaVan.CMS.SqlServerTask
             System.Text.StringBuilder strSql = new System.Text.StringBuilder();
             strSql.Append("select count(" + ID.ToString() + ") from " + tblName + " where " + strWhere);
 
-            int totalCount = Convert.ToInt32(SqlHelper.ExecuteScalar(sqlConnectionString, CommandType.Text, strSql.ToString()));
-
-            return totalCount;
+            return Convert.ToInt32(SqlHelper.ExecuteScalar(sqlConnectionString, CommandType.Text, strSql.ToString()));
         }
         /// <summary>
         /// 获得数据集
@@ -65,8 +63,7 @@ namespace WelvaVan.CMS.SqlServerTask
         /// </summary>
         public DataSet RetrunProc(string Proc_Name, SqlParameter[] Para)
         {
-            DataSet ds = SqlHelper.RunProcForSet(sqlConnectionString, Proc_Name, Para);
-            return ds;
+            return SqlHelper.RunProcForSet(sqlConnectionString, Proc_Name, Para);
         }
         #region 分页
         /// <summary>

@@ -7,11 +7,6 @@ using WelvaVan.CMS.IDbTask;
 using WelvaVan.CMS.Model;
 namespace WelvaVan.CMS.SqlServerTask
 {
-    using System;
-    using System.Text;
-    using System.Data;
-    using System.Data.SqlClient;
-    using WelvaVan.CMS.Model;
 	/// <summary>
 	/// 数据访问类:st_Comment 的摘要说明。
 	/// </summary>
@@ -124,7 +119,7 @@ namespace WelvaVan.CMS.SqlServerTask
                 new SqlParameter("@content", model.content ?? ""),
                 new SqlParameter("@ipaddress", model.ipaddress ?? "")
             };
-            object obj = SqlHelper.ExecuteNonQuery(sqlConnectionString, CommandType.Text, strSql.ToString(), parms);
+            SqlHelper.ExecuteNonQuery(sqlConnectionString, CommandType.Text, strSql.ToString(), parms);
         }
 
         public void Update(string id, string UserName, string AuditState)

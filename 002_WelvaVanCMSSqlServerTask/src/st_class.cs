@@ -50,7 +50,7 @@ namespace WelvaVan.CMS.SqlServerTask
           int OrderID = 0;
           try
           {
-              OrderID = (int)Convert.ToInt32(SqlHelper.ExecuteScalar(sqlConnectionString, CommandType.Text, strSql));
+              OrderID = Convert.ToInt32(SqlHelper.ExecuteScalar(sqlConnectionString, CommandType.Text, strSql));
           }
           catch { }
           return OrderID;
@@ -62,7 +62,7 @@ namespace WelvaVan.CMS.SqlServerTask
           int ClassID = 0;
           try
           {
-              ClassID = (int)Convert.ToInt32(SqlHelper.ExecuteScalar(sqlConnectionString, CommandType.Text, strSql));
+              ClassID = Convert.ToInt32(SqlHelper.ExecuteScalar(sqlConnectionString, CommandType.Text, strSql));
           }
           catch { }
           return ClassID;
@@ -145,7 +145,7 @@ namespace WelvaVan.CMS.SqlServerTask
           int ClassID = 0;
           try
           {
-              ClassID = (int)Convert.ToInt32(SqlHelper.ExecuteScalar(sqlConnectionString, CommandType.Text, strSql));
+              ClassID = Convert.ToInt32(SqlHelper.ExecuteScalar(sqlConnectionString, CommandType.Text, strSql));
           }
           catch { }
           return ClassID;
@@ -161,7 +161,7 @@ namespace WelvaVan.CMS.SqlServerTask
       {
           model.ClassID = GetMaxClassID();
           model.RootID = GetMaxRootID() + 1;
-          int IntMaxClassID = GetMaxRootID();
+          int maxRootID = GetMaxRootID();
           mt_class ModelClass = new mt_class();
           if (model.ParentID > 0)
           {
@@ -175,9 +175,9 @@ namespace WelvaVan.CMS.SqlServerTask
           }
           else
           {
-              if (IntMaxClassID > 0)
+              if (maxRootID > 0)
               {
-                  model.PrevID = GetClassPrevID(IntMaxClassID);
+                  model.PrevID = GetClassPrevID(maxRootID);
               }
               else
               {
@@ -246,21 +246,21 @@ namespace WelvaVan.CMS.SqlServerTask
 					new SqlParameter("@ListPageTemplate", "" + model.ListPageTemplate),
 					new SqlParameter("@ContentPageTemplate", "" + model.ContentPageTemplate),
 					new SqlParameter("@ContentPageFormat", "" + model.ContentPageFormat)};
-          string strPrevID = "";
-          string strOrderID = "";
+          string updatePrevSql = "";
+          string updateOrderSql = "";
           try
           {
               rowsAffected = SqlHelper.ExecuteNonQuery(sqlConnectionString, CommandType.Text, strSql.ToString(), parameters);
               if (model.PrevID > 0)
               {
-                  strPrevID = "update t_Class set NextID=" + model.ClassID + " where ClassID=" + model.PrevID;
-                  SqlHelper.ExecuteNonQuery(sqlConnectionString, CommandType.Text, strPrevID);
+                  updatePrevSql = "update t_Class set NextID=" + model.ClassID + " where ClassID=" + model.PrevID;
+                  SqlHelper.ExecuteNonQuery(sqlConnectionString, CommandType.Text, updatePrevSql);
               }
               if (model.ParentID > 0)
               {
                   UpdateDBClassChild(model.ParentID);
-                  strOrderID = "update t_Class set OrderID=" + model.OrderID + "+1 where ClassID=" + model.ClassID;
-                  SqlHelper.ExecuteNonQuery(sqlConnectionString, CommandType.Text, strOrderID);
+                  updateOrderSql = "update t_Class set OrderID=" + model.OrderID + "+1 where ClassID=" + model.ClassID;
+                  SqlHelper.ExecuteNonQuery(sqlConnectionString, CommandType.Text, updateOrderSql);
               }
           }
           catch (System.Data.SqlClient.SqlException e)
@@ -508,7 +508,6 @@ namespace WelvaVan.CMS.SqlServerTask
       public DataTable GetClassListdt(string strWhere)
       {
           string strSql = "";
-          strSql = "";
           strSql += "select ClassID,ClassName,ParentID,child ";
           strSql += " FROM t_Class ";
           if (strWhere.Trim() != "")
@@ -585,22 +584,22 @@ namespace WelvaVan.CMS.SqlServerTask
           dtnew.Columns.Add("parentid", typeof(string));
           dtnew.Columns.Add("classdir", typeof(string));
           dtnew.Columns.Add("linkurl", typeof(string));
-          DataRow drnew, dr;
+          DataRow drnew;
           if (dt.Rows.Count > 0)
           {
-              foreach (DataRow _dr in dt.Rows)
+              foreach (DataRow dr in dt.Rows)
               {
-                  if (_dr["ParentID"].ToString().Trim() == "0")
+                  if (dr["ParentID"].ToString().Trim() == "0")
                   {
                       drnew = dtnew.NewRow();
-                      drnew["ClassID"] = _dr["ClassID"];
-                      drnew["ClassName"] = _dr["ClassName"];
-                      drnew["child"] = _dr["child"];
-                      drnew["parentid"] = _dr["parentid"];
-                      drnew["classdir"] = _dr["classdir"];
-                      drnew["linkurl"] = _dr["linkurl"];
+                      drnew["ClassID"] = dr["ClassID"];
+                      drnew["ClassName"] = dr["ClassName"];
+                      drnew["child"] = dr["child"];
+                      drnew["parentid"] = dr["parentid"];
+                      drnew["classdir"] = dr["classdir"];
+                      drnew["linkurl"] = dr["linkurl"];
                       dtnew.Rows.Add(drnew);
-                      BindChildData(dt, _dr["ClassID"].ToString(), dtnew, drnew, 1);
+                      BindChildData(dt, dr["ClassID"].ToString(), dtnew, drnew, 1);
 
                   }
               }
@@ -619,14 +618,14 @@ namespace WelvaVan.CMS.SqlServerTask
       {
           string sql = "select * from t_class where classid=@cid";
           DataSet ds1 = SqlHelper.ExecuteDataset(sqlConnectionString, CommandType.Text, sql, new SqlParameter("@cid", cid));
-          string strid = ds1.Tables[0].Rows[0]["parentid"].ToString();
+          string parentID = ds1.Tables[0].Rows[0]["parentid"].ToString();
           StringBuilder strSql = new StringBuilder();
           strSql.Append("select top " + Convert.ToInt32(count) + " * from t_class where 1=1 ");
           SqlParameter parameter = new SqlParameter("@cid", cid);
           if (type == "parent")
           {
               strSql.Append(" and  parentpath LIKE @path order by orderid");
-              parameter = new SqlParameter("@path", "%," + strid + ",%");
+              parameter = new SqlParameter("@path", "%," + parentID + ",%");
           }
           else if (type == "self")
           {

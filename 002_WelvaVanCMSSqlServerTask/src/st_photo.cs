@@ -51,7 +51,7 @@ namespace WelvaVan.CMS.SqlServerTask
         /// <summary>
         /// 删除一张照片
         /// </summary>
-        public int Delete2(int id)
+        public int DeletePhoto(int id)
         {
             return SqlHelper.ExecuteNonQuery(sqlConnectionString, CommandType.Text, "delete t_photo where id=@id", new SqlParameter("@id", id));
         }

@@ -136,10 +136,10 @@ namespace WelvaVan.CMS.SqlServerTask
         /// <summary>
         /// 显示系统公告
         /// </summary>
-        public System.Data.DataSet ShowSystemPlacard(int v)
+        public System.Data.DataSet ShowSystemPlacard(int count)
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("select top " + v.ToString() + " * from T_Placard ");            
+            strSql.Append("select top " + count.ToString() + " * from T_Placard ");            
             strSql.Append(" order by ID desc ");
             return SqlHelper.ExecuteDataset(sqlConnectionString, CommandType.Text, strSql.ToString());
         }

@@ -213,7 +213,7 @@ namespace WelvaVan.CMS.Web
                 MyFile.FileDelete(filePath);
                 }
             //删除图片数据库记录
-            bll.Delete2(id);
+            bll.DeletePhoto(id);
             BindData(albumsid);
         }
 
