@@ -27,7 +27,7 @@ namespace WelvaVan.CMS.Web
         int PageCount;
         int UserID;
         st_article dal = new st_article();
-        st_class dd = new st_class();
+        st_class classDal = new st_class();
         private ILog logger = LogManager.GetLogger("loginfo");
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -131,7 +131,7 @@ namespace WelvaVan.CMS.Web
                 DataRowView dr = (DataRowView)e.Item.DataItem;
                 DataSet ds = dal.GetList("id=" + Id);
                 int classid = Convert.ToInt32(ds.Tables[0].Rows[0]["classid"]);
-                 ds = dd.GetList("classid=" + classid);
+                 ds = classDal.GetList("classid=" + classid);
                 string classdir = ds.Tables[0].Rows[0]["classdir"].ToString();
                 string path = Server.MapPath("../themes/test/html/content.htm");
                 string savepath = Server.MapPath("../html/" + classdir + DateTime.Now.Year + DateTime.Now.Month + "/");
@@ -197,8 +197,7 @@ namespace WelvaVan.CMS.Web
                 case ListItemType.Item:
                 case ListItemType.AlternatingItem:
 
-                    LinkButton delb = new LinkButton();
-                    delb = (LinkButton)e.Item.FindControl("lkDel");
+                    LinkButton delb = (LinkButton)e.Item.FindControl("lkDel");
                     delb.Attributes.Add("onclick", "return confirm('确定要删除这篇文章吗？')");
 
                     break;
@@ -328,7 +327,7 @@ namespace WelvaVan.CMS.Web
                         int id = Convert.ToInt32(StrData[i].ToString());
                         DataSet ds = dal.GetList("id=" + id);
                         int classid = Convert.ToInt32(ds.Tables[0].Rows[0]["classid"]);
-                        ds = dd.GetList("classid=" + classid);
+                        ds = classDal.GetList("classid=" + classid);
                         string classdir = ds.Tables[0].Rows[0]["classdir"].ToString();
                         string path = Server.MapPath("../themes/test/html/content.htm");
                         string savepath = Server.MapPath("../html/" + classdir + DateTime.Now.Year + DateTime.Now.Month + "/");

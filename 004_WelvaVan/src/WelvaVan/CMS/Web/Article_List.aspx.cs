@@ -41,7 +41,7 @@ namespace WelvaVan.CMS.Web
         int PageCount;
         int UserID;
         st_article dal = new st_article();
-        st_class dd = new st_class();
+        st_class classDal = new st_class();
 
         log4net.ILog logger = log4net.LogManager.GetLogger("loginfo");
         /// <summary>
@@ -84,7 +84,7 @@ namespace WelvaVan.CMS.Web
         {
             //显示一级类目
             int classid = 1;
-            ddlClassID.DataSource = dd.BindClassToDropList(classid);
+            ddlClassID.DataSource = classDal.BindClassToDropList(classid);
             ddlClassID.DataTextField = "ClassName";
             ddlClassID.DataValueField = "ClassID";
             ddlClassID.DataBind();
@@ -149,13 +149,13 @@ namespace WelvaVan.CMS.Web
 
                 //1、读出信息
                 DataSet dss = dal.GetList("id=" + "" + ID + "");
-                int wddm_ClassId = Convert.ToInt32(dss.Tables[0].Rows[0]["classid"]);
-                DataSet dss2 = dd.GetList("classid=" + "" + wddm_ClassId + "");
-                string wddm_dir = dss2.Tables[0].Rows[0]["classdir"].ToString();
+                int classId = Convert.ToInt32(dss.Tables[0].Rows[0]["classid"]);
+                DataSet dss2 = classDal.GetList("classid=" + "" + classId + "");
+                string classDir = dss2.Tables[0].Rows[0]["classdir"].ToString();
                 //静态页路径
                 string fileurl = Server.MapPath("themes/test/html/content.htm");
 
-                string tarPath = Server.MapPath("html/" + wddm_dir + System.DateTime.Now.Year + System.DateTime.Now.Month + "/");
+                string tarPath = Server.MapPath("html/" + classDir + System.DateTime.Now.Year + System.DateTime.Now.Month + "/");
                 //如果目录不存在，则创建
                 FrameWork.Common.MyFile.CreateDirectory(tarPath);
                 string tarFileUrl = tarPath + ID + ".htm";  //目标文件路径
@@ -163,10 +163,10 @@ namespace WelvaVan.CMS.Web
                 //读取文件
                 string content = MyFile.ReadFile(fileurl);
                 //替换内容
-                content = WelvaVan.CMS.Template.Engine.replaceContent(content, ID.ToString(), wddm_ClassId.ToString());
+                content = WelvaVan.CMS.Template.Engine.replaceContent(content, ID.ToString(), classId.ToString());
                 if (FrameWork.Common.MyFile.WriteFile(tarFileUrl, content))
                 {
-                    string html = "html/" + wddm_dir + System.DateTime.Now.Year + System.DateTime.Now.Month + "/" + ID + ".htm";
+                    string html = "html/" + classDir + System.DateTime.Now.Year + System.DateTime.Now.Month + "/" + ID + ".htm";
 
                     this.dal.UpdateFileName(ID.ToString(), html);
                 }
@@ -198,8 +198,7 @@ namespace WelvaVan.CMS.Web
             ListItemType lit = e.Item.ItemType;
             if (lit == ListItemType.Item || lit == ListItemType.AlternatingItem)
             {
-                LinkButton btn = new LinkButton();
-                btn = (LinkButton)e.Item.FindControl("lkDel");
+                LinkButton btn = (LinkButton)e.Item.FindControl("lkDel");
                 btn.Attributes.Add("onclick", "return confirm('确定要删除这篇文章吗？')");
             }
         }
@@ -300,7 +299,7 @@ namespace WelvaVan.CMS.Web
                     }
                     for (int i = 0; i < j; i++)
                     {
-                        dal.Delete(Convert.ToInt32(values[i]));
+                        dal.Delete(values[i]);
                     }
                     BindData(QueryStr());
                     break;
@@ -319,7 +318,7 @@ namespace WelvaVan.CMS.Web
                     }
                     for (int i = 0; i < m; i++)
                     {
-                        dal.UpdateCheck(Convert.ToInt32(values2[i]), 1);
+                        dal.UpdateCheck(values2[i], 1);
                     }
                     BindData(QueryStr());
                     break;
@@ -339,7 +338,7 @@ namespace WelvaVan.CMS.Web
                     }
                     for (int i = 0; i < n; i++)
                     {
-                        dal.UpdateCheck(Convert.ToInt32(values3[i]), 0);
+                        dal.UpdateCheck(values3[i], 0);
                     }
                     BindData(QueryStr());
                     break;
@@ -360,16 +359,16 @@ namespace WelvaVan.CMS.Web
 
                     for (int i = 0; i < k; i++)
                     {
-                        int ID = Convert.ToInt32(values4[i].ToString());
+                        int ID = values4[i];
 
                         //1、读出信息
                         DataSet dss = dal.GetList("id=" + "" + ID + "");
-                        int wddm_ClassId = Convert.ToInt32(dss.Tables[0].Rows[0]["classid"]);
-                        DataSet dss2 = dd.GetList("classid=" + "" + wddm_ClassId + "");
-                        string wddm_dir = dss2.Tables[0].Rows[0]["classdir"].ToString();
+                        int classId = Convert.ToInt32(dss.Tables[0].Rows[0]["classid"]);
+                        DataSet dss2 = classDal.GetList("classid=" + "" + classId + "");
+                        string classDir = dss2.Tables[0].Rows[0]["classdir"].ToString();
                         //静态页路径
                         string fileurl = Server.MapPath("themes/test/html/content.htm");
-                        string tarPath = Server.MapPath("html/" + wddm_dir + System.DateTime.Now.Year + System.DateTime.Now.Month + "/");
+                        string tarPath = Server.MapPath("html/" + classDir + System.DateTime.Now.Year + System.DateTime.Now.Month + "/");
                         //如果目录不存在，则创建
                         FrameWork.Common.MyFile.CreateDirectory(tarPath);
                         string tarFileUrl = tarPath + ID + ".htm";  //目标文件路径
@@ -377,10 +376,10 @@ namespace WelvaVan.CMS.Web
                         //读取文件
                         string content = MyFile.ReadFile(fileurl);
                         //替换内容
-                        content = WelvaVan.CMS.Template.Engine.replaceContent(content, ID.ToString(), wddm_ClassId.ToString());
+                        content = WelvaVan.CMS.Template.Engine.replaceContent(content, ID.ToString(), classId.ToString());
                         if (FrameWork.Common.MyFile.WriteFile(tarFileUrl, content))
                         {
-                            string html = "html/" + wddm_dir + System.DateTime.Now.Year + System.DateTime.Now.Month + "/" + ID + ".htm";
+                            string html = "html/" + classDir + System.DateTime.Now.Year + System.DateTime.Now.Month + "/" + ID + ".htm";
 
                             this.dal.UpdateFileName(ID.ToString(), html);
                         }

@@ -19,9 +19,9 @@ namespace WelvaVan.CMS.Web
 		{
 			basepath = WelvaVan.CMS.Config.SysConfig.BasePath;
 
-			string keys = System.Configuration.ConfigurationManager.AppSettings["sitedir"].ToString();
+			string sitedir = System.Configuration.ConfigurationManager.AppSettings["sitedir"].ToString();
 
-			string templatename = "~/sites/"+keys+"/ascx/list.ascx";
+			string templatename = "~/sites/"+sitedir+"/ascx/list.ascx";
 		
 			Control myUserControl = Page.LoadControl(templatename);
 			phtemplate.Controls.Add(myUserControl);	

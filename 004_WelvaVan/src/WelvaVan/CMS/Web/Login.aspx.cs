@@ -55,8 +55,8 @@ namespace WelvaVan.CMS.Web
             WelvaVan.CMS.Config.EnumUser.EnumLoginState loginstate = UserLogin.Action(name, pwd);
             if (loginstate == WelvaVan.CMS.Config.EnumUser.EnumLoginState.Succeed)
             {
-                string baction = System.Web.HttpContext.Current.Request.QueryString["ReturnUrl"];
-                if (baction == null)
+                string returnUrl = System.Web.HttpContext.Current.Request.QueryString["ReturnUrl"];
+                if (returnUrl == null)
                 {
                     Response.Redirect("manager/default.aspx");
                 }

@@ -3,7 +3,6 @@ namespace WelvaVan.CMS.Web
     using WelvaVan.CMS.Config;
     using System;
     using System.Configuration;
-    using System.Runtime.CompilerServices;
     using System.Web.UI;
     using System.Web.UI.WebControls;
 

@@ -21,8 +21,8 @@ namespace WelvaVan.CMS.Web
             basepath = SysConfig.BasePath;
             // The "sitedir" app setting selects the site folder whose template is loaded; if
             // the key is absent, the ToString call throws.
-            string files = System.Configuration.ConfigurationManager.AppSettings["sitedir"].ToString();
-            string path = "~/sites/" + files + "/ascx/shownewsletter.ascx";
+            string sitedir = System.Configuration.ConfigurationManager.AppSettings["sitedir"].ToString();
+            string path = "~/sites/" + sitedir + "/ascx/shownewsletter.ascx";
             System.Web.UI.Control myuc = Page.LoadControl(path);
             phtemplate.Controls.Add(myuc);
         }

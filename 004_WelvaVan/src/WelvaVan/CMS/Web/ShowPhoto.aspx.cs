@@ -21,8 +21,8 @@ namespace WelvaVan.CMS.Web
             basepath = SysConfig.BasePath;
             // As on the other template pages, the template is loaded on every request, postbacks
             // included, so its controls exist when postback events fire.
-            string files = System.Configuration.ConfigurationManager.AppSettings["sitedir"].ToString();
-            string path = "~/sites/" + files + "/ascx/showphoto.ascx";
+            string sitedir = System.Configuration.ConfigurationManager.AppSettings["sitedir"].ToString();
+            string path = "~/sites/" + sitedir + "/ascx/showphoto.ascx";
             System.Web.UI.Control myuc = Page.LoadControl(path);
             phtemplate.Controls.Add(myuc);
         }

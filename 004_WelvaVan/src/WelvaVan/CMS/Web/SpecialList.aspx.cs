@@ -23,7 +23,7 @@ namespace WelvaVan.CMS.Web
         private int UserID;
 
         sT_Special dal = new sT_Special();
-        st_class dd = new st_class();
+        st_class classDal = new st_class();
 
         ILog logger = LogManager.GetLogger("loginfo");
 
@@ -156,8 +156,7 @@ namespace WelvaVan.CMS.Web
                 case ListItemType.AlternatingItem:
 
                     //在删除前添加弹出式确认框
-                    LinkButton linkbt = new LinkButton();
-                    linkbt = (LinkButton)e.Item.FindControl("lkDel");
+                    LinkButton linkbt = (LinkButton)e.Item.FindControl("lkDel");
                     linkbt.Attributes.Add("onclick", "return confirm('确定要删除该专题吗？')");
                     break;
 
@@ -207,12 +206,12 @@ namespace WelvaVan.CMS.Web
             {
                 string[] strDels = new string[50];
                 int IDCount = 0;
-                foreach (DataListItem dr in DataList1.Items)
+                foreach (DataListItem item in DataList1.Items)
                 {
-                    CheckBox cb = (CheckBox)(dr.FindControl("WillBeDeleted"));
+                    CheckBox cb = (CheckBox)(item.FindControl("WillBeDeleted"));
                     if (cb.Checked)
                     {
-                        strDels[IDCount++] = DataList1.DataKeys[dr.ItemIndex].ToString();
+                        strDels[IDCount++] = DataList1.DataKeys[item.ItemIndex].ToString();
                     }
                 }
 

@@ -9,7 +9,6 @@ using System.Web.UI.HtmlControls;
 using WelvaVan.CMS.Config;
 using WelvaVan.CMS.BLL;
 using WelvaVan.CMS.Model;
-using System.Configuration;
 
 namespace WelvaVan.CMS.Web
 {

@@ -15,9 +15,9 @@ namespace WelvaVan.CMS.Web
         {
             basepath = Config.SysConfig.BasePath;
             string sitedir = System.Configuration.ConfigurationManager.AppSettings["sitedir"].ToString();
-            string _file = "~/sites/" + sitedir + "/ascx/ArticleSpecial.ascx";
-            System.Web.UI.Control __ctrl =Page.LoadControl(_file);
-            phtemplate.Controls.Add(__ctrl);
+            string ascxFile = "~/sites/" + sitedir + "/ascx/ArticleSpecial.ascx";
+            System.Web.UI.Control ctrl =Page.LoadControl(ascxFile);
+            phtemplate.Controls.Add(ctrl);
         }
 
         public string basepath = "";

@@ -52,23 +52,23 @@ namespace WelvaVan.CMS.Web
 
         protected void Button1_Click1(object sender, EventArgs e)
         {
-            string sql = "";
+            string errorMessage = "";
             if (TextBox1.Text == "")
             {
-                sql += "留言标题不能为空！\\n";
+                errorMessage += "留言标题不能为空！\\n";
             }
             if (TextBox2.Text == "")
             {
-                sql += "留言内容不能为空！\\n";
+                errorMessage += "留言内容不能为空！\\n";
             }
-            if (sql != "")
+            if (errorMessage != "")
             {
-                FrameWork.Common.message.Show(this, sql);
+                FrameWork.Common.message.Show(this, errorMessage);
                 return;
             }
 
-            string yzm = TextBox3.Text.ToLower();
-            if (Session["CheckCode"] == null || yzm.CompareTo(Session["CheckCode"].ToString().ToLower()) != 0)
+            string inputCode = TextBox3.Text.ToLower();
+            if (Session["CheckCode"] == null || inputCode.CompareTo(Session["CheckCode"].ToString().ToLower()) != 0)
             {
                 FrameWork.Common.message.Show(this, "您输入的验证码不正确，请重新输入！");
                 return;
@@ -78,9 +78,9 @@ namespace WelvaVan.CMS.Web
             string liuyantitle = TextBox1.Text.Replace("'", "''");
             string liuyancontent = TextBox2.Text.Replace("'", "''");
             DateTime liuyantime = DateTime.Now;
-            string sql1 = "insert into book (liuyantitle,liuyangcontent,liuyantitme) values('" + liuyantitle + "','" + liuyancontent + "','" + liuyantime + "')";
-            logger.Info(sql1);
-            DataSet ds = common.GetSql(sql1);
+            string insertSql = "insert into book (liuyantitle,liuyangcontent,liuyantitme) values('" + liuyantitle + "','" + liuyancontent + "','" + liuyantime + "')";
+            logger.Info(insertSql);
+            DataSet ds = common.GetSql(insertSql);
             FrameWork.Common.message.ShowAndRedirect(this, "提交成功！请等待审核", "book.aspx");//提示并跳转
         }
 

@@ -20,7 +20,7 @@ public class index : System.Web.UI.Page
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        string keys = System.Configuration.ConfigurationManager.AppSettings["sitedir"].ToString();
-        phtemplate.Controls.Add(Page.LoadControl("~/sites/" + keys + "/ascx/index.ascx"));
+        string sitedir = System.Configuration.ConfigurationManager.AppSettings["sitedir"].ToString();
+        phtemplate.Controls.Add(Page.LoadControl("~/sites/" + sitedir + "/ascx/index.ascx"));
     }
 }

@@ -56,8 +56,7 @@ public partial class keyword : System.Web.UI.Page
             case ListItemType.Item:
             case ListItemType.AlternatingItem:
                 //在删除前添加弹出式确认框
-                LinkButton linkbt = new LinkButton();
-                linkbt = (LinkButton)e.Item.FindControl("Link_delete");
+                LinkButton linkbt = (LinkButton)e.Item.FindControl("Link_delete");
                 linkbt.Attributes.Add("onclick", "return confirm('确定要删除此关键字吗？')");
                 break;
         }

@@ -1,6 +1,5 @@
 namespace WelvaVan.CMS.Web
 {
-    using System.Runtime.CompilerServices;
     using System.Web.UI.WebControls;
 
     public class main : System.Web.UI.UserControl

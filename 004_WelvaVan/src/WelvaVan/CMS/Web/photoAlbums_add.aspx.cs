@@ -49,7 +49,7 @@ namespace WelvaVan.CMS.Web
             ddlClassID.SelectedValue = model.ClassID.ToString();
             txtTitle.Text = model.Title;
             cbCommend.Checked = model.Commend == 1  ?  true : false;
-            cbFlash.Checked = model.Flash == 1 ? true : false; ;
+            cbFlash.Checked = model.Flash == 1 ? true : false;
             Image1.ImageUrl = SysConfig.BasePath + "/" + model.filepath + "/" + model.fname;
             txtAuthor.Text = model.Author.ToString();
             txtSource.Text = model.Author.ToString();
@@ -109,7 +109,7 @@ namespace WelvaVan.CMS.Web
                 {
                     model.ID = Convert.ToInt32(Request["AlbumsID"].ToString());
                     model.filepath = this.ViewState["url"].ToString();
-                    model.fname = this.ViewState["pic_name"].ToString(); ;
+                    model.fname = this.ViewState["pic_name"].ToString();
                     dal.Update(model);
                 }
                 labmsg.Attributes["color"] = "red";
@@ -152,7 +152,7 @@ namespace WelvaVan.CMS.Web
             upload.IsUseRandFileName = true;
             upload.Upload(this.Page, "file1");
             this.ViewState["url"] = upload.UploadDir;
-            this.ViewState["pic_name"] = upload.UploadName; ;
+            this.ViewState["pic_name"] = upload.UploadName;
             labmsg.Text = upload.UploadResult;
             Image1.ImageUrl = SysConfig.BasePath + "/" + upload.UploadDir + upload.UploadThumbName;
             this.ViewState["file"] = upload.UploadDir + upload.UploadThumbName;

@@ -170,7 +170,7 @@ namespace WelvaVan.CMS.Web
                 dtTable.Columns.Add("content");
                 dtTable.Columns.Add("url");
                 dtTable.Columns.Add("pic_name");
-                dr = dtTable.NewRow(); ;
+                dr = dtTable.NewRow();
                 dr["title"] = title;
                 dr["content"] = content;
                 dr["url"] = url;
@@ -193,8 +193,7 @@ namespace WelvaVan.CMS.Web
                 //像普通项和交替项添加删除确认
                 case (ListItemType.Item):
                 case (ListItemType.AlternatingItem):
-                    LinkButton delbtn = new LinkButton();
-                    delbtn = (LinkButton)e.Item.FindControl("lkDel");
+                    LinkButton delbtn = (LinkButton)e.Item.FindControl("lkDel");
                     delbtn.Attributes.Add("onclick", "return confirm('确定要删除该照片吗？')");
                     break;
             }

@@ -103,9 +103,9 @@ namespace WelvaVan.CMS.Web
             DataSet dss = dal.GetList("id=" + "" + ID + "");
             if (dss.Tables[0].Rows[0]["fname"].ToString() != "")
             {
-                string delduizhao;
-                delduizhao = Server.MapPath(Request.ApplicationPath) + "/" + dss.Tables[0].Rows[0]["filepath"].ToString() + "/" + dss.Tables[0].Rows[0]["fname"].ToString();//删除图片
-                FrameWork.Common.MyFile.FileDelete(delduizhao);
+                string filePath;
+                filePath = Server.MapPath(Request.ApplicationPath) + "/" + dss.Tables[0].Rows[0]["filepath"].ToString() + "/" + dss.Tables[0].Rows[0]["fname"].ToString();//删除图片
+                FrameWork.Common.MyFile.FileDelete(filePath);
             }
             dal.Delete(ID);
             dalphoto.Delete(ID);
@@ -117,8 +117,7 @@ namespace WelvaVan.CMS.Web
             ListItemType lit = e.Item.ItemType;
             if (lit == ListItemType.Item || lit == ListItemType.AlternatingItem)
             {
-                LinkButton btn = new LinkButton();
-                btn = (LinkButton)e.Item.FindControl("lkDel");
+                LinkButton btn = (LinkButton)e.Item.FindControl("lkDel");
                 btn.Attributes.Add("onclick", "return confirm('确定要删除此相册及其相册下的所有照片吗？')");
             }
         }

@@ -31,13 +31,13 @@ namespace evlatra
             string[] votelist = votes.Split('|');
             string[] votenumlist = votenumstr.Split('|');
 
-            double[] revenues = new double[votelist.Length];     
-            string[] C = new string[votelist.Length];//指标
+            double[] voteCounts = new double[votelist.Length];     
+            string[] labels = new string[votelist.Length];//指标
 
             for (int i = 0; i < votelist.Length; i++)
             {
-                revenues[i] = Convert.ToInt64(votenumlist[i]);             
-                C[i] = votelist[i];
+                voteCounts[i] = Convert.ToInt64(votenumlist[i]);             
+                labels[i] = votelist[i];
             }
 
              Series S1 = Chart1.Series.Add("My series");
@@ -55,10 +55,8 @@ namespace evlatra
              S1.Href = "voteview.aspx?pointIndex=#INDEX";
              S1.LegendHref = "voteview.aspx?pointIndex=#INDEX";
             Chart1.Title = data.Tables[0].Rows[0]["votetitle"].ToString();
-            double[] yVal = revenues;
-            string[] s = C;            
             // Bind the double array to the Y axis points of the series.
-            S1.Points.DataBindXY(s, new System.Collections.IEnumerable[] { yVal });
+            S1.Points.DataBindXY(labels, new System.Collections.IEnumerable[] { voteCounts });
              
             if (this.Page.Request["pointIndex"] != null)
             {

@@ -40,7 +40,7 @@ namespace WelvaVan.CMS.Web.Admin
         private int PageCount;
 
         private string UserName = "";
-        st_class dd = new st_class();
+        st_class classDal = new st_class();
         ILog logger = log4net.LogManager.GetLogger("loginfo");
 
         private int UserID;
@@ -110,8 +110,8 @@ namespace WelvaVan.CMS.Web.Admin
                 info.boardid = boardid;
                 info.BoardName = txtBoardName.Text;
                 info.FileName = txtFileName.Text;
-              sT_AdPlace dd = new sT_AdPlace();
-              dd.Update(info);
+              sT_AdPlace placeDal = new sT_AdPlace();
+              placeDal.Update(info);
                 BindData(QueryStr());
             }
 

@@ -60,8 +60,8 @@ namespace WelvaVan.CMS.Web.Admin
             if (HttpContext.Current.User.Identity.Name != null && HttpContext.Current.User.Identity.Name != String.Empty)
             {
                 this.UserName = HttpContext.Current.User.Identity.Name;
-                st_admin st_admin = new st_admin();
-                DataSet ds = st_admin.GetList("username='" + this.UserName.Replace("'", "''") + "'");
+                st_admin adminDal = new st_admin();
+                DataSet ds = adminDal.GetList("username='" + this.UserName.Replace("'", "''") + "'");
                
             }
         }
@@ -218,11 +218,11 @@ namespace WelvaVan.CMS.Web.Admin
            string sMap = HttpContext.Current.Server.MapPath("../");
 
             //服务端绝对路径
-           string sImage_URL = sMap + file_Upload.UploadDir + file_Upload.UploadName;
-           string t_sImage_URL = sMap + file_Upload.UploadDir + "s_" + file_Upload.UploadName;
+           string originalImagePath = sMap + file_Upload.UploadDir + file_Upload.UploadName;
+           string thumbnailPath = sMap + file_Upload.UploadDir + "s_" + file_Upload.UploadName;
 
             //生成缩略图,默认路径为服务区绝对路径
-            FrameWork.Common.Image.MakeThumbnail(sImage_URL, t_sImage_URL, 140, 120, "HW");
+            FrameWork.Common.Image.MakeThumbnail(originalImagePath, thumbnailPath, 140, 120, "HW");
 
             //客户端相对路径
             this.Image1.ImageUrl = SysConfig.ImgShowUrl + file_Upload.UploadDir + file_Upload.UploadName;

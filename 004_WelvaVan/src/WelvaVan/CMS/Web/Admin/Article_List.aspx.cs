@@ -26,7 +26,7 @@ namespace WelvaVan.CMS.Web.Admin
         private int UserID;// 用户ID
         private string UserName = "";
         WelvaVan.CMS.SqlServerTask.st_article dal = new WelvaVan.CMS.SqlServerTask.st_article();
-        WelvaVan.CMS.SqlServerTask.st_class dd = new WelvaVan.CMS.SqlServerTask.st_class();
+        WelvaVan.CMS.SqlServerTask.st_class classDal = new WelvaVan.CMS.SqlServerTask.st_class();
 
         log4net.ILog logger = log4net.LogManager.GetLogger("loginfo");
         protected void Page_Load(object sender, EventArgs e)
@@ -56,13 +56,13 @@ namespace WelvaVan.CMS.Web.Admin
         private void BindData(string sql)//获取数据库类表数据
         {
 
-            sCommon ss = new sCommon();
-            DataSet tt = ss.GetListPage("id", "*", "t_article " + sql, "order by addtime desc", PageSize, AspNetPager1.CurrentPageIndex, ref RecordCount, ref PageCount);//用这个方法来分页
-            Repeater_Article.DataSource = tt;
+            sCommon common = new sCommon();
+            DataSet ds = common.GetListPage("id", "*", "t_article " + sql, "order by addtime desc", PageSize, AspNetPager1.CurrentPageIndex, ref RecordCount, ref PageCount);//用这个方法来分页
+            Repeater_Article.DataSource = ds;
             Repeater_Article.DataBind();
 
             //获取DataSet中遍历的条数
-            int dd = tt.Tables[0].Rows.Count;
+            int rowCount = ds.Tables[0].Rows.Count;
 
             AspNetPager1.RecordCount = RecordCount;
 
@@ -86,7 +86,7 @@ namespace WelvaVan.CMS.Web.Admin
             {
                 System.Data.DataRowView dr = (System.Data.DataRowView)e.Item.DataItem;		//获取当前这条记录
                 DataSet dsCurr = dal.GetList("id=" + ((HiddenField)e.Item.FindControl("hfid")).Value);//获取当前项记录
-                int intCUrrOrderID = System.Convert.ToInt32(dsCurr.Tables[0].Rows[0]["orderid"].ToString());//当前项的OrderID
+                int currentOrderId = System.Convert.ToInt32(dsCurr.Tables[0].Rows[0]["orderid"].ToString());//当前项的OrderID
                 BindData(QueryStr());//数据绑定
             }
             //更改位置						
@@ -94,36 +94,36 @@ namespace WelvaVan.CMS.Web.Admin
             {
                 System.Data.DataRowView dr = (System.Data.DataRowView)e.Item.DataItem;		//获取当前这条记录
                 DataSet dsCurr = dal.GetList("id=" + ((HiddenField)e.Item.FindControl("hfid")).Value);//获取当前项记录
-                int intCUrrOrderID = System.Convert.ToInt32(dsCurr.Tables[0].Rows[0]["orderid"].ToString());//当前项的OrderID
+                int currentOrderId = System.Convert.ToInt32(dsCurr.Tables[0].Rows[0]["orderid"].ToString());//当前项的OrderID
                 BindData(QueryStr());//数据绑定
             }
 
             if ((e.Item.ItemIndex != -1) && (e.CommandName == "build"))
             {
                 System.Data.DataRowView dr = (System.Data.DataRowView)e.Item.DataItem;		//获取当前这条记录
-                string idd = ((HiddenField)e.Item.FindControl("hfid")).Value;
+                string articleId = ((HiddenField)e.Item.FindControl("hfid")).Value;
 
-                DataSet ds1 = dal.GetList("id=" + idd);//获取当前项记录
-                int aa = System.Convert.ToInt32(ds1.Tables[0].Rows[0]["classid"]);
+                DataSet ds1 = dal.GetList("id=" + articleId);//获取当前项记录
+                int classId = System.Convert.ToInt32(ds1.Tables[0].Rows[0]["classid"]);
 
-                DataSet ds = dd.GetList("classid=" + aa);//获取当前项记录
+                DataSet ds = classDal.GetList("classid=" + classId);//获取当前项记录
 
                 string classdir = ds.Tables[0].Rows.Count > 0 ? ds.Tables[0].Rows[0]["classdir"].ToString() : "";
                 //模板内容页
 
-                string mbnr = Server.MapPath("../themes/test/html/content.htm");
+                string templatePath = Server.MapPath("../themes/test/html/content.htm");
 
                 //生成内容页
-                string cont = Server.MapPath("../html/" + classdir + DateTime.Now.Year + "" + DateTime.Now.Month + "/");
-                MyFile.CreateDirectory(cont);
-                string cont2 = cont + idd + ".htm";
+                string htmlDir = Server.MapPath("../html/" + classdir + DateTime.Now.Year + "" + DateTime.Now.Month + "/");
+                MyFile.CreateDirectory(htmlDir);
+                string htmlFile = htmlDir + articleId + ".htm";
 
-                string mb = MyFile.ReadFile(mbnr);
-                mb = Engine.replaceContent(mb, "" + idd + "", "" + aa + "");
-                if (MyFile.WriteFile(cont2, mb))
+                string content = MyFile.ReadFile(templatePath);
+                content = Engine.replaceContent(content, "" + articleId + "", "" + classId + "");
+                if (MyFile.WriteFile(htmlFile, content))
                 {
-                    string html = "html/" + classdir + DateTime.Now.Year + "" + DateTime.Now.Month + "/" + idd + ".htm";
-                    dal.UpdateFileName(idd, html);
+                    string html = "html/" + classdir + DateTime.Now.Year + "" + DateTime.Now.Month + "/" + articleId + ".htm";
+                    dal.UpdateFileName(articleId, html);
                 }
 
                 BindData(QueryStr());//数据绑定
@@ -142,8 +142,7 @@ namespace WelvaVan.CMS.Web.Admin
             ListItemType e_type = e.Item.ItemType;
             if (e_type == ListItemType.Item || e_type == ListItemType.AlternatingItem)
             {
-                LinkButton lk = new LinkButton();
-                lk = (LinkButton)e.Item.FindControl("lkDel");
+                LinkButton lk = (LinkButton)e.Item.FindControl("lkDel");
                 lk.Attributes.Add("onclick", "return confirm('确定要删除这篇文章吗？')");//状态栏相应删除记录的连接按钮删除操作前的提示对话框
 
             }
@@ -217,8 +216,8 @@ namespace WelvaVan.CMS.Web.Admin
 
                     if (cb.Checked)
                     {
-                        int aa = System.Convert.ToInt32(hf.Value);
-                        dal.Delete(aa);//删除记录
+                        int articleId = System.Convert.ToInt32(hf.Value);
+                        dal.Delete(articleId);//删除记录
                     }
 
                 }
@@ -242,8 +241,8 @@ namespace WelvaVan.CMS.Web.Admin
 
                     if (cb.Checked)
                     {
-                        int aa = System.Convert.ToInt32(hf.Value);
-                        dal.UpdateCheck(aa, 1);//修改审核状态
+                        int articleId = System.Convert.ToInt32(hf.Value);
+                        dal.UpdateCheck(articleId, 1);//修改审核状态
                     }
 
                 }
@@ -268,8 +267,8 @@ namespace WelvaVan.CMS.Web.Admin
 
                     if (cb.Checked)
                     {
-                        int aa = System.Convert.ToInt32(hf.Value);
-                        dal.UpdateCheck(aa, 0);//批量修改审核状态
+                        int articleId = System.Convert.ToInt32(hf.Value);
+                        dal.UpdateCheck(articleId, 0);//批量修改审核状态
                     }
 
                 }
@@ -291,35 +290,35 @@ namespace WelvaVan.CMS.Web.Admin
 
                     //查找当前项的隐藏域（包含ID值）（htm文件名）
                     HiddenField hf = (HiddenField)item.FindControl("hfid");
-                    int aa = 0;
+                    int articleId = 0;
                     if (cb.Checked)
                     {
 
-                        aa = System.Convert.ToInt32(hf.Value);
+                        articleId = System.Convert.ToInt32(hf.Value);
 
-                        DataSet ds1 = dal.GetList("id=" + aa);//获取当前项记录
-                        int cc = System.Convert.ToInt32(ds1.Tables[0].Rows[0]["classid"]);
+                        DataSet ds1 = dal.GetList("id=" + articleId);//获取当前项记录
+                        int classId = System.Convert.ToInt32(ds1.Tables[0].Rows[0]["classid"]);
 
-                        DataSet ds = dd.GetList("classid=" + cc);//获取当前项记录
+                        DataSet ds = classDal.GetList("classid=" + classId);//获取当前项记录
 
 
 
                         string classdir = ds.Tables[0].Rows.Count > 0 ? ds.Tables[0].Rows[0]["classdir"].ToString() : "";
                         //模板内容页
 
-                        string mbnr = Server.MapPath("../themes/test/html/content.htm");
+                        string templatePath = Server.MapPath("../themes/test/html/content.htm");
 
                         //生成内容页
-                        string cont = Server.MapPath("../html/" + classdir + DateTime.Now.Year + "" + DateTime.Now.Month + "/");
-                        MyFile.CreateDirectory(cont);
-                        string cont2 = cont + aa + ".htm";
+                        string htmlDir = Server.MapPath("../html/" + classdir + DateTime.Now.Year + "" + DateTime.Now.Month + "/");
+                        MyFile.CreateDirectory(htmlDir);
+                        string htmlFile = htmlDir + articleId + ".htm";
 
-                        string mb = MyFile.ReadFile(mbnr);
-                        mb = Engine.replaceContent(mb, "" + aa + "", "" + cc + "");
-                        if (MyFile.WriteFile(cont2, mb))
+                        string content = MyFile.ReadFile(templatePath);
+                        content = Engine.replaceContent(content, "" + articleId + "", "" + classId + "");
+                        if (MyFile.WriteFile(htmlFile, content))
                         {
-                            string html = "html/" + classdir + DateTime.Now.Year + "" + DateTime.Now.Month + "/" + aa + ".htm";
-                            dal.UpdateFileName("" + aa + "", html);
+                            string html = "html/" + classdir + DateTime.Now.Year + "" + DateTime.Now.Month + "/" + articleId + ".htm";
+                            dal.UpdateFileName("" + articleId + "", html);
                         }
 
                     }

@@ -7,7 +7,6 @@ namespace WelvaVan.CMS.Web.Admin
     using System;
     using System.Collections.Generic;
     using System.Data;
-    using System.Runtime.CompilerServices;
     using System.Web;
     using System.Web.UI;
     using System.Web.UI.HtmlControls;
@@ -61,7 +60,7 @@ namespace WelvaVan.CMS.Web.Admin
         private void BindDate()
         {
             List<int> list = new List<int>();
-            for (int i = 0x7d1; i <= Math.Max(0x7e3, DateTime.Now.Year); i++)
+            for (int i = 2001; i <= Math.Max(2019, DateTime.Now.Year); i++)
             {
                 list.Add(i);
             }
@@ -75,7 +74,7 @@ namespace WelvaVan.CMS.Web.Admin
             this.ddlmonth.DataSource = list;
             this.ddlmonth.DataBind();
             list.Clear();
-            for (int k = 1; k <= 0x1f; k++)
+            for (int k = 1; k <= 31; k++)
             {
                 list.Add(k);
             }
@@ -119,7 +118,7 @@ namespace WelvaVan.CMS.Web.Admin
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (!base.IsPostBack)
+            if (!IsPostBack)
             {
                 this.BindClass();
                 this.BindDate();

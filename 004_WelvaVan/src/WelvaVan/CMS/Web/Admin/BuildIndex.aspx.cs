@@ -20,18 +20,18 @@ namespace WelvaVan.CMS.Web.Admin {
 
         protected void Button1_Click(object sender, EventArgs e)
         {
-            string peizhidir = ConfigurationManager.AppSettings["sitedir"].ToString();//配置文件目标位置
+            string sitedir = ConfigurationManager.AppSettings["sitedir"].ToString();//配置文件目标位置
 
-            string indexurl = SysConfig.BasePath + "/sites/" + peizhidir + "/templates/index.html";//网站首页模板位置
+            string indexurl = SysConfig.BasePath + "/sites/" + sitedir + "/templates/index.html";//网站首页模板位置
 
             string filename = Server.MapPath(indexurl);
            string htmls = MyFile.ReadFile(filename);
 
            htmls = Engine.replaceIndex(htmls);
          
-            string fwrite = Server.MapPath("../index.html");
+            string indexFile = Server.MapPath("../index.html");
 
-            if (MyFile.WriteFile(fwrite, htmls))
+            if (MyFile.WriteFile(indexFile, htmls))
             {
                 //首页模板生成成功
             }

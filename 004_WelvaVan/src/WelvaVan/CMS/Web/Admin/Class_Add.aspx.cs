@@ -50,15 +50,15 @@ namespace WelvaVan.CMS.Web.Admin
 		private void BindData()
 		{
 			ddlClassID.Items.Add(new ListItem("设置为一级分类", "0"));
-			DataTable forums = Class.GetClass(ChannelID);
-			if (forums.Rows.Count > 0)
+			DataTable classes = Class.GetClass(ChannelID);
+			if (classes.Rows.Count > 0)
 			{
-				foreach (DataRow dr in forums.Rows)
+				foreach (DataRow dr in classes.Rows)
 				{
 					if (dr["ParentID"].ToString().Trim() == "0")
 					{
 						ddlClassID.Items.Add(new ListItem(dr["ClassName"].ToString(), dr["ClassID"].ToString()));
-						BindChildData(forums, dr["ClassID"].ToString(), 1);
+						BindChildData(classes, dr["ClassID"].ToString(), 1);
 					}
 				}
 				ListItem li = ddlClassID.Items.FindByValue(ParentID.ToString());

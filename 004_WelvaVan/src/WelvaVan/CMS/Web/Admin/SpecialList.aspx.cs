@@ -19,7 +19,7 @@ namespace WelvaVan.CMS.Web.Admin
 
         string UserName = "";
         sT_Special dal=new sT_Special();
-        st_class dd=new st_class();
+        st_class classDal=new st_class();
         ILog logger = LogManager.GetLogger("loginfo");
         int RecordCount, PageCount;
         int UserID;
@@ -66,8 +66,8 @@ namespace WelvaVan.CMS.Web.Admin
             else if (e.Item.ItemIndex > -1 && e.CommandName == "up")
             {
                 DataRowView drv = (DataRowView)e.Item.DataItem;
-                string classID = ((HiddenField)e.Item.FindControl("hfid")).Value;
-                DataSet tempds = this.dal.GetList("SpecialID="+classID);
+                string specialID = ((HiddenField)e.Item.FindControl("hfid")).Value;
+                DataSet tempds = this.dal.GetList("SpecialID="+specialID);
                 int order = Convert.ToInt32(tempds.Tables[0].Rows[0]["orders"].ToString());
 
 
@@ -77,8 +77,8 @@ namespace WelvaVan.CMS.Web.Admin
             else if (e.Item.ItemIndex > -1 && e.CommandName == "down")
             {
                 DataRowView drv = (DataRowView)e.Item.DataItem;
-                string classID = ((HiddenField)e.Item.FindControl("hfid")).Value;
-                DataSet tempds = this.dal.GetList("SpecialID=" + classID);
+                string specialID = ((HiddenField)e.Item.FindControl("hfid")).Value;
+                DataSet tempds = this.dal.GetList("SpecialID=" + specialID);
                 int order = Convert.ToInt32(tempds.Tables[0].Rows[0]["orders"].ToString());
                 BindData(QueryStr());
 
@@ -96,8 +96,7 @@ namespace WelvaVan.CMS.Web.Admin
             {
                 case ListItemType.Item:
                 case ListItemType.AlternatingItem:
-                    LinkButton lFind = new LinkButton();
-                    lFind = (LinkButton)e.Item.FindControl("lkDel");
+                    LinkButton lFind = (LinkButton)e.Item.FindControl("lkDel");
                     lFind.Attributes.Add("onclick", "return confirm('确定要删除该专题吗？')");
                     
                     break;
@@ -143,9 +142,9 @@ namespace WelvaVan.CMS.Web.Admin
                 foreach (RepeaterItem currentItem in Repeater1.Items)
                 {
                     
-                    CheckBox btnDelete = (CheckBox)currentItem.FindControl("WillBeDeleted");
+                    CheckBox cbDelete = (CheckBox)currentItem.FindControl("WillBeDeleted");
                     HiddenField hfid = (HiddenField)currentItem.FindControl("hfid");
-                    if (btnDelete.Checked)
+                    if (cbDelete.Checked)
                     {
                         int deleteID = Convert.ToInt32(hfid.Value);
                         dal.Delete(deleteID);

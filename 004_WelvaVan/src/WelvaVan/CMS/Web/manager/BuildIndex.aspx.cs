@@ -20,9 +20,9 @@ namespace WelvaVan.CMS.Web.manager {
 
         protected void Button1_Click(object sender, EventArgs e)
         {
-            string peizhidir = ConfigurationManager.AppSettings["sitedir"].ToString();//配置文件目标位置
+            string sitedir = ConfigurationManager.AppSettings["sitedir"].ToString();//配置文件目标位置
 
-            string indexurl = SysConfig.BasePath + "/sites/" + peizhidir + "/templates/index.html";//网站首页模板位置
+            string indexurl = SysConfig.BasePath + "/sites/" + sitedir + "/templates/index.html";//网站首页模板位置
 
             string filename = Server.MapPath(indexurl);
            string htmls = MyFile.ReadFile(filename);

@@ -152,7 +152,7 @@ namespace WelvaVan.CMS.Web.manager
             ModelEntity.Child = 0;
             ModelEntity.NextID = 0;
             ModelEntity.RootID = ModelEntity.ParentID;
-            ModelEntity.LinkUrl = txtLinkUrl.Text; ;
+            ModelEntity.LinkUrl = txtLinkUrl.Text;
             ModelEntity.ClassType = 1;           
             try
             {  

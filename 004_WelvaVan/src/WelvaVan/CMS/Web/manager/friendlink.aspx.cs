@@ -94,8 +94,7 @@ namespace WelvaVan.CMS.Web.manager
             {
                 case DataControlRowType.DataRow:
                 case DataControlRowType.Separator:
-                    LinkButton linkbt = new LinkButton();
-                    linkbt = (LinkButton)e.Row.Cells[6].Controls[0];
+                    LinkButton linkbt = (LinkButton)e.Row.Cells[6].Controls[0];
                     linkbt.Attributes.Add("onclick", "return confirm('确定要删除" + e.Row.Cells[1].Text + "吗？')");
                     break;
             }

@@ -110,7 +110,7 @@ namespace evlatra.manager
                 //像普通项和交替项添加删除确认
                 case (ListItemType.Item):
                 case (ListItemType.AlternatingItem):
-                    LinkButton delbtn = (LinkButton)e.Item.FindControl("lkDel"); ;
+                    LinkButton delbtn = (LinkButton)e.Item.FindControl("lkDel");
                     delbtn.Attributes.Add("onclick", "return confirm('确定要删除该条记录吗？')");
                     break;
 

@@ -67,8 +67,8 @@ namespace WelvaVan.CMS.Web.sample
         /// </summary>
         private void BindClassID()
         {
-            int flag = 1;
-            DataTable dt = dal_class.BindClassToDropList(flag);
+            int channelId = 1;
+            DataTable dt = dal_class.BindClassToDropList(channelId);
             this.ddlClassID.Items.Insert(0, new System.Web.UI.WebControls.ListItem("请选择分类", "0"));
             FrameWork.Common.Controls.BindCtrl("0", "请选择分类", "classid", "classname", dt, ddlClassID);
         }

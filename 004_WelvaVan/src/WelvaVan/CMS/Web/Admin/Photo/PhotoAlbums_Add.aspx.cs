@@ -6,7 +6,6 @@ namespace WelvaVan.CMS.Web.Admin.Photo
     using log4net;
     using System;
     using System.Data;
-    using System.Runtime.CompilerServices;
     using System.Web;
     using System.Web.UI;
     using System.Web.UI.HtmlControls;
@@ -82,17 +81,17 @@ namespace WelvaVan.CMS.Web.Admin.Photo
             this.LogoPicName.Text = fileUp.UploadName;
             labmsg.Text = fileUp.UploadResult;
 
-            string sOldFile= HttpContext.Current.Server.MapPath(HttpContext.Current.Request.ApplicationPath) ;
-            string url=sOldFile+"/"+fileUp.UploadDir + fileUp.UploadName;
-            string urlto = sOldFile+"/"+fileUp.UploadDir + "s_" + fileUp.UploadName;
+            string rootPath= HttpContext.Current.Server.MapPath(HttpContext.Current.Request.ApplicationPath) ;
+            string originalImagePath=rootPath+"/"+fileUp.UploadDir + fileUp.UploadName;
+            string thumbnailPath = rootPath+"/"+fileUp.UploadDir + "s_" + fileUp.UploadName;
            
-            FrameWork.Common.Image.MakeThumbnail(url, urlto, Convert.ToInt32(140), Convert.ToInt32( 120), "HW");
+            FrameWork.Common.Image.MakeThumbnail(originalImagePath, thumbnailPath, 140, 120, "HW");
             this.Image1.ImageUrl = "~/" + fileUp.UploadPath;
             this.ViewState["file"] = fileUp.UploadDir+fileUp.UploadThumbName;
         }
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (!base.IsPostBack)
+            if (!IsPostBack)
             {
                 this.BindDropDown();
                 this.BindSpecial();

@@ -6,7 +6,6 @@ namespace WelvaVan.CMS.Web.Sites.elravel.ascx
     using WelvaVan.CMS.SqlServerTask;
     using System;
     using System.Data;
-    using System.Runtime.CompilerServices;
     using System.Web;
     using System.Web.UI;
     using System.Web.UI.HtmlControls;

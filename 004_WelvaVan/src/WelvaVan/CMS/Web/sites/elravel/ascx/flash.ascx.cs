@@ -4,7 +4,6 @@ namespace WelvaVan.CMS.Web.Sites.elravel.ascx
     using WelvaVan.CMS.SqlServerTask;
     using System;
     using System.Data;
-    using System.Runtime.CompilerServices;
     using System.Web.UI;
 
     public class flash : UserControl

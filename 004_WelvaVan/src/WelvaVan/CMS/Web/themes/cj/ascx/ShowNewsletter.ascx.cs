@@ -2,7 +2,6 @@ namespace WelvaVan.CMS.Web.themes.cj.ascx
 {
     using WelvaVan.CMS.Config;
     using System;
-    using System.Runtime.CompilerServices;
     using System.Web.UI;
     using System.Web.UI.WebControls;
 

@@ -4,7 +4,6 @@ namespace WelvaVan.CMS.Web.themes.velberia.ascx
     using WelvaVan.CMS.SqlServerTask;
     using System;
     using System.Data;
-    using System.Runtime.CompilerServices;
     using System.Web.UI;
     using System.Web.UI.WebControls;
 

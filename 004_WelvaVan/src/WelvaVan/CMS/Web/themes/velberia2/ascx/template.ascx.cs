@@ -3,7 +3,6 @@ namespace WelvaVan.CMS.Web.themes.velberia2.ascx
     using WelvaVan.CMS.Config;
     using WelvaVan.CMS.Controls;
     using System;
-    using System.Runtime.CompilerServices;
     using System.Web.UI;
 
     public class template : UserControl

@@ -32,7 +32,7 @@ namespace WelvaVan.CMS.Web.Admin
         private int PageCount;
         private int UserID;
         ST_Adlist dal = new ST_Adlist();
-        st_class dd = new st_class();
+        st_class classDal = new st_class();
         log4net.ILog logger = log4net.LogManager.GetLogger("loginfo");
 
         protected void Page_Load(object sender, System.EventArgs e)
@@ -62,8 +62,8 @@ namespace WelvaVan.CMS.Web.Admin
         #region 数据绑定
         private void BindData(string  sql)
         {
-            sCommon dal = new sCommon();
-            DataSet ds = dal.GetListPage("id", "*", "t_adlist " + sql, "order by id desc", PageSize, AspNetPager1.CurrentPageIndex, ref RecordCount, ref PageCount);
+            sCommon common = new sCommon();
+            DataSet ds = common.GetListPage("id", "*", "t_adlist " + sql, "order by id desc", PageSize, AspNetPager1.CurrentPageIndex, ref RecordCount, ref PageCount);
             Repeater1.DataSource = ds;
             Repeater1.DataBind();
             int dataCount = ds.Tables[0].Rows.Count;
@@ -85,7 +85,7 @@ namespace WelvaVan.CMS.Web.Admin
 
                 int id = Convert.ToInt32(((HiddenField)e.Item.FindControl("hfid")).Value);
                 DataSet ds = dal.GetList("id="+id);
-                int ss = Convert.ToInt32(ds.Tables[0].Rows[0]["orderid"].ToString());
+                int orderId = Convert.ToInt32(ds.Tables[0].Rows[0]["orderid"].ToString());
                  BindData(QueryStr());
             }
             else if (e.Item.ItemIndex != -1 && e.CommandName == "down")
@@ -93,7 +93,7 @@ namespace WelvaVan.CMS.Web.Admin
 
                 int id = Convert.ToInt32(((HiddenField)e.Item.FindControl("hfid")).Value);
                 DataSet ds = dal.GetList("id=" + id);
-                int ss = Convert.ToInt32(ds.Tables[0].Rows[0]["orderid"].ToString());
+                int orderId = Convert.ToInt32(ds.Tables[0].Rows[0]["orderid"].ToString());
                  BindData(QueryStr());
             }
         }
@@ -107,8 +107,7 @@ namespace WelvaVan.CMS.Web.Admin
         {
             if ((e.Item.ItemType == ListItemType.Item | e.Item.ItemType == ListItemType.AlternatingItem))
             {
-                LinkButton lkb = new LinkButton();
-                lkb = (LinkButton)e.Item.FindControl("lkDel");
+                LinkButton lkb = (LinkButton)e.Item.FindControl("lkDel");
                 lkb.Attributes.Add("onclick", "return confirm('确定要删除这篇文章吗？')");
             }
         }
