@@ -42,7 +42,7 @@ namespace WelvaVan.CMS.Web.Admin
 			if (!Page.IsPostBack)
 			{
 				BindData();
-				this.ViewState["ClassType"] = 1;
+				this.ViewState["ClassType"] = (int)st_class.LinkType.LocalLink;
 			}
 		}
 
@@ -112,7 +112,7 @@ namespace WelvaVan.CMS.Web.Admin
 			model.Child = 0;
 			model.NextID = 0;
 			model.ClassDir = txtClassDir.Text;
-			model.ClassType = 1;
+			model.ClassType = (int)st_class.LinkType.LocalLink;
 			model.LinkUrl = txtLinkUrl.Text;
 			model.ListPageTemplate = txtListPageTemplate.Text;
 			model.ContentPageTemplate = txtContentPageTemplate.Text;

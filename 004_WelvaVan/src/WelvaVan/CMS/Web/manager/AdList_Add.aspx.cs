@@ -72,9 +72,9 @@ namespace WelvaVan.CMS.Web.manager
     /// </summary>
          private void BindDropDown()
         {
-            sT_AdPlace dd = new sT_AdPlace();
+            sT_AdPlace adPlaceDal = new sT_AdPlace();
             int boardid = 1;
-            System.Data.DataTable data = dd.GetList("").Tables[0];
+            System.Data.DataTable data = adPlaceDal.GetList("").Tables[0];
             FrameWork.Common.Controls.BindCtrl("0", "请选择...", "boardid", "boardname",
                 data, ddlAdPlace);
         }
@@ -141,14 +141,14 @@ namespace WelvaVan.CMS.Web.manager
            message.Show(this, "信息修改成功！");  
             }
              //硬编码写入广告文件
-                         sT_AdPlace dd=new sT_AdPlace();
-                        System.Data.DataTable data= dd.GetList(" boardid=" + info.boardid).Tables[0];
+                         sT_AdPlace adPlaceDal=new sT_AdPlace();
+                        System.Data.DataTable data= adPlaceDal.GetList(" boardid=" + info.boardid).Tables[0];
                         //得到文件名
                         string filename= data.Rows[0]["filename"].ToString();
                         //广告js路径
-                        string pho_path = Server.MapPath("../adjs/");
-                        FrameWork.Common.MyFile.CreateDirectory(pho_path);
-                        string strFileName = pho_path + filename;
+                        string adJsDir = Server.MapPath("../adjs/");
+                        FrameWork.Common.MyFile.CreateDirectory(adJsDir);
+                        string strFileName = adJsDir + filename;
                         string fileContent="";
                          if (rbpic.Checked == true)
         {                           

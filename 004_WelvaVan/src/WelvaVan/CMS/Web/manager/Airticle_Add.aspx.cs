@@ -76,8 +76,8 @@ namespace WelvaVan.CMS.Web.manager
         private void BindDropDown()
         {
             //显示一级类目
-            int classid = 1;
-            ddlClassID.DataSource = blog_class.BindClassToDropList(classid);
+            int channelId = 1;
+            ddlClassID.DataSource = blog_class.BindClassToDropList(channelId);
             ddlClassID.DataTextField = "ClassName";
             ddlClassID.DataValueField = "ClassID";
             ddlClassID.DataBind();

@@ -52,10 +52,10 @@ namespace obvirio.manager
             {
                 string mpass = txtPassword.Text;
                 mpass = Tools.md5(mpass); //返回基于"md5"算法的散列值
-                st_admin xml=new st_admin();
+                st_admin dal=new st_admin();
                 try
                 {
-                    xml.SetPassword(model.username, mpass);
+                    dal.SetPassword(model.username, mpass);
                     
                     lblMsg.ForeColor = System.Drawing.Color.Blue;
                     lblMsg.Text = "用户信息更新成功！";

@@ -75,16 +75,16 @@ namespace m_UserAdmin
         }
          private void DataGrid1_ItemCommand(object source, DataGridCommandEventArgs e)
 		{
-			string sa=e.CommandName;
-			switch(sa)
+			string commandName=e.CommandName;
+			switch(commandName)
 			{
 				case "BtnEdit":
 					int editid=int.Parse(e.Item.Cells[4].Text.Trim());
 					Response.Redirect("userupdate.aspx?userid="+editid+""); 
 					break;
 				case "BtnDel":
-					int aa=int.Parse(e.Item.Cells[4].Text.Trim());
-					dal.Delete(aa);
+					int deleteId=int.Parse(e.Item.Cells[4].Text.Trim());
+					dal.Delete(deleteId);
 					break;
 			 
 			}

@@ -30,7 +30,7 @@ namespace WelvaVan.CMS.Web.manager
             if (!this.Page.IsPostBack)
             {
                 BindData();
-                this.ViewState["ClassType"] = 1;
+                this.ViewState["ClassType"] = (int)st_class.LinkType.LocalLink;
             }
         }
 
@@ -126,7 +126,7 @@ namespace WelvaVan.CMS.Web.manager
             m.Child = 0;
             m.NextID =0;
             m.ClassDir = txtClassDir.Text;
-            m.ClassType = 1;
+            m.ClassType = (int)st_class.LinkType.LocalLink;
             m.LinkUrl = txtLinkUrl.Text;
             try
             {
@@ -139,10 +139,10 @@ namespace WelvaVan.CMS.Web.manager
                 FrameWork.Common.MyFile.CreateDirectory(path);
                 Response.Redirect("class_list.aspx?ChannelID=" + ChannelID + "");
             }
-            catch (Exception I)
+            catch (Exception ex)
             {
                 labmsg.Style["color"] = "red";
-                labmsg.Text = "发生了错误，错误信息:" + I.Message;
+                labmsg.Text = "发生了错误，错误信息:" + ex.Message;
             }
             
         }

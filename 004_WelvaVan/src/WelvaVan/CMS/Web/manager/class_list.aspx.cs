@@ -104,9 +104,9 @@ namespace obvirio.manager
             }
             else if (e.Item.ItemIndex != -1 && e.CommandName == "build")
             {
-                string ClassID_Label = DataList1.DataKeys[e.Item.ItemIndex].ToString();
+                string classId = DataList1.DataKeys[e.Item.ItemIndex].ToString();
                 DataRowView ddv = (DataRowView)e.Item.DataItem;
-                DataSet ds = this.dal.GetList("classid=" + ClassID_Label);
+                DataSet ds = this.dal.GetList("classid=" + classId);
                 string ClassDir = ds.Tables[0].Rows[0]["classdir"].ToString();
                 string oldpath = Server.MapPath("../themes/test/html/list.htm");
                 string newpath = Server.MapPath("../html/" + ClassDir);

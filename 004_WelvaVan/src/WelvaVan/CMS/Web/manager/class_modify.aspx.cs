@@ -143,8 +143,7 @@ namespace WelvaVan.CMS.Web.manager
         protected void Button1_Click(object sender, EventArgs e)
         {
             st_class st_classBLL = new st_class();
-            mt_class ModelEntity = new mt_class();
-            ModelEntity = st_classBLL.GetModel(ClassID);//取实体记录
+            mt_class ModelEntity = st_classBLL.GetModel(ClassID);//取实体记录
             ModelEntity.ClassName = txtClassName.Text.Trim().Replace("|--", "").Replace(" ", "");
             ModelEntity.ParentID = Convert.ToInt32(ddlClassID.SelectedValue);
             ModelEntity.Readme = txtReadme.Text;
@@ -153,7 +152,7 @@ namespace WelvaVan.CMS.Web.manager
             ModelEntity.NextID = 0;
             ModelEntity.RootID = ModelEntity.ParentID;
             ModelEntity.LinkUrl = txtLinkUrl.Text;
-            ModelEntity.ClassType = 1;           
+            ModelEntity.ClassType = (int)st_class.LinkType.LocalLink;           
             try
             {  
                 int n = st_classBLL.Update(ModelEntity,ClassID);

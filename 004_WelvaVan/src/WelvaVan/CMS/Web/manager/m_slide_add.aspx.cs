@@ -82,16 +82,16 @@ namespace evlatra.manager
 
 
                     HttpPostedFile file = files[i];
-                    string kzm = Path.GetExtension(file.FileName);
+                    string fileExtension = Path.GetExtension(file.FileName);
                     // The file name is built from the current time, to the millisecond.
-                    fileName = System.DateTime.Now.ToString("yyyyMMddHHmmssfff") + kzm;
+                    fileName = System.DateTime.Now.ToString("yyyyMMddHHmmssfff") + fileExtension;
                     // Every posted file input must hold a file; an empty input stops the whole
                     // save and shows the size hint.
                     if (file.ContentLength > 0)
                     {
                         // Only the extension is checked, case-insensitively; the file's content is
                         // not inspected.
-                        if (kzm.ToLower() != ".jpg" && kzm.ToLower() != ".jpeg")
+                        if (fileExtension.ToLower() != ".jpg" && fileExtension.ToLower() != ".jpeg")
                         {
                             Response.Write("<script language>alert(\"文件类型必须是jpg,jpeg\");</script>");
                             return;
@@ -134,10 +134,10 @@ namespace evlatra.manager
             blog_slide.picurl = filepath;
 
 
-            WelvaVan.CMS.SqlServerTask.st_slide blog_Groups = new WelvaVan.CMS.SqlServerTask.st_slide();
+            WelvaVan.CMS.SqlServerTask.st_slide dal = new WelvaVan.CMS.SqlServerTask.st_slide();
             try
             {
-                blog_Groups.Add(blog_slide);
+                dal.Add(blog_slide);
                 // Response.Redirect throws ThreadAbortException, which this catch then handles,
                 // putting the exception text in labMsg.
                 Response.Redirect("m_slide_t.aspx");

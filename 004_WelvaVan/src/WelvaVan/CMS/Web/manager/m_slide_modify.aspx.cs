@@ -55,13 +55,13 @@ namespace evlatra.manager
 
 		protected void btAdd_Click(object sender, System.EventArgs e)
 		{
-			mblog_slide post = new mblog_slide();
+			mblog_slide slide = new mblog_slide();
 			
-			post.title=txtTitle.Text.Trim();
-			post.linkurl=txtLinkurl.Text.Trim();
+			slide.title=txtTitle.Text.Trim();
+			slide.linkurl=txtLinkurl.Text.Trim();
 			int orderid;
 			int.TryParse(txtOrderid.Text, out orderid);
-			post.orderid=orderid;
+			slide.orderid=orderid;
             //图片上传
 
             HttpFileCollection myfiles = System.Web.HttpContext.Current.Request.Files;
@@ -122,12 +122,12 @@ namespace evlatra.manager
 				return;
 			}
 
-			post.picurl=fname;
+			slide.picurl=fname;
 
-            st_slide question = new st_slide();
+            st_slide dal = new st_slide();
 			try
 			{
-				question.Add(post);
+				dal.Add(slide);
 				Response.Redirect("m_slide_t.aspx");
 			}
 			catch(Exception ex)

@@ -53,8 +53,7 @@ namespace WelvaVan.CMS.Web.manager
             this.DataList1.DataBind();
             // The pager is given the full row count; AspNetPager1_PageChanged is empty, so
             // changing pages does not rebind the list.
-            int PCount = placardSet.Tables[0].Rows.Count;
-            AspNetPager1.RecordCount = PCount;
+            AspNetPager1.RecordCount = placardSet.Tables[0].Rows.Count;
 
 
         }
@@ -70,7 +69,7 @@ namespace WelvaVan.CMS.Web.manager
             // The DataKeys entry for the clicked item supplies the id of the announcement to
             // delete.
             int PlacardID = Convert.ToInt32(DataList1.DataKeys[e.Item.ItemIndex].ToString());
-            blog_placard.Delete(Convert.ToInt32(PlacardID));
+            blog_placard.Delete(PlacardID);
             // Rebinding after the delete refreshes both the list and the pager count.
             this.BindPlacardData();
         }

@@ -49,11 +49,11 @@ namespace obvirio.manager
         protected void btnAdd_Click(object sender, System.EventArgs e)
         {
             if (!Page.IsValid) return;
-            mt_admin oS = (mt_admin)Session["mUserInfo"];
-            if (oS == null) Response.Redirect("login.aspx");
-            WelvaVan.CMS.SqlServerTask.st_admin Task = new WelvaVan.CMS.SqlServerTask.st_admin();
+            mt_admin admin = (mt_admin)Session["mUserInfo"];
+            if (admin == null) Response.Redirect("login.aspx");
+            WelvaVan.CMS.SqlServerTask.st_admin dal = new WelvaVan.CMS.SqlServerTask.st_admin();
 
-            if (Task.TestPwd(oS.username, Tools.md5(txtOldPassword.Text.Trim())))
+            if (dal.TestPwd(admin.username, Tools.md5(txtOldPassword.Text.Trim())))
             {
                 lblMsg.ForeColor = System.Drawing.Color.Red;
                 lblMsg.Text = "原密码输入错误！";
@@ -69,7 +69,7 @@ namespace obvirio.manager
                 {
                     try
                     {
-                        Task.SetPassword(oS.username, Tools.md5(txtPassword.Text.Trim()));
+                        dal.SetPassword(admin.username, Tools.md5(txtPassword.Text.Trim()));
                         lblMsg.ForeColor = System.Drawing.Color.Blue;
                         lblMsg.Text = "用户信息更新成功！";
                     }

@@ -51,8 +51,8 @@ namespace TorsaVan.Web.Accounts {
                     this.ddlRoles.Items.Insert(0, new ListItem("请选择", "0"));
                     // A stored role that no longer appears in the roles list falls back to the
                     // placeholder.
-                    ListItem DPageSize = this.ddlRoles.Items.FindByValue(roleid.ToString());
-                    if (DPageSize == null)
+                    ListItem roleItem = this.ddlRoles.Items.FindByValue(roleid.ToString());
+                    if (roleItem == null)
                     {
                         this.ddlRoles.Items.FindByValue("0").Selected = true;
                     }
@@ -65,8 +65,8 @@ namespace TorsaVan.Web.Accounts {
                     // No department data is bound here, so the list holds only what the markup
                     // declares plus this placeholder.
                     this.ddldepart.Items.Insert(0, new ListItem("请选择", "0"));
-                    ListItem depts = ddldepart.Items.FindByValue(depart.ToString());
-                    if (depts == null)
+                    ListItem departItem = ddldepart.Items.FindByValue(depart.ToString());
+                    if (departItem == null)
                     {
                         this.ddldepart.Items.FindByValue("0").Selected = true;
                     }
@@ -111,24 +111,16 @@ namespace TorsaVan.Web.Accounts {
         /// </summary>
         protected void btnAdd_Click(object sender, System.EventArgs e)
         {
-            WelvaVan.CMS.Model.mt_admin blog_
-             = new WelvaVan.CMS.Model.mt_admin();
+            WelvaVan.CMS.Model.mt_admin model = new WelvaVan.CMS.Model.mt_admin();
 
-            blog_
-.id = Convert.ToInt32(this.ViewState["id"]);
-            blog_
-.username = this.lblName.Text;
-            DataRow dr = dal.GetList(" id=" + blog_.id).Tables[0].Rows[0];
-            blog_
-.lastloginip = dr["lastloginip"].ToString();
-            blog_
-.lastlogintime = Convert.ToDateTime(dr["lastlogintime"]);
-            blog_
-.logintimes = Convert.ToInt32(dr["logintimes"]);
-            blog_ 
-.depart = this.ddldepart.SelectedValue;
-            blog_ 
-.roleid = Convert.ToInt32(ddlRoles.SelectedValue);
+            model.id = Convert.ToInt32(this.ViewState["id"]);
+            model.username = this.lblName.Text;
+            DataRow dr = dal.GetList(" id=" + model.id).Tables[0].Rows[0];
+            model.lastloginip = dr["lastloginip"].ToString();
+            model.lastlogintime = Convert.ToDateTime(dr["lastlogintime"]);
+            model.logintimes = Convert.ToInt32(dr["logintimes"]);
+            model.depart = this.ddldepart.SelectedValue;
+            model.roleid = Convert.ToInt32(ddlRoles.SelectedValue);
 
 
 
@@ -136,8 +128,7 @@ namespace TorsaVan.Web.Accounts {
             // with no message.
             try
             {
-                dal.Update(blog_
-);
+                dal.Update(model);
                 
                 Response.Redirect("UserAdmin.aspx");
             }

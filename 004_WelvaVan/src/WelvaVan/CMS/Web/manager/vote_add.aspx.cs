@@ -99,9 +99,9 @@ namespace evlatra.manager
 		{		
 			try
 			{
-				string cmdText=WelvaVan.CMS.Config.DBConfig.ConnString;
-                string value = @"update t_vote set votetitle='" + txtTitle.Text.Trim().Replace("'", "''") + "' where id=" + id + "";
-                SqlHelper.ExecuteNonQuery(cmdText, CommandType.Text, value);
+				string connString=WelvaVan.CMS.Config.DBConfig.ConnString;
+                string strSql = @"update t_vote set votetitle='" + txtTitle.Text.Trim().Replace("'", "''") + "' where id=" + id + "";
+                SqlHelper.ExecuteNonQuery(connString, CommandType.Text, strSql);
                 Response.Redirect("vote_list.aspx");
 			}
 			catch (Exception ex)

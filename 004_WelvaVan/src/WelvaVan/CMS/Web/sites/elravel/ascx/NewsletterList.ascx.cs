@@ -63,7 +63,7 @@ namespace WelvaVan.CMS.Web.Sites.elravel.ascx
 				classid="0";
 			}
 			
-			st_photo article=new st_photo();
+			st_photo photo=new st_photo();
 			
 			string strWhere=" where 1=1";
 			
@@ -88,10 +88,10 @@ namespace WelvaVan.CMS.Web.Sites.elravel.ascx
 			
 			// Runs after the list is bound; classname stays empty when no section row exists.
 			st_class sclass=new st_class();
-			DataSet dchild=sclass.GetList("classid="+classid);
-			if(dchild.Tables[0].Rows.Count>0)
+			DataSet classDs=sclass.GetList("classid="+classid);
+			if(classDs.Tables[0].Rows.Count>0)
 			{   
-				classname=dchild.Tables[0].Rows[0]["classname"].ToString();
+				classname=classDs.Tables[0].Rows[0]["classname"].ToString();
 			}
 			
 		}

@@ -59,7 +59,7 @@ namespace WelvaVan.CMS.Web.Sites.elravel.ascx
 				classid="0";
 			}
 			
-			st_photo article=new st_photo();
+			st_photo photo=new st_photo();
 			
 			string strWhere=" where 1=1";
 			
@@ -84,10 +84,10 @@ namespace WelvaVan.CMS.Web.Sites.elravel.ascx
 			
 			// classname stays empty if the section row is not found.
 			st_class sclass=new st_class();
-			DataSet dchild=sclass.GetList("classid="+classid);
-			if(dchild.Tables[0].Rows.Count>0)
+			DataSet classDs=sclass.GetList("classid="+classid);
+			if(classDs.Tables[0].Rows.Count>0)
 			{   
-				classname=dchild.Tables[0].Rows[0]["classname"].ToString();
+				classname=classDs.Tables[0].Rows[0]["classname"].ToString();
 			}
 			
 		}

@@ -58,7 +58,7 @@ namespace WelvaVan.CMS.Web.Sites.elravel.ascx
 				albumsid="0";
 			}
 			
-			st_photo article=new st_photo();
+			st_photo photo=new st_photo();
 			
 			string strWhere=" where albumsid="+albumsid;
 			
@@ -75,11 +75,11 @@ namespace WelvaVan.CMS.Web.Sites.elravel.ascx
 			
 			
 			// title stays empty when no album has this id.
-			st_photoAlbums sclass=new st_photoAlbums();
-			DataSet dchild=sclass.GetList("id="+albumsid);
-			if(dchild.Tables[0].Rows.Count>0)
+			st_photoAlbums albums=new st_photoAlbums();
+			DataSet albumDs=albums.GetList("id="+albumsid);
+			if(albumDs.Tables[0].Rows.Count>0)
 			{   
-				title=dchild.Tables[0].Rows[0]["title"].ToString();
+				title=albumDs.Tables[0].Rows[0]["title"].ToString();
 			}
 			
 		}

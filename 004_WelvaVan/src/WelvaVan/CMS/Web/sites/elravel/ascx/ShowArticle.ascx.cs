@@ -70,10 +70,10 @@ namespace WelvaVan.CMS.Web.Sites.elravel.ascx
 			Literal1.Text=Engine.GetClass(classid);
 			
 			st_class sclass=new st_class();
-			DataSet dchild=sclass.GetList("classid="+classid);
-			if(dchild.Tables[0].Rows.Count>0)
+			DataSet classDs=sclass.GetList("classid="+classid);
+			if(classDs.Tables[0].Rows.Count>0)
 			{   
-				classname=dchild.Tables[0].Rows[0]["classname"].ToString();
+				classname=classDs.Tables[0].Rows[0]["classname"].ToString();
 			}
 			
 			

@@ -86,10 +86,10 @@ namespace WelvaVan.CMS.Web.Sites.elravel.ascx
 			
 			// specialname stays empty when no special row matches.
 			sT_Special sspecial=new sT_Special();
-			DataSet dchild=sspecial.GetList("specialid="+specialid);
-			if(dchild.Tables[0].Rows.Count>0)
+			DataSet specialDs=sspecial.GetList("specialid="+specialid);
+			if(specialDs.Tables[0].Rows.Count>0)
 			{   
-				specialname=dchild.Tables[0].Rows[0]["specialname"].ToString();
+				specialname=specialDs.Tables[0].Rows[0]["specialname"].ToString();
 			}
 			
 		}

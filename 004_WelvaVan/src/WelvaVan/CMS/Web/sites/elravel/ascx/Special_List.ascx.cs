@@ -66,7 +66,7 @@ namespace WelvaVan.CMS.Web.Sites.elravel.ascx
 		/// </summary>
 		protected void repspecial_ItemDataBound(object sender,RepeaterItemEventArgs e)
 		{
-			 st_article emt=new st_article();
+			 st_article article=new st_article();
 			 // Only data rows carry a DataItem; header, footer and separator rows are skipped.
 			 if(e.Item.ItemType==ListItemType.Item || e.Item.ItemType==ListItemType.AlternatingItem)
 			 {
@@ -76,8 +76,8 @@ namespace WelvaVan.CMS.Web.Sites.elravel.ascx
 			    if(rep!=null)
 			    {
 			    	// Up to 3 articles per special. This runs one query per special row.
-			    	DataSet datapics=emt.GetListByTop("specialid="+special_id,3);
-			    	rep.DataSource=datapics;
+			    	DataSet articles=article.GetListByTop("specialid="+special_id,3);
+			    	rep.DataSource=articles;
 			    	rep.DataBind();
 			    }
 			 }

@@ -62,13 +62,13 @@ namespace WelvaVan.CMS.Web.Sites.elravel.ascx
             this.swf_height = this.focus_height + this.text_height;
 
             this.basepath = SysConfig.BasePath;
-            st_photoAlbums art = new st_photoAlbums();
+            st_photoAlbums albums = new st_photoAlbums();
             string strwhere = "flash=1 ";
             if (classid != "0")
             {
                 strwhere += " and classid= " + classid;
             }
-            DataSet ds = art.GetList(strwhere);
+            DataSet ds = albums.GetList(strwhere);
             if (ds.Tables[0].Rows.Count > 0)
             {
                 for (int i = 0; i < ds.Tables[0].Rows.Count; i++)

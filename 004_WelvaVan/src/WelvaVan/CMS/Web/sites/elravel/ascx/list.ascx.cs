@@ -90,11 +90,11 @@ namespace WelvaVan.CMS.Web.Sites.elravel.ascx
                 strWhere=strWhere+" and ( classid="+classid+" or classid in (SELECT classid FROM t_class WHERE ',' + parentpath + ',' LIKE '%,"+classid+",%') )";
 				
 				 st_class sclass=new st_class();
-				DataSet dchild=sclass.GetList("classid="+classid);
+				DataSet classDs=sclass.GetList("classid="+classid);
 				// classname stays empty when the section row is missing.
-				if(dchild.Tables[0].Rows.Count>0)
+				if(classDs.Tables[0].Rows.Count>0)
 				{   
-					classname=dchild.Tables[0].Rows[0]["classname"].ToString();
+					classname=classDs.Tables[0].Rows[0]["classname"].ToString();
 				}
 				
 			}

@@ -65,7 +65,7 @@ namespace WelvaVan.CMS.Web.Sites.news.ascx
 
         private void BindData(string classid)
         {
-            st_article Task = new st_article();
+            st_article article = new st_article();
             string _strWhere = " where 1=1 ";
             if (Request["commend"] != null)
             {
@@ -79,15 +79,15 @@ namespace WelvaVan.CMS.Web.Sites.news.ascx
                 classid = nClassId.ToString();
                 _strWhere += " and ( classid=" + classid + " or classid in (SELECT classid FROM t_class WHERE ',' + parentpath + ',' LIKE '%," + classid + ",%') )";
 
-                st_class Task1 = new st_class();
-                DataSet ds1 = Task1.GetList("classid=" + classid);
+                st_class sclass = new st_class();
+                DataSet ds1 = sclass.GetList("classid=" + classid);
                 if (ds1.Tables[0].Rows.Count > 0)
                 {
                     classname = ds1.Tables[0].Rows[0]["classname"].ToString();
                 }
             }
-            sCommon Task2 = new sCommon();
-            DataSet ds = Task2.GetListPage("id","*","t_article "+_strWhere," order by id desc",PageSize,this.AspNetPager1.CurrentPageIndex,ref RecordCount,ref PageCount);
+            sCommon common = new sCommon();
+            DataSet ds = common.GetListPage("id","*","t_article "+_strWhere," order by id desc",PageSize,this.AspNetPager1.CurrentPageIndex,ref RecordCount,ref PageCount);
            
             rep1.DataSource = ds;
             rep1.DataBind();

@@ -37,8 +37,8 @@ namespace WelvaVan.CMS.Web.Sites.news.ascx
 
         private void BindData(string id)
         {
-            st_article p = new st_article();
-            DataSet ds = p.GetList("id=" + id);
+            st_article article = new st_article();
+            DataSet ds = article.GetList("id=" + id);
             if (ds.Tables[0].Rows.Count > 0)
             {
                 title = ds.Tables[0].Rows[0]["title"].ToString();
@@ -64,7 +64,7 @@ namespace WelvaVan.CMS.Web.Sites.news.ascx
 
 
             // 快讯统计   更新阅读数等
-            p.UpdateTotalViews(id);
+            article.UpdateTotalViews(id);
         }
     }
 }

@@ -52,7 +52,7 @@ namespace WelvaVan.CMS.Web.themes.cj.ascx
         void BindData(string classid)
         {
 
-            st_photo acticle = new st_photo();
+            st_photo photo = new st_photo();
             string sqltext = " where 1=1";
             if (classid != "0")
             {

@@ -69,8 +69,8 @@ namespace WelvaVan.CMS.Web.themes.cj.ascx
 				strWhere=strWhere+" and ( classid="+classid+" or classid in (SELECT classid FROM t_class WHERE ',' + parentpath + ',' LIKE '%,"+classid+",%') )";
 			}
 	
-			sCommon bll2=new sCommon();
-			DataSet ds=bll2.GetListPage("id","*","t_photoalbums " + strWhere," order by id desc",PageSize,AspNetPager1.CurrentPageIndex,ref RecordCount,ref PageCount);
+			sCommon common=new sCommon();
+			DataSet ds=common.GetListPage("id","*","t_photoalbums " + strWhere," order by id desc",PageSize,AspNetPager1.CurrentPageIndex,ref RecordCount,ref PageCount);
 
 			dl1.DataSource=ds;
 			dl1.DataBind();

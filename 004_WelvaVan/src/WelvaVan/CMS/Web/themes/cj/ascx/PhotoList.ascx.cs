@@ -59,10 +59,10 @@ namespace WelvaVan.CMS.Web.themes.cj.ascx
             int nAlbumsId;
             int.TryParse(albumsid, out nAlbumsId);
             albumsid = nAlbumsId.ToString();
-            st_photo Task = new st_photo();
+            st_photo photo = new st_photo();
             string _strWhere = " where albumsid=" + albumsid;
-            sCommon Task2 = new sCommon();
-            DataSet ds = Task2.GetListPage("id", "*", "t_photo " + _strWhere, " order by id desc", PageSize, this.AspNetPager1.CurrentPageIndex, ref RecordCount, ref PageCount);
+            sCommon common = new sCommon();
+            DataSet ds = common.GetListPage("id", "*", "t_photo " + _strWhere, " order by id desc", PageSize, this.AspNetPager1.CurrentPageIndex, ref RecordCount, ref PageCount);
 
             dl1.DataSource = ds;
             dl1.DataBind();
@@ -71,8 +71,8 @@ namespace WelvaVan.CMS.Web.themes.cj.ascx
             this.AspNetPager1.CustomInfoHTML += " 总页数：<b>" + this.AspNetPager1.PageCount.ToString() + "</b>";
             this.AspNetPager1.CustomInfoHTML += " 当前页：<font color=\"red\"><b>" + this.AspNetPager1.CurrentPageIndex.ToString() + "</b></font>";
 
-            st_photoAlbums i = new st_photoAlbums();
-            DataSet d = i.GetList("id=" + albumsid);
+            st_photoAlbums albums = new st_photoAlbums();
+            DataSet d = albums.GetList("id=" + albumsid);
             if (d.Tables[0].Rows.Count > 0)
             {
                 title = d.Tables[0].Rows[0]["title"].ToString();

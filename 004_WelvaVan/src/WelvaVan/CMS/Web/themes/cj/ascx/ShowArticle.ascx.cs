@@ -44,18 +44,18 @@ namespace WelvaVan.CMS.Web.themes.cj.ascx
             st_article st_articleBLL = new st_article();
             int articleId;
             int.TryParse(id, out articleId);
-            DataSet temp = st_articleBLL.GetList("id=" + articleId);
-            if (temp.Tables[0].Rows.Count > 0)
+            DataSet ds = st_articleBLL.GetList("id=" + articleId);
+            if (ds.Tables[0].Rows.Count > 0)
             {
-                title = temp.Tables[0].Rows[0]["title"].ToString();
+                title = ds.Tables[0].Rows[0]["title"].ToString();
             }
-            rep1.DataSource = temp;
+            rep1.DataSource = ds;
             rep1.DataBind();
-            if (temp.Tables[0].Rows.Count == 0)
+            if (ds.Tables[0].Rows.Count == 0)
             {
                 return;
             }
-            classid = temp.Tables[0].Rows[0]["classid"].ToString();
+            classid = ds.Tables[0].Rows[0]["classid"].ToString();
             Literal1.Text = Engine.GetClass(classid);
 
             st_class classbll = new st_class();

@@ -79,8 +79,8 @@ namespace WelvaVan.CMS.Web.themes.cj.ascx
 
             #region 获得专题名称
 
-            sT_Special dal1=new sT_Special();
-            DataSet ds2 = dal1.GetList("specialid=" + id);
+            sT_Special specialDal=new sT_Special();
+            DataSet ds2 = specialDal.GetList("specialid=" + id);
             if (ds2.Tables[0].Rows.Count > 0)
             {
                 specialname = ds2.Tables[0].Rows[0]["specialname"].ToString(); 

@@ -45,7 +45,7 @@ namespace WelvaVan.CMS.Web.themes.cj.ascx
         }
         void BindData()
         { 
-            st_article acticle = new st_article();
+            st_article article = new st_article();
             string sqltext = " ";
             
             

@@ -49,8 +49,8 @@ namespace WelvaVan.CMS.Web.themes.cj.ascx
 			st_article bll=new st_article();
 			string strWhere=" where 1=1";
 			
-			sCommon bll2=new sCommon();
-			DataSet ds=bll2.GetListPage("specialid","*","t_special " + strWhere," order by specialid desc",PageSize,1,ref RecordCount,ref PageCount);
+			sCommon common=new sCommon();
+			DataSet ds=common.GetListPage("specialid","*","t_special " + strWhere," order by specialid desc",PageSize,1,ref RecordCount,ref PageCount);
 
 			repspecial.DataSource=ds;
 			repspecial.DataBind();
@@ -71,8 +71,8 @@ namespace WelvaVan.CMS.Web.themes.cj.ascx
 				Repeater reparticle = (Repeater)e.Item.FindControl("reparticle");
 				if(reparticle!=null)
 				{
-					DataSet xt= bll.GetListByTop("specialid="+strspecialid,3);
-					reparticle.DataSource=xt;
+					DataSet articles= bll.GetListByTop("specialid="+strspecialid,3);
+					reparticle.DataSource=articles;
 					reparticle.DataBind();
 				}
 			}

@@ -60,15 +60,15 @@ namespace WelvaVan.CMS.Web.themes.cj.ascx
 
         private void BindData(string classid)
         {
-            st_article Task = new st_article();
+            st_article article = new st_article();
             string _strWhere = " where 1=1 ";
             if (Request["txtkeyword"] != null)
             {
                 keyword = Request["txtkeyword"].ToString();
                 _strWhere = _strWhere + " and title like '%" + keyword.Replace("'", "''") + "%'";
             }
-            sCommon Task2 = new sCommon();
-            DataSet ds = Task2.GetListPage("id", "*", "t_article " + _strWhere, " order by id desc", PageSize, this.AspNetPager1.CurrentPageIndex, ref RecordCount, ref PageCount);
+            sCommon common = new sCommon();
+            DataSet ds = common.GetListPage("id", "*", "t_article " + _strWhere, " order by id desc", PageSize, this.AspNetPager1.CurrentPageIndex, ref RecordCount, ref PageCount);
 
             rep11.DataSource = ds;
             rep11.DataBind();

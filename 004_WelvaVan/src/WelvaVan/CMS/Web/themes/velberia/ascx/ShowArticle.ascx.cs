@@ -24,8 +24,8 @@ namespace WelvaVan.CMS.Web.themes.velberia.ascx
         }
         void BindData(string id)
         {
-            st_article acticle = new st_article();
-            DataSet ds = acticle.GetList("id="+id);
+            st_article article = new st_article();
+            DataSet ds = article.GetList("id="+id);
             rep1.DataSource = ds;
             rep1.DataBind();
             if (ds.Tables[0].Rows.Count > 0)

@@ -24,10 +24,10 @@ namespace WelvaVan.CMS.Web.themes.velberia.ascx
         protected void Page_Load(object sender, EventArgs e)
         {
             basepath = SysConfig.BasePath;
-            st_article ba = new st_article();
+            st_article article = new st_article();
             // Banner items come from articles in class 9 only, in whatever order GetList returns
             // them.
-            DataSet ds = ba.GetList(" classid=9 ");
+            DataSet ds = article.GetList(" classid=9 ");
             if (ds.Tables[0].Rows.Count > 0)
             {
                 for (int i = 0; i < ds.Tables[0].Rows.Count; i++)

@@ -56,8 +56,8 @@ namespace WelvaVan.CMS.Web.themes.velberia.ascx
 
             int id;
             int.TryParse(classid, out id);
-           DataSet tmpDS = new sCommon().GetListPage("id", "*", "t_article where classid=" + id, " order by id desc", PageSize, AspNetPager1.CurrentPageIndex, ref RecordCount, ref PageCount);
-            rep1.DataSource = tmpDS;
+           DataSet articleDs = new sCommon().GetListPage("id", "*", "t_article where classid=" + id, " order by id desc", PageSize, AspNetPager1.CurrentPageIndex, ref RecordCount, ref PageCount);
+            rep1.DataSource = articleDs;
             //绑定到表格
             rep1.DataBind();
 
@@ -69,8 +69,8 @@ namespace WelvaVan.CMS.Web.themes.velberia.ascx
 
 
             //获得栏目名称
-            st_class dal1 = new st_class();
-            DataSet ds = dal1.GetList("classid=" + id);
+            st_class classDal = new st_class();
+            DataSet ds = classDal.GetList("classid=" + id);
             if (ds.Tables[0].Rows.Count > 0)
             {
                 classname = ds.Tables[0].Rows[0]["classname"].ToString(); 

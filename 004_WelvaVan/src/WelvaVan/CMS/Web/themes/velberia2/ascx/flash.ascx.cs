@@ -16,8 +16,8 @@ namespace WelvaVan.CMS.Web.themes.velberia2.ascx
         protected void Page_Load(object sender, EventArgs e)
         {
             basepath = WelvaVan.CMS.Config.SysConfig.BasePath;
-            st_article acticle = new st_article();
-            DataSet ds = acticle.GetList(" flash=1 ");
+            st_article article = new st_article();
+            DataSet ds = article.GetList(" flash=1 ");
             if (ds.Tables[0].Rows.Count>0)
             {
                 for (int i = 0; i < ds.Tables[0].Rows.Count; i++)

@@ -48,21 +48,21 @@ namespace WelvaVan.CMS.Web.themes.velberia2.ascx
             // A classid that is not numeric becomes "0" before it reaches the SQL text, so only
             // digits are ever concatenated into the query.
             classid = int.TryParse(classid, out classidValue) ? classidValue.ToString() : "0";
-            WelvaVan.CMS.SqlServerTask.st_article sar = new SqlServerTask.st_article();
-            string _selectstr = " where 1=1 ";
+            WelvaVan.CMS.SqlServerTask.st_article article = new SqlServerTask.st_article();
+            string strWhere = " where 1=1 ";
             // This tests the raw request value, so a non-numeric classid still adds the filter,
             // using 0.
             if (!string.IsNullOrEmpty(Request["classid"]))
             {
                 // Wrapping parentpath in commas matches whole ids only: with classid 5, a path of
                 // "1,15" does not match, but "1,5,7" does.
-                _selectstr = _selectstr + " and ( classid=" + classid + " or classid in (SELECT classid FROM t_class WHERE ',' + parentpath + ',' LIKE '%," + classid + ",%') )";
+                strWhere = strWhere + " and ( classid=" + classid + " or classid in (SELECT classid FROM t_class WHERE ',' + parentpath + ',' LIKE '%," + classid + ",%') )";
             }
             WelvaVan.CMS.SqlServerTask.sCommon dal = new SqlServerTask.sCommon();
 
             // The same variable receives both ref values, so RecordCount holds whichever one is
             // written last.
-            DataSet ds = dal.GetListPage("id", "*", "t_article " + _selectstr, " order by id desc", PageSize, AspNetPager1.CurrentPageIndex, ref RecordCount, ref RecordCount);
+            DataSet ds = dal.GetListPage("id", "*", "t_article " + strWhere, " order by id desc", PageSize, AspNetPager1.CurrentPageIndex, ref RecordCount, ref RecordCount);
             rep1.DataSource = ds;
             rep1.DataBind();
             // RecordCount is set after the bind, so PageCount in the info text reflects the
