@@ -5,7 +5,7 @@ set -e
 cd "$(dirname "$0")"
 ROOT=$PWD
 RUN=$ROOT/run
-WEB=$ROOT/004_WelvaVan/src/WelvaVan/CMS/Web
+WEB=$ROOT/WelvaVan.CMS.Web/src/WelvaVan/CMS/Web
 PORT=${CMS_PORT:-8080}
 SQL_PORT=${CMS_SQL_PORT:-1433}
 FCGI_PORT=${CMS_FCGI_PORT:-9000}

@@ -39,8 +39,8 @@ namespace WelvaVan.CMS.Tests
         internal static string WebRoot()
         {
             var d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(d.FullName, "004_WelvaVan"))) d = d.Parent;
-            return Path.Combine(d.FullName, "004_WelvaVan", "src", "WelvaVan", "CMS", "Web");
+            while (!Directory.Exists(Path.Combine(d.FullName, "WelvaVan.CMS.Web"))) d = d.Parent;
+            return Path.Combine(d.FullName, "WelvaVan.CMS.Web", "src", "WelvaVan", "CMS", "Web");
         }
 
         static string ArticleId(SiteClient c, string title)
